@@ -1,0 +1,37 @@
+using GARTEFEN.WildRose.CDA.DataType;
+using GARTEFEN.WildRose.CDA.Utility;
+using GARTEFEN.WildRose.CDA.ValueSet;
+using System.Xml.Serialization;
+
+namespace GARTEFEN.WildRose.CDA.Class
+{
+    /// <summary>
+    /// Abstract, so XmlSerializer can only build derived types. Each must pass its alternate
+    /// identification through this constructor.
+    /// </summary>
+    public abstract class CDA_IdentifiedBy : CDA_Base
+    {
+        protected CDA_IdentifiedBy(CDA_AlternateIdentification alternateIdentification)
+        {
+            TypeCode = string.Empty;
+            SdtcAlternateIdentification = alternateIdentification;
+        }
+        /// <summary>
+        /// Written as a child element in the v3 namespace, not as an attribute. It is empty until
+        /// set.
+        /// </summary>
+        [XmlElement("typeCode", Namespace = "urn:hl7-org:v3")]
+        public string TypeCode { get; set; }
+
+        [XmlIgnore]
+        public CDA_RoleLinkType TypeCodeEnum
+        {
+            get => CDAUtil_Enum.TryParseXmlEnumEx(TypeCode, CDA_RoleLinkType.Related);
+            set => TypeCode = CDAUtil_Enum.ToXmlEnum(value);
+        }
+
+
+        [XmlElement("sdtcAlternateIdentification", Namespace = "urn:hl7-org:sdtc")]
+        public CDA_AlternateIdentification? SdtcAlternateIdentification { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace GARTEFEN.WildRose.Gateway.Protocol;
+
+/// <summary>
+/// Scans incoming bytes for protocol markers and reports matches to the callback.
+/// </summary>
+public interface IWGR_Protocol
+{
+    /// <summary>
+    /// Only the first length bytes of data are used.
+    /// </summary>
+    void Process(byte[] data, int length);
+
+    void SetMatchCallback(IWGR_ProtocolCallback? callback = null);
+}
