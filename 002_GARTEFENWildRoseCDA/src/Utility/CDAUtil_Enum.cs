@@ -9,7 +9,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
         // 列舉轉 XML 對應值 字串表示
         // Enum名稱可能為數字開頭所以 XmlEnumAttribute 可能不會有作用
         //
-        public static string ToXmlEnum<T>(T enumValue) where T : struct, Enum
+        public static string ToXmlEnum<T>(this T enumValue) where T : struct, Enum
         {
             FieldInfo? field = typeof(T).GetField(enumValue.ToString());
             return field?.GetCustomAttribute<XmlEnumAttribute>()?.Name ??
@@ -19,7 +19,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
         //
         // 將 XML 對應值(字串)轉列舉
         //
-        public static T ParseXmlEnum<T>(string code) where T : struct, Enum
+        public static T ParseXmlEnum<T>(this string code) where T : struct, Enum
         {
             foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static))
             {
@@ -38,7 +38,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
         //
         // 將 XML 對應值(字串)轉列舉
         //
-        public static bool TryParseXmlEnum<T>(string? input, out T? result) where T : struct, Enum
+        public static bool TryParseXmlEnum<T>(this string? input, out T? result) where T : struct, Enum
         {
             if (!string.IsNullOrEmpty(input))
             {
@@ -59,7 +59,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
             return false;
         }
 
-        public static T? TryParseXmlEnumNullable<T>(string? input) where T : struct, Enum
+        public static T? TryParseXmlEnumNullable<T>(this string? input) where T : struct, Enum
         {
             if (!string.IsNullOrEmpty(input))
             {
@@ -77,7 +77,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
             return null;
         }
 
-        public static T TryParseXmlEnumEx<T>(string input, T defValue) where T : struct, Enum
+        public static T TryParseXmlEnumEx<T>(this string input, T defValue) where T : struct, Enum
         {
             T? tValue = TryParseXmlEnumNullable<T>(input);
             if (tValue == null)

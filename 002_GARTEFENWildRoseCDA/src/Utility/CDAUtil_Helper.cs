@@ -12,7 +12,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
         // 尋找 Section 或建立 Section
         //
         public static CDA_Section FindOrCreateSection(
-            CDA_ClinicalDocument cda,
+            this CDA_ClinicalDocument cda,
             string sectionCode,
             string sectionName)
         {
