@@ -16,7 +16,7 @@ namespace GARTEFEN.WildRose.Drawing.Measurement.Container
             // RenderPage(0) has nothing to render.
             var page = design switch
             {
-                EW_MeasurementDesign.GARTEFEN => (WDR_MeasPage)new WDR_MeasPage_GARTEFEN(),
+                EW_MeasurementDesign.GARTEFEN_Default => (WDR_MeasPage)new WDR_MeasPage_GARTEFEN(),
                 _ => null,
             };
             if (page is not null) Pages.Add(page);

@@ -12,10 +12,10 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
     /// </summary>
     public class WDR_ECGDisplayInfo : IW_XmlReadWrite
     {
-        public EW_ECGSpeed Speed { get; set; } = EW_ECGSpeed.S25;       // 속도 [12.5/25/50 mm/s]
-        public EW_ECGGain LimbGain { get; set; } = EW_ECGGain.G10;      // 낙차 [2.5/5/10/20 mm/mV] (L1-ALVF)
-        public EW_ECGGain ChestGain { get; set; } = EW_ECGGain.G20;     // 흉부 [2.5/5/10/20 mm/mV] (V1-6)
-        public EW_ECGLead RhythmCh1 { get; set; } = EW_ECGLead.L2;      // 2번 리드용 심전도 채널
+        public EW_ECGSpeed Speed { get; set; } = EW_ECGSpeed.Speed25;       // 속도 [12.5/25/50 mm/s]
+        public EW_ECGGain LimbGain { get; set; } = EW_ECGGain.Gain10;      // 낙차 [2.5/5/10/20 mm/mV] (L1-ALVF)
+        public EW_ECGGain ChestGain { get; set; } = EW_ECGGain.Gain20;     // 흉부 [2.5/5/10/20 mm/mV] (V1-6)
+        public EW_ECGLead RhythmCh1 { get; set; } = EW_ECGLead.II;      // 2번 리드용 심전도 채널
         public EW_ECGLead RhythmCh2 { get; set; } = EW_ECGLead.V1;      // 7번 리드용 심전도 채널
         public EW_ECGLead RhythmCh3 { get; set; } = EW_ECGLead.V5;      // 11번 리드용 심전도 채널
 
@@ -37,10 +37,10 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
         {
             // Missing attributes fall back to the same defaults as the property initialisers, so
             // old files load with standard settings.
-            Speed = node.GetAttributeEnum("speed", EW_ECGSpeed.S25);
-            LimbGain = node.GetAttributeEnum("limbGain", EW_ECGGain.G10);
-            ChestGain = node.GetAttributeEnum("chestGain", EW_ECGGain.G20);
-            RhythmCh1 = node.GetAttributeEnum("rhythmCh1", EW_ECGLead.L2);
+            Speed = node.GetAttributeEnum("speed", EW_ECGSpeed.Speed25);
+            LimbGain = node.GetAttributeEnum("limbGain", EW_ECGGain.Gain10);
+            ChestGain = node.GetAttributeEnum("chestGain", EW_ECGGain.Gain20);
+            RhythmCh1 = node.GetAttributeEnum("rhythmCh1", EW_ECGLead.II);
             RhythmCh2 = node.GetAttributeEnum("rhythmCh2", EW_ECGLead.V1);
             RhythmCh3 = node.GetAttributeEnum("rhythmCh3", EW_ECGLead.V5);
         }

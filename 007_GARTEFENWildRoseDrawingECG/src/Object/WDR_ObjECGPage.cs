@@ -2,7 +2,7 @@ using GARTEFEN.WildRose.Drawing.Object;
 using GARTEFEN.WildRose.Drawing.Support;
 using GARTEFEN.WildRose.Drawing.Utility;
 using GARTEFEN.WildRose.Medical.Entity;
-using GARTEFEN.WildRose.Medical.Utility;
+using GARTEFEN.WildRose.Drawing.ECG.Utility;
 using GARTEFEN.WildRose.WEnum;
 using GARTEFEN.WildRose.WExtension;
 using GARTEFEN.WildRose.WInterface;
@@ -111,8 +111,8 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
             float body = Body * mm;
             float body_2 = body / 2;
             float foot = Foot * mm;
-            float limb = WME_ECGDraw.GainMM(ecgDisplayInfo.LimbGain) * mm;
-            float chest = WME_ECGDraw.GainMM(ecgDisplayInfo.ChestGain) * mm;
+            float limb = WDU_ECGDraw.GainMM(ecgDisplayInfo.LimbGain) * mm;
+            float chest = WDU_ECGDraw.GainMM(ecgDisplayInfo.ChestGain) * mm;
 
             PointF[] points;
             // With differing gains the top is split: the first half rises by the limb gain, the
@@ -353,11 +353,11 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
                 // Each of the four columns shows a consecutive quarter of the record; remainder
                 // samples after count/4*4 are not shown in the grid.
                 count_d4 = count / 4;
-                top_ratio = WME_ECGDraw.CalcRatioX(m2ppmm, ECGData.SamplingRate, DisplayInfo.Speed);
+                top_ratio = WDU_ECGDraw.CalcRatioX(m2ppmm, ECGData.SamplingRate, DisplayInfo.Speed);
                 scw = count * top_ratio;
                 scw_d4 = count_d4 * top_ratio;
-                lim_ratio = WME_ECGDraw.CalcRatioY(m2ppmm, (float)ECGData.Amplitude, DisplayInfo.LimbGain);
-                chs_ratio = WME_ECGDraw.CalcRatioY(m2ppmm, (float)ECGData.Amplitude, DisplayInfo.ChestGain);
+                lim_ratio = WDU_ECGDraw.CalcRatioY(m2ppmm, (float)ECGData.Amplitude, DisplayInfo.LimbGain);
+                chs_ratio = WDU_ECGDraw.CalcRatioY(m2ppmm, (float)ECGData.Amplitude, DisplayInfo.ChestGain);
 
                 // Centres the full record width horizontally.
                 x = bounds.Left + (bounds.Width - scw) / 2;
@@ -401,7 +401,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
 
                         var ch = ECGData?.GetWave(leadIdx);
 
-                        ratioY = WME_ECGDraw.IsChest(leadIdx) ? chs_ratio : lim_ratio;
+                        ratioY = WDU_ECGDraw.IsChest(leadIdx) ? chs_ratio : lim_ratio;
                         DrawWave(g, wavePen, cx, cy, top_ratio, ratioY, ch, startIdx, count_d4);
                         // Successive columns continue in time rather than restarting at sample 0.
                         startIdx += count_d4;
@@ -436,7 +436,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
 
                 // ---- Rhythm ---------------------------
                 var rw1 = ECGData?.GetWave(DisplayInfo.RhythmCh1);
-                ratioY = WME_ECGDraw.IsChest(DisplayInfo.RhythmCh1) ? chs_ratio : lim_ratio;
+                ratioY = WDU_ECGDraw.IsChest(DisplayInfo.RhythmCh1) ? chs_ratio : lim_ratio;
                 DrawWave(g, wavePen, cx, cy, top_ratio, ratioY, rw1, 0, count);
                 if (ShowLabel)
                 {

@@ -42,7 +42,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Utility
             return (mm * c_GAIN[(int)gain]) / value;
         }
 
-        public static bool IsChest(EW_ECGLead lead)
+        public static bool IsChest(this EW_ECGLead lead)
         {
             // Relies on every chest lead following V1 in EW_ECGLead and every limb lead preceding
             // it.
@@ -57,9 +57,9 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Utility
         {
             var txt = speed switch
             {
-                EW_ECGSpeed.S12_5 => "12.5",
-                EW_ECGSpeed.S25 => "25",
-                EW_ECGSpeed.S50 => "50",
+                EW_ECGSpeed.Speed12d5 => "12.5",
+                EW_ECGSpeed.Speed25 => "25",
+                EW_ECGSpeed.Speed50 => "50",
                 _ => "?"
             };
 
@@ -73,10 +73,10 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Utility
         {
             var txt = gain switch
             {
-                EW_ECGGain.G2_5 => "2.5",
-                EW_ECGGain.G5 => "5",
-                EW_ECGGain.G10 => "10",
-                EW_ECGGain.G20 => "20",
+                EW_ECGGain.Gain2d5 => "2.5",
+                EW_ECGGain.Gain5 => "5",
+                EW_ECGGain.Gain10 => "10",
+                EW_ECGGain.Gain20 => "20",
                 _ => "?"
             };
 
