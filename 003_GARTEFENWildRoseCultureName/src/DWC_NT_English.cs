@@ -54,7 +54,7 @@ namespace GARTEFEN.WildRose.Culture.Name
             var parts = new DWC_NameParts();
 
             // 1. 공백으로 분리
-            var tokens = fullName.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
+            var tokens = fullName.Trim().Split(' ').Select(t => t.Trim()).Where(t => t.Length > 0).ToList();
             if (tokens.Count == 0) return parts;
 
             // 2. 접두사 처리
@@ -130,7 +130,7 @@ namespace GARTEFEN.WildRose.Culture.Name
             var result = new List<DWC_NameSearchParam>();
 
             // 1. 공백으로 분리
-            var tokens = searchText.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries).ToList();
+            var tokens = searchText.Trim().Split(' ').Select(t => t.Trim()).Where(t => t.Length > 0).ToList();
             if (tokens.Count == 0) return result;
 
             // 2. 접두사 처리

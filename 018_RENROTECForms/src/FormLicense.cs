@@ -36,7 +36,7 @@ namespace RENROTEC.Forms
         {
             // This runs again after a successful import, so the buttons are hidden as soon as the
             // license turns valid.
-            if (DM_Common.License.Code == EW_LicenseValidationCode.Valid)
+            if (DM_Common.License.Code == EW_LicenseValidationCode.Ok)
             {
                 LbTitle.ForeColor = System.Drawing.Color.DodgerBlue;
                 LbTitle.Text = C_ValidTitle;
@@ -113,7 +113,7 @@ namespace RENROTEC.Forms
                 // Validate before copying, so a rejected file never replaces the stored license.
                 WL_LicenseValidationResult result = WL_License.Validate(open.FileName, DM_Common.SerialInfo);
 
-                if (result.Code != EW_LicenseValidationCode.Valid)
+                if (result.Code != EW_LicenseValidationCode.Ok)
                 {
                     WWC_MessageBox.ShowError("License verification failed: " + result.Message);
                     return;

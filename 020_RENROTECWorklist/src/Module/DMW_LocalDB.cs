@@ -1008,19 +1008,19 @@ namespace RENROTEC.Worklist.Module
                 case EDWC_NamePart.Prefix:
                     return "pat_nm_prefix";
 
-                case EDWC_NamePart.FirstName:
+                case EDWC_NamePart.First:
                     return "pat_nm_first";
 
-                case EDWC_NamePart.MiddleName:
+                case EDWC_NamePart.Middle:
                     return "pat_nm_middle";
 
-                case EDWC_NamePart.LastName:
+                case EDWC_NamePart.Last:
                     return "pat_nm_last";
 
                 case EDWC_NamePart.Suffix:
                     return "pat_nm_suffix";
 
-                case EDWC_NamePart.LastFirstName:
+                case EDWC_NamePart.LastFirst:
                     return "pat_nm_lastfirst";
 
                 default:
