@@ -39,13 +39,13 @@ internal static class Magick_Bmp {
       int bytesPerSample = (depth + 7) / 8;
 
       header = new SW_ImageHeader(
-         imgType    : EW_ImageFormat.Bmp,
-         width      : width,
-         height     : height,
-         depth      : depth,
-         channels   : channelCount,
-         jpegChroma : EW_JpegChroma.Unknown,
-         jpegSofType: EW_JpegSofType.Unknown);
+         t      : EW_ImageFormat.Bmp,
+         w      : width,
+         h      : height,
+         bps    : depth,
+         spp    : channelCount,
+         chroma : EW_JpegChroma.Unknown,
+         sofType: EW_JpegSofType.Unknown);
 
       // An empty image still gets a filled header, with an empty pixel array.
       if (width <= 0 || height <= 0) {
@@ -55,7 +55,7 @@ internal static class Magick_Bmp {
       // Buffer size is width × channels × bytes per sample × height, e.g. 3×2 RGB at 8 bits gives
       // 3·3·1·2 = 18 bytes.
       byte[] pixels = new byte[width * channelCount * bytesPerSample * height];
-      using IPixelCollection<ushort> pix = img.GetPixels();
+      using IPixelCollection<byte> pix = img.GetPixels();
       // 8 bits depth, 1 channel or 3 channels
       if (bytesPerSample == 1) {
          // Only 1 or 3 channels are copied; any other count leaves the buffer zero-filled at its
@@ -64,7 +64,7 @@ internal static class Magick_Bmp {
             int n = 0;
             for (int y = 0; y < height; y++) {
                for (int x = 0; x < width; x++) {
-                  IPixel<ushort> px = pix.GetPixel(x, y);
+                  IPixel<byte> px = pix.GetPixel(x, y);
                   pixels[n++] = (byte)px.GetChannel(0);
                }
             }
@@ -73,7 +73,7 @@ internal static class Magick_Bmp {
             int n = 0;
             for (int y = 0; y < height; y++) {
                for (int x = 0; x < width; x++) {
-                  IPixel<ushort> px = pix.GetPixel(x, y);
+                  IPixel<byte> px = pix.GetPixel(x, y);
                   pixels[n++] = (byte)px.GetChannel(0);
                   pixels[n++] = (byte)px.GetChannel(1);
                   pixels[n++] = (byte)px.GetChannel(2);
@@ -86,7 +86,7 @@ internal static class Magick_Bmp {
             int n = 0;
             for (int y = 0; y < height; y++) {
                for (int x = 0; x < width; x++) {
-                  IPixel<ushort> px = pix.GetPixel(x, y);
+                  IPixel<byte> px = pix.GetPixel(x, y);
                   ushort val = px.GetChannel(0);
                   // Each sample is written low byte first, e.g. 0x0ABC becomes BC then 0A.
                   pixels[n++] = (byte)(val & 0xff);
@@ -98,7 +98,7 @@ internal static class Magick_Bmp {
             int n = 0;
             for (int y = 0; y < height; y++) {
                for (int x = 0; x < width; x++) {
-                  IPixel<ushort> px = pix.GetPixel(x, y);
+                  IPixel<byte> px = pix.GetPixel(x, y);
                   for (uint ch = 0; ch < 3; ch++) {
                      ushort val = px.GetChannel(ch);
                      pixels[n++] = (byte)(val & 0xff);

@@ -15,7 +15,7 @@ public static class Magick_Extensions {
          MagickFormat.Bmp2 or
          MagickFormat.Bmp3   => EW_ImageFormat.Bmp,
          MagickFormat.Jpeg or
-         MagickFormat.Jpg    => EW_ImageFormat.Jpeg,
+         MagickFormat.Jpg    => EW_ImageFormat.Jpg,
          MagickFormat.Png or
          MagickFormat.Png00 or
          MagickFormat.Png24 or

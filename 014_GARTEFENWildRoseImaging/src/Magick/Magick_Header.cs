@@ -44,26 +44,26 @@ internal static class Magick_Header {
          EW_JpegChroma chroma = EW_JpegChroma.Unknown;
          EW_JpegSofType sofType = EW_JpegSofType.Unknown;
 
-         if (imgFormat == EW_ImageFormat.Jpeg) {
+         if (imgFormat == EW_ImageFormat.Jpg) {
             // Grayscale takes precedence over the sampling string; an unlisted factor string maps
             // to Unknown chroma.
             string samplingFactor = img.GetAttribute("jpeg:sampling-factor");
             chroma = img.ColorType == ColorType.Grayscale
-             ? EW_JpegChroma.Mono
+             ? EW_JpegChroma.Gray
              : samplingFactor switch {
-                "1x1,1x1,1x1" => EW_JpegChroma.L444,
-                "2x1,1x1,1x1" => EW_JpegChroma.L422,
-                "2x2,1x1,1x1" => EW_JpegChroma.L420,
-                "1x2,1x1,1x1" => EW_JpegChroma.L440,
-                "4x1,1x1,1x1" => EW_JpegChroma.L411,
-                "4x2,1x1,1x1" => EW_JpegChroma.L441,
+                "1x1,1x1,1x1" => EW_JpegChroma.Chroma444,
+                "2x1,1x1,1x1" => EW_JpegChroma.Chroma422,
+                "2x2,1x1,1x1" => EW_JpegChroma.Chroma420,
+                "1x2,1x1,1x1" => EW_JpegChroma.Chroma440,
+                "4x1,1x1,1x1" => EW_JpegChroma.Chroma411,
+                "4x2,1x1,1x1" => EW_JpegChroma.Chroma410,
                 _             => EW_JpegChroma.Unknown,
              };
              // Baseline images map to SOF0 and line-interlaced ones to SOF2; other interlace modes
              // give Unknown.
              sofType = img.Interlace switch {
-               Interlace.NoInterlace => EW_JpegSofType.SOF0,
-               Interlace.Line => EW_JpegSofType.SOF2,
+               Interlace.NoInterlace => EW_JpegSofType.BaselineDCT,
+               Interlace.Line => EW_JpegSofType.ProgressiveDCT,
                _ => EW_JpegSofType.Unknown,
             };
          }

@@ -10,7 +10,7 @@ internal static class Magick_Jpeg {
    /// </summary>
    public static void LoadDicomPixelsUncompressed(string imagePath, out SW_ImageHeader header, out byte[] pixels) {
       using MagickImage? img = new(imagePath);
-      if (img == null || img.Format.GetImageFormat() != EW_ImageFormat.Jpeg) {
+      if (img == null || img.Format.GetImageFormat() != EW_ImageFormat.Jpg) {
          throw new NotSupportedException("Unsupported or corrupted image.");
       }
       pixels = Magick_Bmp.GetDicomPixels(img, out header);
@@ -21,7 +21,7 @@ internal static class Magick_Jpeg {
    /// </summary>
    public static void LoadDicomPixels(string imagePath, out SW_ImageHeader header, out byte[] pixels) {
       using MagickImage? img = new(imagePath);
-      if (img == null || img.Format.GetImageFormat() != EW_ImageFormat.Jpeg) {
+      if (img == null || img.Format.GetImageFormat() != EW_ImageFormat.Jpg) {
          throw new NotSupportedException("Unsupported or corrupted image.");
       }
 

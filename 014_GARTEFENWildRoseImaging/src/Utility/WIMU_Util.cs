@@ -30,7 +30,7 @@ public static class WIMU_Util {
       // each loader decodes it again.
       EW_ImageFormat fmt = ReadImageFormat(imagePath);
       switch (fmt) {
-         case EW_ImageFormat.Jpeg:
+         case EW_ImageFormat.Jpg:
             if (uncompressed) {
                Magick_Jpeg.LoadDicomPixelsUncompressed(imagePath, out header, out pixels);
             }
