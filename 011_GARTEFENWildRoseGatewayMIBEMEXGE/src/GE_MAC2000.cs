@@ -11,7 +11,7 @@ namespace GARTEFEN.WildRose.Gateway.MIBEMEX.GE;
 
 public class GE_MAC2000 : WGM_Modality<EW_Model_GE>
 {
-    public GE_MAC2000() : base(EW_Vendor.GE, EW_Model_GE.MAC2000, EW_ReceiverType.RULE)
+    public GE_MAC2000() : base(EW_Vendor.GE, EW_Model_GE.MAC2000, EW_ReceiverType.RS232 | EW_ReceiverType.TCPServer | EW_ReceiverType.Polling)
     {
     }
 
@@ -22,7 +22,7 @@ public class GE_MAC2000 : WGM_Modality<EW_Model_GE>
     /// </summary>
     public override WC_Result CreateGateway(EW_ReceiverType type, ILoggerFactory loggerFactory, out IWGR_Receiver receiver)
     {
-        // The category ends in model and input kind, e.g. ".MAC2000.TCP", so each kind logs
+        // The category ends in model and input kind, e.g. ".MAC2000.TCPServer", so each kind logs
         // separately.
         var logger = loggerFactory.CreateLogger($"{Vendor}.{Model}.{type}");
 
@@ -57,7 +57,7 @@ public class GE_MAC2000 : WGM_Modality<EW_Model_GE>
                 serialReceiver.SetParser(ecgParser);
                 receiver = serialReceiver;
                 return WC_Result.Ok();
-            case EW_ReceiverType.TCP:
+            case EW_ReceiverType.TCPServer:
                 var tcpReceiver = new WGR_TcpServerReceiver(logger);
                 tcpReceiver.BasicConfig.Vendor = Vendor;
                 tcpReceiver.BasicConfig.Model = Model.ToString();
@@ -66,7 +66,7 @@ public class GE_MAC2000 : WGM_Modality<EW_Model_GE>
                 tcpReceiver.SetParser(ecgParser);
                 receiver = tcpReceiver;
                 return WC_Result.Ok();
-            case EW_ReceiverType.FILE:
+            case EW_ReceiverType.Polling:
                 var fileReceiver = new WGR_FileReceiver(logger);
                 fileReceiver.BasicConfig.Vendor = Vendor;
                 fileReceiver.BasicConfig.Model = Model.ToString();

@@ -11,7 +11,7 @@ namespace GARTEFEN.WildRose.Gateway.MIBEMEX.GE;
 
 public class GE_MAC3500 : WGM_Modality<EW_Model_GE>
 {
-    public GE_MAC3500() : base(EW_Vendor.GE, EW_Model_GE.MAC3500, EW_ReceiverType.RULE)
+    public GE_MAC3500() : base(EW_Vendor.GE, EW_Model_GE.MAC3500, EW_ReceiverType.RS232 | EW_ReceiverType.TCPServer | EW_ReceiverType.Polling)
     {
     }
 
@@ -60,7 +60,7 @@ public class GE_MAC3500 : WGM_Modality<EW_Model_GE>
                 serialReceiver.SetParser(ecgParser);
                 receiver = serialReceiver;
                 return WC_Result.Ok();
-            case EW_ReceiverType.TCP:
+            case EW_ReceiverType.TCPServer:
                 var tcpReceiver = new WGR_TcpServerReceiver(logger);
                 tcpReceiver.BasicConfig.Vendor = Vendor;
                 tcpReceiver.BasicConfig.Model = Model.ToString();
@@ -68,7 +68,7 @@ public class GE_MAC3500 : WGM_Modality<EW_Model_GE>
                 tcpReceiver.SetParser(ecgParser);
                 receiver = tcpReceiver;
                 return WC_Result.Ok();
-            case EW_ReceiverType.FILE:
+            case EW_ReceiverType.Polling:
                 var fileReceiver = new WGR_FileReceiver(logger);
                 fileReceiver.BasicConfig.Vendor = Vendor;
                 fileReceiver.BasicConfig.Model = Model.ToString();

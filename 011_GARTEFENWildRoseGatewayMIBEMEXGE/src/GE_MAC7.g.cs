@@ -1,13 +1,10 @@
 using Microsoft.Extensions.Logging;
 using System.IO.Ports;
-using GARTEFEN.WildRose.Medical.WVital;
 using GARTEFEN.WildRose.WClass;
 using GARTEFEN.WildRose.WEnum;
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.Gateway.Model;
 using GARTEFEN.WildRose.Gateway.Modality;
-using GARTEFEN.WildRose.Gateway.Module;
-using GARTEFEN.WildRose.Gateway.Dispatcher;
 using GARTEFEN.WildRose.Gateway.Parser;
 using GARTEFEN.WildRose.Gateway.Receiver;
 using GARTEFEN.WildRose.Windows.Utility;
@@ -17,7 +14,7 @@ namespace GARTEFEN.WildRose.Gateway.MIBEMEX.GE
 {
     public class GE_MAC7 : WGM_Modality<EW_Model_GE>
     {
-        public GE_MAC7() : base(EW_Vendor.GE, EW_Model_GE.MAC7, EW_ReceiverType.WGR_Modality)
+        public GE_MAC7() : base(EW_Vendor.GE, EW_Model_GE.MAC7, EW_ReceiverType.RS232 | EW_ReceiverType.TCPServer | EW_ReceiverType.Polling)
         {
         }
 
@@ -34,7 +31,7 @@ namespace GARTEFEN.WildRose.Gateway.MIBEMEX.GE
 
             switch (type)
             {
-                case EW_ReceiverType.WGR_Serial:
+                case EW_ReceiverType.RS232:
                     {
                         var r = new WGR_SerialReceiver(logger);
                         r.BasicConfig.Vendor = Vendor;
@@ -54,7 +51,7 @@ namespace GARTEFEN.WildRose.Gateway.MIBEMEX.GE
                         receiver = r;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.WGR_TcpServer:
+                case EW_ReceiverType.TCPServer:
                     {
                         var r = new WGR_TcpServerReceiver(logger);
                         r.BasicConfig.Vendor = Vendor;
@@ -64,7 +61,7 @@ namespace GARTEFEN.WildRose.Gateway.MIBEMEX.GE
                         receiver = r;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.WGR_FilePolling:
+                case EW_ReceiverType.Polling:
                     {
                         var r = new WGR_FileReceiver(logger);
                         r.BasicConfig.Vendor = Vendor;

@@ -41,7 +41,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
             // Backup period is kept within 0 to 30; out-of-range values become 7.
             BackupPeriod = WC_Func.EnsureNumberDef(BackupPeriod, 0, 30, 7);
 
-            if(OutboundType == EW_OutboundType.Specified)
+            if(OutboundType == EW_OutboundType.CustomFolder)
             {
                 // A specified folder that is not a valid path resets the choice to the enum
                 // default and clears the folder, so a bad path never survives validation.
@@ -106,8 +106,8 @@ namespace GARTEFEN.WildRose.Gateway.Config
         {
             string outboundFolder = OutboundType switch
             {
-                EW_OutboundType.Default => DM_Convension.GetOutboundFolder(false),
-                EW_OutboundType.Specified => OutboundFolder,
+                EW_OutboundType.GARTEFENSolution => DM_Convension.GetOutboundFolder(false),
+                EW_OutboundType.CustomFolder => OutboundFolder,
                 _ => string.Empty
             };
 

@@ -105,7 +105,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
         {
             AvailableFilters.Clear();
 
-            string[] fs = strFilters.Split('|', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries);
+            string[] fs = strFilters.Split('|').Select(f => f.Trim()).Where(f => f.Length > 0).ToArray();
             foreach (string f in fs) AvailableFilters.Add(f);
         }
 

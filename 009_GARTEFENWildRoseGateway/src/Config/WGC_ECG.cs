@@ -10,14 +10,14 @@ namespace GARTEFEN.WildRose.Gateway.Config
     /// </summary>
     public class WGC_ECG : WGC_ConfigBase<WGC_ECG>
     {
-        public EW_ECGDesign ECGDesign { get; set; } = EW_ECGDesign.A4_CH12_1_ShortMiddleRhythm;
+        public EW_ECGDesign ECGDesign { get; set; } = EW_ECGDesign.GARTEFEN_12Ch;
         public string CustomDesign { get; set; } = "";
-        public EW_ECGSpeed Speed { get; set; } = EW_ECGSpeed.x25;
-        public EW_ECGGain LimbGain { get; set; } = EW_ECGGain.x10;
-        public EW_ECGGain ChestGain { get; set; } = EW_ECGGain.x10;
+        public EW_ECGSpeed Speed { get; set; } = EW_ECGSpeed.Speed25;
+        public EW_ECGGain LimbGain { get; set; } = EW_ECGGain.Gain10;
+        public EW_ECGGain ChestGain { get; set; } = EW_ECGGain.Gain10;
 
-        public EW_ECGLead RhythmCh1 { get; set; } = EW_ECGLead.Lead2;
-        public EW_ECGLead RhythmCh2 { get; set; } = EW_ECGLead.A_VR;
+        public EW_ECGLead RhythmCh1 { get; set; } = EW_ECGLead.II;
+        public EW_ECGLead RhythmCh2 { get; set; } = EW_ECGLead.aVR;
         public EW_ECGLead RhythmCh3 { get; set; } = EW_ECGLead.V3;
 
         public override string UID => "WGC_ECG";
@@ -72,13 +72,13 @@ namespace GARTEFEN.WildRose.Gateway.Config
             // unchanged.
             if(node.GetChildElement(ElementName) is XmlNode root)
             {
-                ECGDesign = root.GetAttributeEnum("value", EW_ECGDesign.A4_CH12_1_ShortMiddleRhythm, "Design");
+                ECGDesign = root.GetAttributeEnum("value", EW_ECGDesign.GARTEFEN_12Ch, "Design");
                 CustomDesign = root.GetAttribute("value", "", nameof(CustomDesign));
-                Speed = root.GetAttributeEnum("value", EW_ECGSpeed.x25, nameof(Speed));
-                LimbGain = root.GetAttributeEnum("value", EW_ECGGain.x10, nameof(LimbGain));
-                ChestGain = root.GetAttributeEnum("value", EW_ECGGain.x10, nameof(ChestGain));
-                RhythmCh1 = root.GetAttributeEnum("value", EW_ECGLead.Lead2, nameof(RhythmCh1));
-                RhythmCh2 = root.GetAttributeEnum("value", EW_ECGLead.A_VR, nameof(RhythmCh2));
+                Speed = root.GetAttributeEnum("value", EW_ECGSpeed.Speed25, nameof(Speed));
+                LimbGain = root.GetAttributeEnum("value", EW_ECGGain.Gain10, nameof(LimbGain));
+                ChestGain = root.GetAttributeEnum("value", EW_ECGGain.Gain10, nameof(ChestGain));
+                RhythmCh1 = root.GetAttributeEnum("value", EW_ECGLead.II, nameof(RhythmCh1));
+                RhythmCh2 = root.GetAttributeEnum("value", EW_ECGLead.aVR, nameof(RhythmCh2));
                 RhythmCh3 = root.GetAttributeEnum("value", EW_ECGLead.V3, nameof(RhythmCh3));
             }
         }

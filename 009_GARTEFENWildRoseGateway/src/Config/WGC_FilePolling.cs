@@ -89,7 +89,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
         /// </summary>
         public void SetAvailableFilters(string strFilters)
         {
-            string[] filters = strFilters.Split('|', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+            string[] filters = strFilters.Split('|').Select(f => f.Trim()).Where(f => f.Length > 0).ToArray();
 
             AvailableFilters.Clear();
 

@@ -17,7 +17,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
         public override string Summary => $"{Format.GetDescription()}|{Quality}";
         #endregion
 
-        public EW_ImageFormat Format { get; set; } = EW_ImageFormat.Jpeg;
+        public EW_ImageFormat Format { get; set; } = EW_ImageFormat.Jpg;
 
         public int Quality { get; set; } = 80;
         public int ResizeWidth { get; set; } = 0;
@@ -63,7 +63,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
             {
                 // Each default here matches the property initializer, so a missing node or
                 // attribute reads back the same as a new instance.
-                Format = pNode.GetAttributeEnum("value", EW_ImageFormat.Jpeg, "Format");
+                Format = pNode.GetAttributeEnum("value", EW_ImageFormat.Jpg, "Format");
                 Quality = pNode.GetAttributeInt("value", 80, "Quality");
                 ResizeWidth = pNode.GetAttributeInt("value", 0, "ResizeWidth");
                 PixelPerMM = pNode.GetAttributeInt("value", 6, "PixelPerMM");

@@ -17,7 +17,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
         public override string Summary => $"{BundleType}|{WC_Func.ToIntervalString(BundleSeconds)}|{WC_Func.ToIntervalString(IntervalSeconds)}|{UNCPath}";
         #endregion
 
-        public EW_BundleType BundleType { get; set; } = EW_BundleType.File;
+        public EW_BundleType BundleType { get; set; } = EW_BundleType.Same;
         public int CompletionSeconds { get; set; } = 0;
 
 
@@ -85,7 +85,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
             XmlNode? pNode = node.GetChildElement(ElementName);
             if (pNode != null)
             {
-                // A missing type attribute reads as Time, while a new instance starts as File. A
+                // A missing type attribute reads as Time, while a new instance starts as Same. A
                 // saved file always carries the type.
                 BundleType = pNode.GetAttributeEnum("type", EW_BundleType.Time);
                 BundleSeconds = pNode.GetAttributeInt("bundleWait", 5);
@@ -104,7 +104,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
         /// </summary>
         public void SetAvailableFilters(string strFilters)
         {
-            string[] filters = strFilters.Split('|', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+            string[] filters = strFilters.Split('|').Select(f => f.Trim()).Where(f => f.Length > 0).ToArray();
 
             AvailableFilters.Clear();
 
@@ -119,7 +119,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
         /// </summary>
         public void SetAvailableMetaFilters(string strFilters)
         {
-            string[] filters = strFilters.Split('|', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+            string[] filters = strFilters.Split('|').Select(f => f.Trim()).Where(f => f.Length > 0).ToArray();
 
             AvailableMetaFilters.Clear();
 

@@ -146,7 +146,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
         public static Dictionary<EW_MetaItem, string> ParseName(string fileName, string delimeter, Dictionary<EW_MetaItem, Token> token, ILogger? refLog)
         {
             Dictionary<EW_MetaItem, string> metaItem = new Dictionary<EW_MetaItem, string>();
-            string[] tokens = string.IsNullOrWhiteSpace(delimeter) ? [fileName] : fileName.Split(delimeter, StringSplitOptions.TrimEntries);
+            string[] tokens = string.IsNullOrWhiteSpace(delimeter) ? [fileName] : fileName.Split(new[] { delimeter }, StringSplitOptions.None).Select(t => t.Trim()).ToArray();
 
             foreach (var item in token)
             {
@@ -192,32 +192,32 @@ namespace GARTEFEN.WildRose.Gateway.Config
                 // code is set on both the prescription and the study.
                 switch (item.Key)
                 {
-                    case EW_MetaItem.PID:
+                    case EW_MetaItem.PatientID:
                         doc.Patient.Id = item.Value;
                         break;
                     case EW_MetaItem.PatientName:
                         doc.Patient.Name.GivenName = item.Value;
                         break;
-                    case EW_MetaItem.AccessionNo:
+                    case EW_MetaItem.AccessionNumber:
                         doc.Prescription.AccessionNumber = item.Value;
                         break;
-                    case EW_MetaItem.TestStartDate:
+                    case EW_MetaItem.TestDateTime:
                         doc.Study.TestStartDate = item.Value.EnsureDateTime();
                         break;
                     case EW_MetaItem.PrescriptionCode:
                         doc.Prescription.Prescription.Code = item.Value;
                         doc.Study.Prescription.Code = item.Value;
                         break;
-                    case EW_MetaItem.PerformedDepartment:
+                    case EW_MetaItem.PerformedDepartmentCode:
                         doc.Study.PerformedDepartment.Code = item.Value;
                         break;
-                    case EW_MetaItem.PerformedRoom:
+                    case EW_MetaItem.PerformedRoomCode:
                         doc.Study.PerformedRoom.Code = item.Value;
                         break;
-                    case EW_MetaItem.PerformerId:
+                    case EW_MetaItem.PerformerID:
                         doc.Study.Performer.Id = item.Value;
                         break;
-                    case EW_MetaItem.TestDevice:
+                    case EW_MetaItem.TestDeviceCode:
                         doc.Study.TestDevice.Code.Code = item.Value;
                         break;
                 }

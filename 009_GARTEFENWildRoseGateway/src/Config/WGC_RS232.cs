@@ -59,8 +59,7 @@ public class WGC_RS232 : WGC_ConfigBase<WGC_RS232>
             ComPort = config.GetAttributeInt("value", 1, nameof(ComPort));
             BaudRate = config.GetAttributeInt("value", 19200, nameof(BaudRate));
             DataBits = config.GetAttributeInt("value", 8, nameof(DataBits));
-            // The read default here is StopBits.None, while a new instance starts at StopBits.One.
-            StopBits = config.GetAttributeEnum("value", StopBits.None, nameof(StopBits));
+            StopBits = config.GetAttributeEnum("value", StopBits.One, nameof(StopBits));
             Parity = config.GetAttributeEnum("value", Parity.None, nameof(Parity));
             InactivitySeconds = config.GetAttributeInt("value", 5, nameof(InactivitySeconds));
         }

@@ -93,7 +93,7 @@ public class WGC_TextParser : WGC_ConfigBase<WGC_TextParser>
                             {
                                 StartHint = xmlNode.GetAttribute("startHint"),
                                 EndHint = xmlNode.GetAttribute("endHint"),
-                                Pattern = xmlNode.GetAttributeEnum("pattern", EW_TextPattern.None),
+                                Pattern = xmlNode.GetAttributeEnum("pattern", EW_TextPattern.Text),
                                 DateFormat = xmlNode.GetAttribute("dateFormat"),
                                 FindReverse = xmlNode.GetAttributeBool("findReverse"),
                                 MultiBlock = xmlNode.GetAttributeBool("multiBlock")

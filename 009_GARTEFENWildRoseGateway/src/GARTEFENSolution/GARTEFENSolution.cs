@@ -11,12 +11,12 @@ namespace GARTEFEN.WildRose.Gateway.GARTEFENSolution
         public static void RegisterAll()
         {
             WGM_ModalityFactory.RegisterModel(
-                EW_Vendor.GARTEFEN,
-                EW_Model_GARTEFEN.Image_v1,
+                EW_Vendor.GARTEFENSolution,
+                EW_Model_GARTEFEN.Image,
                 () => new GARTEFEN_Image());
             WGM_ModalityFactory.RegisterModel(
-                EW_Vendor.GARTEFEN,
-                EW_Model_GARTEFEN.PDF_v1,
+                EW_Vendor.GARTEFENSolution,
+                EW_Model_GARTEFEN.PDF,
                 () => new GARTEFEN_PDF());
         }
     }

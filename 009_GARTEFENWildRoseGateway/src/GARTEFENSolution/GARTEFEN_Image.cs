@@ -14,14 +14,14 @@ namespace GARTEFEN.WildRose.Gateway.GARTEFENSolution
     /// </summary>
     public class GARTEFEN_Image : WGM_Modality<EW_Model_GARTEFEN>
     {
-        public GARTEFEN_Image() : base(EW_Vendor.GARTEFEN, EW_Model_GARTEFEN.Image, EW_ReceiverType.DirectoryMonitor)
+        public GARTEFEN_Image() : base(EW_Vendor.GARTEFENSolution, EW_Model_GARTEFEN.Image, EW_ReceiverType.Polling)
         {
         }
 
         public override WC_Result CreateGateway(EW_ReceiverType type, ILoggerFactory? loggerFactory, out IWGR_Receiver receiver)
         {
             // Directory Monitoring (Bundle Mode)
-            if (type == EW_ReceiverType.DirectoryMonitor)
+            if (type == EW_ReceiverType.Polling)
             {
                 // The receiver is assigned through the out parameter and cast back in one step, so
                 // the caller's receiver and the configured model are the same object.

@@ -14,14 +14,14 @@ namespace GARTEFEN.WildRose.Gateway.GARTEFENSolution
     /// </summary>
     public class GARTEFEN_PDF : WGM_Modality<EW_Model_GARTEFEN>
     {
-        public GARTEFEN_PDF() : base(EW_Vendor.GARTEFEN, EW_Model_GARTEFEN.PDF, EW_ReceiverType.DirectoryMonitor)
+        public GARTEFEN_PDF() : base(EW_Vendor.GARTEFENSolution, EW_Model_GARTEFEN.PDF, EW_ReceiverType.Polling)
         {
         }
 
         public override WC_Result CreateGateway(EW_ReceiverType type, ILoggerFactory? loggerFactory, out IWGR_Receiver receiver)
         {
             // Directory Monitoring (Bundle Mode)
-            if (type == EW_ReceiverType.DirectoryMonitor)
+            if (type == EW_ReceiverType.Polling)
             {
                 // The assignment inside the cast makes the out receiver and the local model refer
                 // to the same instance.

@@ -196,7 +196,7 @@ namespace GARTEFEN.WildRose.Gateway.Modality
             error = string.Empty;
 
             // Default
-            EW_Vendor vendor = EW_Vendor.DNY;
+            EW_Vendor vendor = EW_Vendor.Unknown;
             string modelName = string.Empty;
             EW_ReceiverType type = EW_ReceiverType.None;
 
@@ -222,9 +222,9 @@ namespace GARTEFEN.WildRose.Gateway.Modality
                     throw new XmlException("Expected <Gateway> element.");
                 }
 
-                // Missing attributes fall back to DNY and None, which may then fail at model
+                // Missing attributes fall back to Unknown and None, which may then fail at model
                 // lookup.
-                vendor = gatewayNode.GetAttributeEnum("vendor", EW_Vendor.DNY);
+                vendor = gatewayNode.GetAttributeEnum("vendor", EW_Vendor.Unknown);
                 modelName = gatewayNode.GetAttribute("model");
                 type = gatewayNode.GetAttributeEnum("type", EW_ReceiverType.None);
 

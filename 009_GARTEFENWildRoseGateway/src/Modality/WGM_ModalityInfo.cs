@@ -1,4 +1,5 @@
 using GARTEFEN.WildRose.WEnum;
+using GARTEFEN.WildRose.WExtension;
 
 namespace GARTEFEN.WildRose.Gateway.Modality
 {
@@ -8,6 +9,16 @@ namespace GARTEFEN.WildRose.Gateway.Modality
     /// </summary>
     public class WGM_ModalityInfo<TModel> where TModel : Enum
     {
+        public WGM_ModalityInfo(TModel model, Func<IWGM_Modality> createModality)
+        {
+            Model = model;
+            // The name is the enum member's name, the same text the modalities stamp into
+            // WGC_Basic.Model, so LoadGateway finds the model it created.
+            ModelName = model.ToString();
+            Description = model.GetDescription() ?? ModelName;
+            CreateModality = createModality;
+        }
+
         public TModel Model { get; }
         public string ModelName { get; }
         public string Description { get; }

@@ -24,6 +24,11 @@ namespace GARTEFEN.WildRose.Gateway.Model
             _Collection.Clear();
         }
 
+        public void CopyTo(WGM_FileItem[] array, int arrayIndex = 0)
+        {
+            _Collection.CopyTo(array, arrayIndex);
+        }
+
         /// <summary>
         /// Drops null items, blank paths and files no longer on disk, and returns the remaining
         /// count.

@@ -223,7 +223,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
                 return;
             }
 
-            // The extension is the lower-cased format name, so jpeg gives "name.jpeg".
+            // The extension is the lower-cased format name, so Jpg gives "name.jpg".
             string fileName = $"{outputName}.{cfgImage.Format.ToString().ToLower()}";
             string imagePath = WC_Func.MakePath(outputFolder, fileName);
 
@@ -318,7 +318,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
                 }
 
                 // The compression flag only chooses between jpeg and bmp for the embedded image.
-                EW_ImageFormat compression = cfgDicom.Compression ? EW_ImageFormat.jpeg : EW_ImageFormat.bmp;
+                EW_ImageFormat compression = cfgDicom.Compression ? EW_ImageFormat.Jpg : EW_ImageFormat.Bmp;
                 // A GUID name keeps concurrent runs from overwriting each other in the shared temp
                 // folder.
                 string fileName = $"{WC_Func.MakeGUID()}.{compression.ToString().ToLower()}";

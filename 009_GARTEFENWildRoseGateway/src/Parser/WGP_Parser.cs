@@ -1,13 +1,8 @@
-using GARTEFEN.WildRose.Base.Define;
-using GARTEFEN.WildRose.DICOM.DataElement;
-using GARTEFEN.WildRose.DICOM.File;
 using GARTEFEN.WildRose.DICOM.Module;
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.Gateway.Model;
 using GARTEFEN.WildRose.Gateway.Modality;
 using GARTEFEN.WildRose.Medical.Document;
-using GARTEFEN.WildRose.Medical.Noti;
-using GARTEFEN.WildRose.Model;
 using GARTEFEN.WildRose.WClass;
 using GARTEFEN.WildRose.Windows.Utility;
 using RENROTEC.Share;
@@ -145,13 +140,22 @@ public abstract class WGP_Parser<TSource> : WC_ParameterizedThread<WGC_ConfigCon
     /// <param name="source">Source data.</param>
     public void AddSource(object source)
     {
-        // Sources of any other type are dropped without a log entry, and the worker is not started
-        // for them.
+        // A collection of sources (what the serial, TCP and HTTP receivers hand on) is queued item
+        // by item; sources of any other type are logged and dropped.
         if (source is TSource castSrc)
         {
             PushSource(castSrc);
             // Queue first, then start, so a newly started worker finds the item on its first poll.
             EnsureStarted(ConfigContainer);
+        }
+        else if (source is IEnumerable<TSource> items)
+        {
+            foreach (var item in items) PushSource(item);
+            EnsureStarted(ConfigContainer);
+        }
+        else
+        {
+            Logger?.LogError("Unsupported source type: {Type}", source?.GetType().Name);
         }
     }
 
@@ -220,7 +224,7 @@ public abstract class WGP_Parser<TSource> : WC_ParameterizedThread<WGC_ConfigCon
                     {
                         break;
                     }
-                    EnterIdle(runInterval: 1000);
+                    EnterIdle(1000);
                     continue;
                 }
 

@@ -105,7 +105,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
                 return;
             }
 
-            // The extension comes from the format enum name, so Jpeg gives "name.jpeg".
+            // The extension comes from the format enum name, so Jpg gives "name.jpg".
             string fileName = outputName + "." + cfgImage.Format.ToString().ToLower();
 
             WC_Result res = CreateRawImage(WC_Func.MakePath(outputFolder, fileName), design, cfgImage);
@@ -188,7 +188,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             }
 
             // Compression selects JPEG; otherwise an uncompressed BMP is embedded.
-            EW_ImageFormat imgFormat = cfgDICOM.Compression ? EW_ImageFormat.Jpeg : EW_ImageFormat.Bmp;
+            EW_ImageFormat imgFormat = cfgDICOM.Compression ? EW_ImageFormat.Jpg : EW_ImageFormat.Bmp;
             // A GUID name keeps concurrent conversions from sharing a temporary image file.
             string imgFileName = WC_Func.MakeGUID() + "." + imgFormat.ToString().ToLower();
             string imgPath = WC_Func.MakePath(tempFolder, imgFileName);

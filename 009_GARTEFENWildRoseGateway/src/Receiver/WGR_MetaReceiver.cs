@@ -65,7 +65,7 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                 if( !scanTime.CheckNow() )
                 {
                     /// 처리 시간이 아직 도달하지 않음
-                    this.EnterIdle(delay: 500);
+                    this.EnterIdle(500);
                     continue;
                 }
 

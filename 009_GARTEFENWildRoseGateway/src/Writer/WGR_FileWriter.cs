@@ -93,7 +93,7 @@ namespace GARTEFEN.WildRose.Gateway.Writer
             // Created on demand because the receive folder may not exist yet.
             WC_Func.EnsureFolderPath(folder);
 
-            String fileName = $"{NamePrefix}{DateTime.UtcNow:yyyyMMdd_HHmmss_fff}_{count:N3}.dat";
+            String fileName = $"{NamePrefix}{DateTime.UtcNow:yyyyMMdd_HHmmss_fff}_{count:D3}.dat";
             return WC_Func.MakePath(folder, fileName);
         }
     }

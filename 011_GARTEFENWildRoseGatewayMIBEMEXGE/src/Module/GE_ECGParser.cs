@@ -82,25 +82,25 @@ public class GE_ECGParser : WGP_ECGParser {
 
    private static EW_ECGLead ConvertLeadName(string name) {
       if (string.IsNullOrWhiteSpace(name)) {
-         return EW_ECGLead.UNKNOWN;
+         return EW_ECGLead.Unknown;
       }
 
       // Matching ignores case, so "avr" and "aVR" map to the same lead. Leading or trailing
       // whitespace is not trimmed and gives UNKNOWN.
       return name.ToUpper() switch {
-         "I" => EW_ECGLead.Lead_I,
-         "II" => EW_ECGLead.Lead_II,
-         "III" => EW_ECGLead.Lead_III,
-         "AVR" => EW_ECGLead.Lead_aVR,
-         "AVL" => EW_ECGLead.Lead_aVL,
-         "AVF" => EW_ECGLead.Lead_aVF,
-         "V1" => EW_ECGLead.Lead_V1,
-         "V2" => EW_ECGLead.Lead_V2,
-         "V3" => EW_ECGLead.Lead_V3,
-         "V4" => EW_ECGLead.Lead_V4,
-         "V5" => EW_ECGLead.Lead_V5,
-         "V6" => EW_ECGLead.Lead_V6,
-         _ => EW_ECGLead.UNKNOWN
+         "I" => EW_ECGLead.I,
+         "II" => EW_ECGLead.II,
+         "III" => EW_ECGLead.III,
+         "AVR" => EW_ECGLead.aVR,
+         "AVL" => EW_ECGLead.aVL,
+         "AVF" => EW_ECGLead.aVF,
+         "V1" => EW_ECGLead.V1,
+         "V2" => EW_ECGLead.V2,
+         "V3" => EW_ECGLead.V3,
+         "V4" => EW_ECGLead.V4,
+         "V5" => EW_ECGLead.V5,
+         "V6" => EW_ECGLead.V6,
+         _ => EW_ECGLead.Unknown
       };
    }
 
@@ -128,14 +128,14 @@ public class GE_ECGParser : WGP_ECGParser {
       int sampleCount = ecgData.SampleCount;
 
       // 필수 유도 리드 가져오기
-      var leadI = GetLead(ecgData, EW_ECGLead.Lead_I, sampleCount);
-      var leadII = GetLead(ecgData, EW_ECGLead.Lead_II, sampleCount);
+      var leadI = GetLead(ecgData, EW_ECGLead.I, sampleCount);
+      var leadII = GetLead(ecgData, EW_ECGLead.II, sampleCount);
 
       // 계산된 리드 생성
-      var leadIII = AllocLead(EW_ECGLead.Lead_III, sampleCount);
-      var leadAVR = AllocLead(EW_ECGLead.Lead_aVR, sampleCount);
-      var leadAVL = AllocLead(EW_ECGLead.Lead_aVL, sampleCount);
-      var leadAVF = AllocLead(EW_ECGLead.Lead_aVF, sampleCount);
+      var leadIII = AllocLead(EW_ECGLead.III, sampleCount);
+      var leadAVR = AllocLead(EW_ECGLead.aVR, sampleCount);
+      var leadAVL = AllocLead(EW_ECGLead.aVL, sampleCount);
+      var leadAVF = AllocLead(EW_ECGLead.aVF, sampleCount);
 
       for (int i = 0; i < sampleCount; i++) {
          // Lead III = Lead II - Lead I
@@ -193,7 +193,7 @@ public class GE_ECGParser : WGP_ECGParser {
       foreach (WME_RawWave rawWave in srcRaw.Waves) {
          /* Convert Lead Name */
          EW_ECGLead lead = ConvertLeadName(rawWave.Name);
-         if (lead == EW_ECGLead.UNKNOWN) {
+         if (lead == EW_ECGLead.Unknown) {
             Logger?.LogError("Invalid lead name: {LeadName}", rawWave.Name);
             return false;
          }
@@ -241,7 +241,7 @@ public class GE_ECGParser : WGP_ECGParser {
       foreach (WME_RawWave rawWave in srcRaw.Waves) {
          /* Convert Lead Name */
          EW_ECGLead lead = ConvertLeadName(rawWave.Name);
-         if (lead == EW_ECGLead.UNKNOWN) {
+         if (lead == EW_ECGLead.Unknown) {
             Logger?.LogError("Invalid lead name: {LeadName}", rawWave.Name);
             return false;
          }
@@ -287,7 +287,7 @@ public class GE_ECGParser : WGP_ECGParser {
       foreach (WME_RawWave rawWave in srcRaw.Waves) {
          /* Convert Lead Name */
          EW_ECGLead lead = ConvertLeadName(rawWave.Name);
-         if (lead == EW_ECGLead.UNKNOWN) {
+         if (lead == EW_ECGLead.Unknown) {
             Logger?.LogError("Invalid lead name: {LeadName}", rawWave.Name);
             return false;
          }
