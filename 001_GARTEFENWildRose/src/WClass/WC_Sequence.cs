@@ -69,7 +69,7 @@ public sealed class WC_Sequence
     {
         // Gets the value before the add, atomically, so concurrent callers get distinct offsets.
         // The raw counter wraps at 2^32, which breaks the cycle unless span divides 2^32.
-        var org = Interlocked.Add(ref m_Sequence, m_Add) - m_Add;
+        var org = (uint)Interlocked.Add(ref System.Runtime.CompilerServices.Unsafe.As<uint, int>(ref m_Sequence), (int)m_Add) - m_Add;
         // Example: base 5, max 7, step 1 gives 5, 6, 7, 5, …
         return m_Base + (org % m_Span);
     }

@@ -331,7 +331,7 @@ namespace GARTEFEN.WildRose.WExtension
 			// Only these three chroma modes return true; any other value returns false.
 			return e switch
 			{
-				EW_JpegChroma.Yuv444 or EW_JpegChroma.Yuv422 or EW_JpegChroma.Gray => true,
+				EW_JpegChroma.Chroma444 or EW_JpegChroma.Chroma422 or EW_JpegChroma.Gray => true,
 				_ => false,
 			};
 		}

@@ -6,9 +6,7 @@ namespace GARTEFEN.WildRose.WExtension
 	public static partial class Ext_String
 	{
 		// 호스트명 패턴(영문, 숫자, '-' 라벨을 '.'으로 연결)
-		[GeneratedRegex(@"^([a-zA-Z0-9-]+\.)*[a-zA-Z0-9-]+$", RegexOptions.Compiled)]
-		private static partial Regex HostnameRegex();
-		private static readonly Regex _HostnameRegex = HostnameRegex();
+		private static readonly Regex _HostnameRegex = new(@"^([a-zA-Z0-9-]+\.)*[a-zA-Z0-9-]+$", RegexOptions.Compiled);
 
 		/// <summary>
 		/// 널이거나 공백인지 확인하고 이 경우 대체 문자로 반환
