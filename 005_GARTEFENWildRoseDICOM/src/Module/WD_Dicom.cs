@@ -203,8 +203,8 @@ public class WD_Dicom
         PhotometricInterpretation pi;
         switch (imageInfo.Type)
         {
-            case EW_ImageFormat.JPEG: InitializeJpeg(imageInfo, out pi); break;
-            case EW_ImageFormat.BMP:  InitializeBmp (imageInfo, out pi); break;
+            case EW_ImageFormat.Jpg: InitializeJpeg(imageInfo, out pi); break;
+            case EW_ImageFormat.Bmp:  InitializeBmp (imageInfo, out pi); break;
             default: throw new NotSupportedException("Unsupported or corrupted image.");
         }
 
@@ -236,7 +236,7 @@ public class WD_Dicom
         // SOF marker 0xC3 is the lossless JPEG process, which maps to the Process 14
         // selection-value-1 syntax and is flagged as not lossy. Every other marker goes down the
         // lossy baseline/extended path.
-        if (info.JpegSofType == 0xC3)
+        if (info.JpegSofType == EW_JpegSofType.Lossless)
         {
             InitializeDataSet(DicomTransferSyntax.JPEGProcess14SV1, DicomUID.SecondaryCaptureImageStorage);
 
@@ -259,10 +259,10 @@ public class WD_Dicom
             // Unknown chroma layouts fall back to YBR_FULL_422.
             pi = info.JpegChroma switch
             {
-                EW_JpegChroma.YUV_400_GRAY => PhotometricInterpretation.Monochrome2,
-                EW_JpegChroma.YCC_444      => PhotometricInterpretation.YbrFull,
-                EW_JpegChroma.YCC_422      => PhotometricInterpretation.YbrFull422,
-                EW_JpegChroma.YCC_420      => PhotometricInterpretation.YbrPartial420,
+                EW_JpegChroma.Gray         => PhotometricInterpretation.Monochrome2,
+                EW_JpegChroma.Chroma444    => PhotometricInterpretation.YbrFull,
+                EW_JpegChroma.Chroma422    => PhotometricInterpretation.YbrFull422,
+                EW_JpegChroma.Chroma420    => PhotometricInterpretation.YbrPartial420,
                 _                          => PhotometricInterpretation.YbrFull422
             };
 
@@ -310,7 +310,7 @@ public class WD_Dicom
     /// <param name="instanceNo">The instance number to set for the DICOM dataset.</param>
     public void SetTwelveLeadECG(WME_ECGDoc ecgDoc, int instanceNo)
     {
-        const EW_CodeSystem codeSystem = EW_CodeSystem.SNOMED;
+        const EW_CodeSystem codeSystem = EW_CodeSystem.MDC;
 
         InitializeDataSet(DicomTransferSyntax.ExplicitVRLittleEndian, DicomUID.TwelveLeadECGWaveformStorage);
         if (_DataSet == null)

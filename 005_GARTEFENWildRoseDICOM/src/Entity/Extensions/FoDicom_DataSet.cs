@@ -92,4 +92,14 @@ namespace GARTEFEN.WildRose.DICOM.Entity.Extensions
             return newValue;
         }
     }
+
+    /// <summary>
+    /// GetOrEmpty and AddIfNotEmpty as plain static methods for the files that call them by simple name:
+    /// `using static` brings extension methods in only as extension methods.
+    /// </summary>
+    public static class FoDicom_DataSetCalls
+    {
+        public static string GetOrEmpty(DicomDataset ds, DicomTag tag) => ds.GetOrEmpty(tag);
+        public static void AddIfNotEmpty(DicomDataset ds, DicomTag tag, string value) => ds.AddIfNotEmpty(tag, value);
+    }
 }

@@ -2,7 +2,7 @@ using FellowOakDicom;
 
 namespace GARTEFEN.WildRose.DICOM.Entity.Extensions;
 
-using static FoDicom_DataSet;
+using static FoDicom_DataSetCalls;
 
 /// <summary>
 /// Maps instance-level fields between WDE_Instance and a fo-dicom dataset. Multi-valued tags are

@@ -2,7 +2,7 @@ using FellowOakDicom;
 
 namespace GARTEFEN.WildRose.DICOM.Entity.Extensions;
 
-using static FoDicom_DataSet;
+using static FoDicom_DataSetCalls;
 
 /// <summary>
 /// Maps the file meta header, not the main dataset.

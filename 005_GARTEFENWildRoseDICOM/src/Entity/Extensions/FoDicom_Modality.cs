@@ -2,7 +2,7 @@ using FellowOakDicom;
 
 namespace GARTEFEN.WildRose.DICOM.Entity.Extensions;
 
-using static FoDicom_DataSet;
+using static FoDicom_DataSetCalls;
 
 /// <summary>
 /// Maps equipment fields between WDE_Modality and a dataset. SoftwareVersions is multi-valued and

@@ -2,7 +2,7 @@ using FellowOakDicom;
 
 namespace GARTEFEN.WildRose.DICOM.Entity.Extensions;
 
-using static FoDicom_DataSet;
+using static FoDicom_DataSetCalls;
 
 /// <summary>
 /// Maps patient fields one-to-one between WDE_Patient and a dataset. Each field's tag has the same

@@ -3,7 +3,7 @@ using GARTEFEN.WildRose.DICOM.Type;
 
 namespace GARTEFEN.WildRose.DICOM.Entity.Extensions;
 
-using static FoDicom_DataSet;
+using static FoDicom_DataSetCalls;
 
 /// <summary>
 /// Maps study fields and the procedure code sequence.
