@@ -28,6 +28,11 @@ internal static class Magick_Bmp {
       if (img.ColorType == ColorType.Palette) {
          img.ColorType = ColorType.TrueColor;
       }
+      // A colormapped grey image (e.g. an 8-bit grey PNG) carries an index channel besides the grey
+      // one; dropping the colormap leaves only the grey channel to count.
+      if (img.ClassType == ClassType.Pseudo) {
+         img.ClassType = ClassType.Direct;
+      }
       // Remove alpha channel if present, to ensure 3-channel output
       img.Alpha(AlphaOption.Remove);
 
