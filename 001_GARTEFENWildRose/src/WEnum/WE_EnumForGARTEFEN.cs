@@ -37,6 +37,7 @@ namespace GARTEFEN.WildRose.WEnum
         PAxis,
         RAxis,
         TAxis,
+        RR,
     }
 
     public enum EW_ECGSpeed : int

@@ -206,7 +206,7 @@ namespace GARTEFEN.WildRose.WExtension
 			return e switch
 			{
 				EW_ECGAnnType.HR => EW_UCUMUnit.bpm,
-				EW_ECGAnnType.PR or EW_ECGAnnType.QRS or EW_ECGAnnType.QT or EW_ECGAnnType.QTc => EW_UCUMUnit.ms,
+				EW_ECGAnnType.PR or EW_ECGAnnType.QRS or EW_ECGAnnType.QT or EW_ECGAnnType.QTc or EW_ECGAnnType.RR => EW_UCUMUnit.ms,
 				EW_ECGAnnType.PAxis or EW_ECGAnnType.RAxis or EW_ECGAnnType.TAxis => EW_UCUMUnit.deg,
 				_ => EW_UCUMUnit.None,
 			};

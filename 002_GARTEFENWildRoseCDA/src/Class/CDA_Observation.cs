@@ -385,10 +385,16 @@ namespace GARTEFEN.WildRose.CDA.Class
                         if (!string.IsNullOrEmpty(icBase64))
                             edValue.IntegrityCheck = Convert.FromBase64String(icBase64);
 
+                        // An ED with no data is written as an empty element, which has no
+                        // content or end tag to read.
+                        bool isEmpty = reader.IsEmptyElement;
                         reader.ReadStartElement("value");
 
-                        edValue.Data = reader.ReadContentAsString();
-                        reader.ReadEndElement();
+                        if (!isEmpty)
+                        {
+                            edValue.Data = reader.ReadContentAsString();
+                            reader.ReadEndElement();
+                        }
 
                         Value = edValue;
                         break;

@@ -219,7 +219,7 @@ namespace GARTEFEN.WildRose.Medical.Document
             }
         }
         /// <summary>
-        /// Stored under the name "QRSAxis"; the RAxis id and the QRS_R annotation both read this
+        /// Stored under the name "QRSAxis"; the RAxis id and the RAxis annotation both read this
         /// property.
         /// </summary>
         public int QRSAxis
@@ -528,7 +528,7 @@ namespace GARTEFEN.WildRose.Medical.Document
                             // Any code not matched above is tried as a lead code; codes that are
                             // not leads are dropped.
                             var lead = LOINC_ECGLead.GetLeadByName(obs.Code.Code);
-                            if (lead != EW_ECGLead.None)
+                            if (lead != EW_ECGLead.Unknown)
                             {
                                 // lead waveform
                                 CDA_ED? waveEd = obs.Value?.FirstOrDefault()?.Value as CDA_ED;
@@ -617,10 +617,10 @@ namespace GARTEFEN.WildRose.Medical.Document
                 EW_ECGAnnType.RR    => this.RRInterval.ToString(),
                 EW_ECGAnnType.QRS   => this.QRSDuration.ToString(),
                 EW_ECGAnnType.QT    => this.QTInterval.ToString(),
-                EW_ECGAnnType.QTcB  => this.QTcB.ToString(),
-                EW_ECGAnnType.P     => this.PAxis.ToString(),
-                EW_ECGAnnType.QRS_R => this.QRSAxis.ToString(),
-                EW_ECGAnnType.T     => this.TAxis.ToString(),
+                EW_ECGAnnType.QTc   => this.QTcB.ToString(),
+                EW_ECGAnnType.PAxis => this.PAxis.ToString(),
+                EW_ECGAnnType.RAxis => this.QRSAxis.ToString(),
+                EW_ECGAnnType.TAxis => this.TAxis.ToString(),
                 _ => string.Empty
             };
 

@@ -360,7 +360,7 @@ namespace GARTEFEN.WildRose.Medical.Entity
 
             var obs = new CDA_Observation
             {
-                ClassCodeEnum = CDA_ActClassObservation.OBS,
+                ClassCodeEnum = CDA_ActClassObservation.Observation,
                 MoodCode = "EVN",
                 Code = new CDA_CD()
                 {

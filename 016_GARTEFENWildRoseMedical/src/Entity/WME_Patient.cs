@@ -76,7 +76,7 @@ public class WME_Patient : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy<WME_
         // Goes through BirthDayString, so an empty element reads as null but a badly formatted
         // date throws.
         BirthDayString = node.GetChildElementTextNullable("BirthDay");
-        Gender = node.GetChildElementEnum<EW_Gender>("Gender");
+        Gender = node.GetChildElementEnum<EW_Gender>("Gender", EW_Gender.Unknown);
         // Race falls back to Unknown when the element is absent, while Gender uses the reader's
         // own default.
         Race = node.GetChildElementEnum<EW_HumanRace>("Race", EW_HumanRace.Unknown);

@@ -124,7 +124,7 @@ public class WME_Prescription : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy
             Code = new CDA_CD
             {
                 Code = Prescription.Code,
-                CodeSystem = CDAUtil_OID.GenerateRoot(CDA_OIDPart.LOINC),
+                CodeSystem = CDAUtil_OID.GenerateRoot(CDA_OIDPart.OID_Procedure),
                 DisplayName = Prescription.Name
             },
             EffectiveTime = new CDA_IVL_TS(RequestDate),

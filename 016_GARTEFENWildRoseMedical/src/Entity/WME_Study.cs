@@ -126,7 +126,7 @@ public class WME_Study : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy<WME_St
             Code = new CDA_CD
             {
                 Code = this.Prescription.Code,
-                CodeSystem = CDAUtil_OID.GenerateRoot(CDA_OIDPart.Ext),
+                CodeSystem = CDAUtil_OID.GenerateRoot(CDA_OIDPart.OID_Procedure),
                 DisplayName = this.Prescription.Name
             },
             EffectiveTime = new CDA_IVL_TS(this.TestStartDate, this.TestEndDate)
@@ -156,11 +156,11 @@ public class WME_Study : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy<WME_St
         procedure.Participant ??= new List<CDA_Participant2>();
         procedure.Participant.Add(new CDA_Participant2
         {
-            TypeCodeEnum = CDA_ParticipationType.DEV,
+            TypeCodeEnum = CDA_ParticipationType.Device,
             ParticipantRole = new CDA_ParticipantRole
             {
-                ClassCodeEnum = CDA_RoleClassRoot.MANU,
-                Id = new List<CDA_II> { new CDA_II { Root = CDAUtil_OID.GenerateRoot(CDA_OIDPart.Local), Extension = this.TestDevice.Code.Code } },
+                ClassCodeEnum = CDA_RoleClassRoot.Manufacturer,
+                Id = new List<CDA_II> { new CDA_II { Root = CDAUtil_OID.GenerateRoot(CDA_OIDPart.OID_Device), Extension = this.TestDevice.Code.Code } },
                 PlayingDevice = new CDA_Device
                 {
                     ManufacturerModelName = this.TestDevice.Model
@@ -236,7 +236,7 @@ public class WME_Study : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy<WME_St
 
         // The device is picked only from a DEV participant that has a PlayingDevice, so other
         // participant types are skipped.
-        var participant = procedure.Participant?.FirstOrDefault(p => p.TypeCodeEnum == CDA_ParticipationType.DEV && p.ParticipantRole?.PlayingDevice is not null);
+        var participant = procedure.Participant?.FirstOrDefault(p => p.TypeCodeEnum == CDA_ParticipationType.Device && p.ParticipantRole?.PlayingDevice is not null);
         if (participant?.ParticipantRole != null)
         {
             var device = participant.ParticipantRole;
