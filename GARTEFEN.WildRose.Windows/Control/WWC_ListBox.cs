@@ -1,0 +1,56 @@
+using GARTEFEN.WildRose.Windows.Control.WFunction;
+
+namespace GARTEFEN.WildRose.Windows.Control
+{
+    /// <summary>
+    /// ListBox whose items carry data (see WF_Interface): fill with AddData/InitializeEnums, pick
+    /// with SelectData, read back with GetSelectedData.
+    /// </summary>
+    public class WWC_ListBox : ListBox
+    {
+        /// <summary>
+        /// Replaces the items with every value of T, shown by its description.
+        /// </summary>
+        public void InitializeEnums<T>() where T : struct, Enum
+        {
+            Items.Clear();
+            foreach (var item in WF_Interface.EnumItems<T>())
+                Items.Add(item);
+        }
+
+        public int AddData<T>(string text, T data)
+        {
+            return Items.Add(new WF_Interface.WF_DataItem(text, data));
+        }
+
+        public int InsertDataSort<T>(string text, T data, bool byData)
+        {
+            return WF_Interface.InsertDataSort(Items, text, data, byData);
+        }
+
+        public int FindData<T>(T data)
+        {
+            return WF_Interface.FindData(Items, data);
+        }
+
+        public void RemoveData<T>(T data)
+        {
+            int index = FindData(data);
+            if (index >= 0)
+                Items.RemoveAt(index);
+        }
+
+        /// <summary>
+        /// Selects the item holding data; when none does, the item at defaultIndex (none if out of range).
+        /// </summary>
+        public void SelectData<T>(T data, int defaultIndex = -1)
+        {
+            SelectedIndex = WF_Interface.IndexToSelect(Items, data, defaultIndex);
+        }
+
+        public T GetSelectedData<T>(T defaultValue = default!)
+        {
+            return WF_Interface.GetData(Items, SelectedIndex, defaultValue);
+        }
+    }
+}
