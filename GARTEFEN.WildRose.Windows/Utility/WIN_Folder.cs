@@ -19,7 +19,7 @@ namespace GARTEFEN.WildRose.Windows.Utility
         /// <summary>
         /// The product root (the program's own folder).
         /// </summary>
-        public static string GetProductRoot()
+        private static string GetProductRoot()
         {
             return WC_Func.GetExecutePath();
         }

@@ -36,7 +36,7 @@ namespace GARTEFEN.WildRose.Windows.Utility
 
         private static bool IsWindows => Environment.OSVersion.Platform == PlatformID.Win32NT;
 
-        public static bool IsUNCPath(string? path)
+        private static bool IsUNCPath(string? path)
         {
             return !String.IsNullOrWhiteSpace(path) && (path!.StartsWith(@"\\") || path.StartsWith("//"));
         }
