@@ -2,6 +2,7 @@ using GARTEFEN.WildRose.Drawing.Container;
 using GARTEFEN.WildRose.PDF.Utility;
 using GARTEFEN.WildRose.WClass;
 using PdfSharp.Drawing;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using System;
 using System.IO;
@@ -13,6 +14,12 @@ namespace GARTEFEN.WildRose.PDF.Container
     /// </summary>
     public static class WPDF_Writer
     {
+        static WPDF_Writer()
+        {
+            // PDFsharp finds fonts only through a resolver, which must be set before the first font.
+            GlobalFontSettings.FontResolver ??= new WPDF_FontResolver();
+        }
+
         public static WC_Result WritePDF(
             WDR_Design design,
             string savePdfPath,

@@ -5,7 +5,6 @@ using GARTEFEN.WildRose.Drawing.Object;
 using GARTEFEN.WildRose.Drawing.ECG.Object;
 
 using GARTEFEN.WildRose.PDF.Utility;
-using GARTEFEN.WildRose.Utility;
 
 namespace GARTEFEN.WildRose.PDF.Object
 {

@@ -7,13 +7,12 @@ using GARTEFEN.WildRose.Drawing.ECG.Object;
 using GARTEFEN.WildRose.Drawing.Support;
 
 using GARTEFEN.WildRose.Medical.Entity;
-using GARTEFEN.WildRose.Medical.Utility;
+using GARTEFEN.WildRose.Drawing.ECG.Utility;
 
 using GARTEFEN.WildRose.PDF.Utility;
 
 using GARTEFEN.WildRose.WEnum;
 using GARTEFEN.WildRose.WExtension;
-using GARTEFEN.WildRose.Utility;
 
 namespace GARTEFEN.WildRose.PDF.Object
 {
@@ -30,7 +29,7 @@ namespace GARTEFEN.WildRose.PDF.Object
         {
             if (!obj.Visible || obj is not WDR_ObjECGPage page) return;
 
-            if (page.WaveStyle == WDR_ObjECGPage.ECGWaveStyle._3Ch1Rh)
+            if (page.WaveStyle == WDR_ObjECGPage.ECGWaveStyle.Style3Ch1Rh)
             {
                 Draw_3Ch1Rh(g, page);
             }
@@ -58,12 +57,12 @@ namespace GARTEFEN.WildRose.PDF.Object
                 // Each of the four columns shows a quarter of the samples; integer division drops
                 // up to three trailing samples from the 12-lead panels.
                 duration1 = totalSamples / 4;
-                ratioX = WME_ECGDraw.CalcRatioX(mm, page.ECGData.SamplingRate, page.DisplayInfo.Speed);
+                ratioX = WDU_ECGDraw.CalcRatioX(mm, page.ECGData.SamplingRate, page.DisplayInfo.Speed);
                 panelWidth = totalSamples * ratioX;
                 wavePanelWidth = duration1 * ratioX;
 
-                ratioY = WME_ECGDraw.CalcRatioY(mm, (float)page.ECGData.Amplitude, page.DisplayInfo.LimbGain);
-                ratioChestY = WME_ECGDraw.CalcRatioY(mm, (float)page.ECGData.Amplitude, page.DisplayInfo.ChestGain);
+                ratioY = WDU_ECGDraw.CalcRatioY(mm, (float)page.ECGData.Amplitude, page.DisplayInfo.LimbGain);
+                ratioChestY = WDU_ECGDraw.CalcRatioY(mm, (float)page.ECGData.Amplitude, page.DisplayInfo.ChestGain);
 
                 // The full-length panel is centred horizontally; a 250 mm panel is assumed when
                 // there is no data.
@@ -257,8 +256,8 @@ namespace GARTEFEN.WildRose.PDF.Object
             float body2 = body / 2f;
             float foot = page.GainBar.Foot * mm;
 
-            float amp = WME_ECGDraw.GainMM(page.DisplayInfo.LimbGain) * mm;
-            float ampChest = WME_ECGDraw.GainMM(page.DisplayInfo.ChestGain) * mm;
+            float amp = WDU_ECGDraw.GainMM(page.DisplayInfo.LimbGain) * mm;
+            float ampChest = WDU_ECGDraw.GainMM(page.DisplayInfo.ChestGain) * mm;
 
             // Unequal gains give a stepped pulse: the first half rises to the limb height, the
             // second to the chest height.

@@ -66,8 +66,8 @@ namespace GARTEFEN.WildRose.PDF.Object
             }
 
             // 테이블 테두리 그리기
-            DrawBorder(g, tableRect, table, EW_BorderType.InsideVertical, rowHeights, colWidths);
-            DrawBorder(g, tableRect, table, EW_BorderType.InsideHorizontal, rowHeights, colWidths);
+            DrawBorder(g, tableRect, table, EW_BorderType.InnerVert, rowHeights, colWidths);
+            DrawBorder(g, tableRect, table, EW_BorderType.InnerHorz, rowHeights, colWidths);
             DrawBorder(g, tableRect, table, EW_BorderType.Top, rowHeights, colWidths);
             DrawBorder(g, tableRect, table, EW_BorderType.Left, rowHeights, colWidths);
             DrawBorder(g, tableRect, table, EW_BorderType.Bottom, rowHeights, colWidths);
@@ -129,7 +129,7 @@ namespace GARTEFEN.WildRose.PDF.Object
                 case EW_BorderType.Right:
                     g.DrawLine(xPen, rect.Right, rect.Top, rect.Right, rect.Bottom);
                     break;
-                case EW_BorderType.InsideVertical:
+                case EW_BorderType.InnerVert:
                     // Lines fall at the running sum of widths, e.g. columns 50 and 70 from left 10
                     // give a line at 60 only.
                     double accW = rect.Left;
@@ -139,7 +139,7 @@ namespace GARTEFEN.WildRose.PDF.Object
                         g.DrawLine(xPen, accW, rect.Top, accW, rect.Bottom);
                     }
                     break;
-                case EW_BorderType.InsideHorizontal:
+                case EW_BorderType.InnerHorz:
                     double accH = rect.Top;
                     for (int r = 0; r < table.RowCount - 1; r++) // 마지막 행제외
                     {

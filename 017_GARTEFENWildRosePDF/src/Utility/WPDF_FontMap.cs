@@ -5,7 +5,7 @@ using System.Drawing.Text;
 namespace GARTEFEN.WildRose.PDF.Utility
 {
     /// <summary>
-    /// Scans the Windows Fonts folder to build a map:
+    /// Scans the Windows Fonts folder and /usr/share/fonts to build a map:
     ///   { 'Family Name' → { FontStyle → absolute TTF/OTF file path } }
     ///
     /// *.ttf files are always scanned; *.otf files are scanned as well
@@ -36,6 +36,7 @@ namespace GARTEFEN.WildRose.PDF.Utility
         ///   3. Style fallback — Regular, then the first available style
         ///   4. Prefix match — the longest key that is a prefix of the
         ///      requested name, or that the requested name is a prefix of
+        ///   5. The fallback family (DejaVu Sans), by the same steps
         /// </summary>
         public static bool TryGetFontFile(string familyName, FontStyle style, out string fontFile)
         {
@@ -116,7 +117,11 @@ namespace GARTEFEN.WildRose.PDF.Utility
                 return !string.IsNullOrEmpty(fontFile);
             }
 
-            // No key matched in either direction; the caller receives an empty path.
+            // ── 5: fallback family ───────────────────────────────
+            // No key matched in either direction; the fallback family is looked up once, and
+            // when it is missing too the caller receives an empty path.
+            if (!familyName.Equals(C_FallbackFamily, StringComparison.OrdinalIgnoreCase))
+                return TryGetFontFile(C_FallbackFamily, style, out fontFile);
             return false;
         }
 
@@ -125,6 +130,13 @@ namespace GARTEFEN.WildRose.PDF.Utility
         // Outer key : Family Name  (from the font's name table)
         // Inner key : FontStyle (derived from the SubFamily name)
         // Value     : absolute file path
+
+        private const string C_UnixFontsFolder = "/usr/share/fonts";
+
+        /// <summary>
+        /// Family taken when no key matches: the Debian default sans, as Arial is on Windows.
+        /// </summary>
+        private const string C_FallbackFamily = "DejaVu Sans";
 
         private static Dictionary<string, Dictionary<FontStyle, string>> _FontMap = new(StringComparer.OrdinalIgnoreCase);
         private static readonly object _lock = new();
@@ -304,9 +316,9 @@ namespace GARTEFEN.WildRose.PDF.Utility
                 {
                     string sub = subFamilyName.ToLowerInvariant();
                     // Substring test, so "Bold Italic", "BoldItalic" and "Semibold" all count as
-                    // bold. "Oblique" does not count as italic.
+                    // bold, and "Oblique" (as DejaVu names its slanted faces) counts as italic.
                     bool isBold = sub.Contains("bold");
-                    bool isItalic = sub.Contains("italic");
+                    bool isItalic = sub.Contains("italic") || sub.Contains("oblique");
 
                     if (isBold && isItalic) style = FontStyle.Bold | FontStyle.Italic;
                     else if (isBold) style = FontStyle.Bold;
@@ -339,15 +351,18 @@ namespace GARTEFEN.WildRose.PDF.Utility
             {
                 string fontsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
 
-                // Only the top level of the Fonts folder is scanned. ToList makes the list
-                // mutable, so the .otf files can be appended after the .ttf files.
-                var files = Directory.EnumerateFiles(fontsFolder, "*.ttf",
-                    SearchOption.TopDirectoryOnly).ToList();
+                // Only the top level of the Windows Fonts folder is scanned; the Debian font
+                // folder keeps its fonts in subfolders. Folders that do not exist are skipped.
+                var folders = new[] { (fontsFolder, SearchOption.TopDirectoryOnly), (C_UnixFontsFolder, SearchOption.AllDirectories) }
+                    .Where(f => Directory.Exists(f.Item1)).ToList();
+
+                // ToList makes the list mutable, so the .otf files can be appended after the .ttf
+                // files.
+                var files = folders.SelectMany(f => Directory.EnumerateFiles(f.Item1, "*.ttf", f.Item2)).ToList();
 
                 if (EnableOtfScan)
                 {
-                    files.AddRange(Directory.EnumerateFiles(fontsFolder, "*.otf",
-                        SearchOption.TopDirectoryOnly));
+                    files.AddRange(folders.SelectMany(f => Directory.EnumerateFiles(f.Item1, "*.otf", f.Item2)));
                 }
 
                 // .ttf files come first, so for a shared (family, style) pair they win over .otf

@@ -9,7 +9,7 @@ namespace GARTEFEN.WildRose.PDF.Utility
     ///
     /// Encodes family and style into the face name ("Family#Style")
     /// and delegates to <see cref="WPDF_FontMap"/> to find the font file
-    /// in the Windows font directory.
+    /// in the Windows or Debian font folders.
     /// </summary>
     public class WPDF_FontResolver : IFontResolver
     {

@@ -144,7 +144,7 @@ namespace GARTEFEN.WildRose.PDF.Utility
         /// </summary>
         public static WC_Result TryPdfToImages(string pdfPath, string outputDir, string outputName,
             out List<string> imgFiles, int dpi = 150, string? pdfPassword = null, 
-            EW_ImageFormat format = EW_ImageFormat.PNG, int jpegQuality = 90)
+            EW_ImageFormat format = EW_ImageFormat.Png, int jpegQuality = 90)
         {
             try
             {
@@ -184,7 +184,7 @@ namespace GARTEFEN.WildRose.PDF.Utility
         /// <exception cref="Exception">PDF open failure.</exception>
         public static void PdfToImages(string pdfPath, string outputDir, string outputName,
             out List<string> imgFiles, int dpi = 150, string? pdfPassword = null,
-            EW_ImageFormat format = EW_ImageFormat.PNG, int jpegQuality = 90)
+            EW_ImageFormat format = EW_ImageFormat.Png, int jpegQuality = 90)
         {
             // Assigned before any call that can throw, as an out parameter must be.
             imgFiles = [];
@@ -216,6 +216,8 @@ namespace GARTEFEN.WildRose.PDF.Utility
 
                 // Create bitmap via PDFium.
                 IntPtr bitmap = WPDF_PDFiumNative.FPDFBitmap_Create(widthPx, heightPx, 1);
+                // A new bitmap is transparent black; the page is drawn on white paper.
+                WPDF_PDFiumNative.FPDFBitmap_FillRect(bitmap, 0, 0, widthPx, heightPx, 0xFFFFFFFF);
                 WPDF_PDFiumNative.FPDF_RenderPageBitmap(bitmap, page, 0, 0, widthPx, heightPx, 0, 0);
 
                 // Pixel data: Pdfium BGRA format -> convert to Bitmap.
@@ -265,7 +267,7 @@ namespace GARTEFEN.WildRose.PDF.Utility
         public static void PdfToTextAndImages(string pdfPath, out Dictionary<int, string> outText,
             string outputDir, string outputName, out List<string> outFiles,
             int dpi = 150, string? pdfPassword = null,
-            EW_ImageFormat format = EW_ImageFormat.PNG, int jpegQuality = 90)
+            EW_ImageFormat format = EW_ImageFormat.Png, int jpegQuality = 90)
         {
             outFiles = [];
             outText = [];
@@ -315,6 +317,8 @@ namespace GARTEFEN.WildRose.PDF.Utility
                 int heightPx = (int)(heightPt * dpi / 72.0);
 
                 IntPtr bitmap = WPDF_PDFiumNative.FPDFBitmap_Create(widthPx, heightPx, 1);
+                // A new bitmap is transparent black; the page is drawn on white paper.
+                WPDF_PDFiumNative.FPDFBitmap_FillRect(bitmap, 0, 0, widthPx, heightPx, 0xFFFFFFFF);
                 WPDF_PDFiumNative.FPDF_RenderPageBitmap(bitmap, page, 0, 0, widthPx, heightPx, 0, 0);
 
                 IntPtr buffer = WPDF_PDFiumNative.FPDFBitmap_GetBuffer(bitmap);
@@ -421,18 +425,18 @@ namespace GARTEFEN.WildRose.PDF.Utility
             // records the path.
             switch (fmt)
             {
-                case EW_ImageFormat.PNG:
+                case EW_ImageFormat.Png:
                     bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
                     break;
 
-                case EW_ImageFormat.BMP:
+                case EW_ImageFormat.Bmp:
                     bmp.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
                     break;
 
-                case EW_ImageFormat.JPEG:
+                case EW_ImageFormat.Jpg:
                     // The JPEG codec is found by format GUID; ImageFormat.Jpeg.Guid identifies it
                     // in the codec list.
-                    var jpegEncoder = Array.Find(ImageCodecInfo.GetImageDecoders(),
+                    var jpegEncoder = Array.Find(ImageCodecInfo.GetImageEncoders(),
                         c => c.FormatID == System.Drawing.Imaging.ImageFormat.Jpeg.Guid);
 
                     using (var encParams = new EncoderParameters(1))
