@@ -7,10 +7,20 @@ internal static class TestEnv
 {
     public static string RepoRoot([CallerFilePath] string file = "") => Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file)!, "..", ".."));
 
+    private static readonly List<string> _TempDirs = new();
+
+    static TestEnv()
+    {
+        EventHandler clean = (_, _) => _TempDirs.ForEach(d => { try { Directory.Delete(d, true); } catch { } });
+        AppDomain.CurrentDomain.ProcessExit += clean;
+        AppDomain.CurrentDomain.DomainUnload += clean;
+    }
+
     public static string NewTempDir()
     {
         var dir = Path.Combine(Path.GetTempPath(), "share_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
+        lock (_TempDirs) _TempDirs.Add(dir);
         return dir;
     }
 
