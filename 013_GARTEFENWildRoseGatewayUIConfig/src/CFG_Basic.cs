@@ -110,7 +110,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             // Gateway Setting
             //=====================================================//
             Config.OutboundType = CboOutboundTp.GetSelectedData(EW_OutboundType.None);
-            // The folder is saved even when the type is not Folder, so a path entered earlier is
+            // The folder is saved even when the type is not CustomFolder, so a path entered earlier is
             // kept while its field is hidden.
             Config.OutboundFolder = TxtFolder.Text;
         }
@@ -156,15 +156,15 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
 
         /// <summary>
-        /// The label, text box and browse button show only for Folder; every other type, None
+        /// The label, text box and browse button show only for CustomFolder; every other type, None
         /// included, hides all three. Hiding does not clear TxtFolder, so switching back restores
         /// the earlier path.
         /// </summary>
         private void UpdateOutboundUI(EW_OutboundType type)
         {
-            LbFolder.Visible = type == EW_OutboundType.Folder;
-            TxtFolder.Visible = type == EW_OutboundType.Folder;
-            BtnFolder.Visible = type == EW_OutboundType.Folder;
+            LbFolder.Visible = type == EW_OutboundType.CustomFolder;
+            TxtFolder.Visible = type == EW_OutboundType.CustomFolder;
+            BtnFolder.Visible = type == EW_OutboundType.CustomFolder;
         }
         #endregion
     }

@@ -30,12 +30,12 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             CboLimb.InitializeEnums<EW_ECGGain>();
             CboChest.InitializeEnums<EW_ECGGain>();
             CboRh1.InitializeEnums<EW_ECGLead>();
-            // Rhythm boxes offer single leads only, so ALL is taken out after loading.
-            CboRh1.RemoveData<EW_ECGLead>(EW_ECGLead.ALL);
+            // Rhythm boxes offer single leads only, so Unknown is taken out after loading.
+            CboRh1.RemoveData<EW_ECGLead>(EW_ECGLead.Unknown);
             CboRh2.InitializeEnums<EW_ECGLead>();
-            CboRh2.RemoveData<EW_ECGLead>(EW_ECGLead.ALL);
+            CboRh2.RemoveData<EW_ECGLead>(EW_ECGLead.Unknown);
             CboRh3.InitializeEnums<EW_ECGLead>();
-            CboRh3.RemoveData<EW_ECGLead>(EW_ECGLead.ALL);
+            CboRh3.RemoveData<EW_ECGLead>(EW_ECGLead.Unknown);
         }
 
         public void Config2UI()
@@ -52,14 +52,14 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
         public void UI2Config()
         {
-            // The argument is what gets written when the box gives no selection, here CUSTOM,
-            // Normal, I, II and V1.
-            Config.ECGDesign = CboStock.GetSelectedData<EW_ECGDesign>(EW_ECGDesign.CUSTOM);
+            // The argument is what gets written when the box gives no selection, here GARTEFEN_12Ch,
+            // Speed25, Gain10, I, II and V1.
+            Config.ECGDesign = CboStock.GetSelectedData<EW_ECGDesign>(EW_ECGDesign.GARTEFEN_12Ch);
             // The custom path is stored whatever stock design is chosen.
             Config.CustomDesign = TxtCustom.Text;
-            Config.Speed = CboSpeed.GetSelectedData<EW_ECGSpeed>(EW_ECGSpeed.Normal);
-            Config.LimbGain = CboLimb.GetSelectedData<EW_ECGGain>(EW_ECGGain.Normal);
-            Config.ChestGain = CboChest.GetSelectedData<EW_ECGGain>(EW_ECGGain.Normal);
+            Config.Speed = CboSpeed.GetSelectedData<EW_ECGSpeed>(EW_ECGSpeed.Speed25);
+            Config.LimbGain = CboLimb.GetSelectedData<EW_ECGGain>(EW_ECGGain.Gain10);
+            Config.ChestGain = CboChest.GetSelectedData<EW_ECGGain>(EW_ECGGain.Gain10);
             Config.RhythmCh1 = CboRh1.GetSelectedData<EW_ECGLead>(EW_ECGLead.I);
             Config.RhythmCh2 = CboRh2.GetSelectedData<EW_ECGLead>(EW_ECGLead.II);
             Config.RhythmCh3 = CboRh3.GetSelectedData<EW_ECGLead>(EW_ECGLead.V1);

@@ -61,7 +61,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             CboFormat.Location = new Point(120, 23);
             CboFormat.Margin = new Padding(2, 2, 2, 2);
             CboFormat.Name = "CboFormat";
-            CboFormat.SelectData(GARTEFEN.WildRose.WEnum.EW_ImageFormat.DICOM);
+            CboFormat.SelectData(GARTEFEN.WildRose.WEnum.EW_ImageFormat.Jpg);
             CboFormat.Size = new Size(70, 25);
             CboFormat.TabIndex = 1;
             // 

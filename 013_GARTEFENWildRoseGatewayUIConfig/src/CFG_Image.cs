@@ -17,7 +17,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             if (!DesignMode)
             {
                 InitializeUI();
-                // Replaces designer defaults, such as the DICOM preselection, with the stored
+                // Replaces designer defaults, such as the Jpg preselection, with the stored
                 // values.
                 Config2UI();
             }

@@ -1,6 +1,5 @@
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.WInterface;
-using static GARTEFEN.WildRose.Windows.Log.WL_Log;
 using GARTEFEN.WildRose.Windows.Extension;
 using GARTEFEN.WildRose.Windows.Utility;
 

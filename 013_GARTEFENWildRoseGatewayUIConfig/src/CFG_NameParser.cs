@@ -7,12 +7,10 @@ using Microsoft.Extensions.Logging;
 
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.WClass;
-using GARTEFEN.WildRose.WDialog;
 using GARTEFEN.WildRose.WEnum;
 using GARTEFEN.WildRose.WExtension;
 using GARTEFEN.WildRose.WInterface;
 using GARTEFEN.WildRose.Windows.Control;
-using GARTEFEN.WildRose.Windows.Dialog;
 using GARTEFEN.WildRose.Windows.Utility;
 
 namespace GARTEFEN.WildRose.Gateway.UI.Config
@@ -106,7 +104,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
                 AddListItem(token.Value);
             }
 
-            CboItem.SelectData(EW_MetaItem.Title);
+            CboItem.SelectData(EW_MetaItem.PatientID);
         }
 
         /// <summary>
@@ -174,8 +172,8 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
         void BtnApply_Click(object sender, EventArgs e)
         {
-            // Title is the fallback, matching the default selection made in Config2UI.
-            EW_MetaItem metaItem = CboItem.GetSelectedData<EW_MetaItem>(EW_MetaItem.Title);
+            // PatientID is the fallback, matching the default selection made in Config2UI.
+            EW_MetaItem metaItem = CboItem.GetSelectedData<EW_MetaItem>(EW_MetaItem.PatientID);
             int index = DecIndex.Integer;
             var lstIndex = FindListItem(metaItem, out WGC_NameParser.Token token);
             // 리스트 아이템이 없으면 추가

@@ -1,6 +1,5 @@
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.PDF.Utility;
-using GARTEFEN.WildRose.PDF.Wrapper;
 using GARTEFEN.WildRose.WClass;
 using GARTEFEN.WildRose.WEnum;
 using GARTEFEN.WildRose.WExtension;
@@ -103,7 +102,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             CboItem.InitializeEnums<EW_MetaItem>();
             // Unknown marks rows with no valid tag and is skipped everywhere, so it is kept out of
             // the choices.
-            CboItem.RemoveData(EW_MetaItem.Unknown);
+            CboItem.RemoveData(EW_MetaItem.None);
 
             CboPattern.InitializeEnums<EW_TextPattern>();
 
@@ -143,8 +142,8 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             Config.Tokens.Clear();
             for (int i = 0; i < LstItem.Items.Count; i++)
             {
-                EW_MetaItem key = LstItem.Items[i].Tag is EW_MetaItem type ? type : EW_MetaItem.Unknown;
-                if (key != EW_MetaItem.Unknown)
+                EW_MetaItem key = LstItem.Items[i].Tag is EW_MetaItem type ? type : EW_MetaItem.None;
+                if (key != EW_MetaItem.None)
                 {
                     if (_tokens.TryGetValue(key, out var token) && token != null)
                     {
@@ -192,7 +191,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             token = null;
             for (int i = 0; i < LstItem.Items.Count; i++)
             {
-                EW_MetaItem item = LstItem.Items[i].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.Unknown;
+                EW_MetaItem item = LstItem.Items[i].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.None;
                 if (type == item)
                 {
                     // The indexer throws if a row's item has no rule, so this relies on rows and
@@ -217,14 +216,14 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
                 ChkReverse.Checked = token.FindReverse;
                 ChkMulti.Checked = token.MultiBlock;
 
-                // Multi-block applies only to the Middle pattern.
-                ChkMulti.Enabled = token.Pattern == EW_TextPattern.Middle;
+                // Multi-block applies only to the Text pattern.
+                ChkMulti.Enabled = token.Pattern == EW_TextPattern.Text;
             }
             else
             {
                 TxtHint.Text = "";
                 TxtHint2.Text = "";
-                CboPattern.SelectData(EW_TextPattern.Unknown, -1);
+                CboPattern.SelectData(EW_TextPattern.Text, -1);
                 CboDatePattern.Text = "";
                 ChkReverse.Checked = false;
                 ChkMulti.Checked = false;
@@ -251,15 +250,15 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
         private void CboPattern_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // With nothing selected this falls back to Middle, which enables Multi-Block and
+            // With nothing selected this falls back to Text, which enables Multi-Block and
             // disables the date format.
-            EW_TextPattern enable = CboPattern.GetSelectedData(EW_TextPattern.Middle);
+            EW_TextPattern enable = CboPattern.GetSelectedData(EW_TextPattern.Text);
 
             // Only the Date pattern uses a date format. The box text is still saved by Apply while
             // it is disabled.
             CboDatePattern.Enabled = enable == EW_TextPattern.Date;
 
-            ChkMulti.Enabled = enable == EW_TextPattern.Middle;
+            ChkMulti.Enabled = enable == EW_TextPattern.Text;
         }
         #endregion
 
@@ -283,7 +282,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
             token.StartHint = TxtHint.Text;
             token.EndHint = TxtHint2.Text;
-            token.Pattern = CboPattern.GetSelectedData(EW_TextPattern.Unknown);
+            token.Pattern = CboPattern.GetSelectedData(EW_TextPattern.Text);
             token.DateFormat = CboDatePattern.Text;
             token.FindReverse = ChkReverse.Checked;
             token.MultiBlock = ChkMulti.Checked;
@@ -313,8 +312,8 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
         {
             if (LstItem.SelectedItems.Count > 0)
             {
-                EW_MetaItem type = LstItem.SelectedItems[0].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.Unknown;
-                if (type != EW_MetaItem.Unknown)
+                EW_MetaItem type = LstItem.SelectedItems[0].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.None;
+                if (type != EW_MetaItem.None)
                 {
                     if (_tokens.TryGetValue(type, out var token))
                     {
@@ -329,8 +328,8 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
             int index = LstItem.SelectedItems.Count > 0 ? LstItem.SelectedItems[0].Index : -1;
             if (index != -1)
             {
-                EW_MetaItem type = LstItem.Items[index].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.Unknown;
-                if (type != EW_MetaItem.Unknown)
+                EW_MetaItem type = LstItem.Items[index].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.None;
+                if (type != EW_MetaItem.None)
                 {
                     _tokens.Remove(type);
                 }
@@ -431,7 +430,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
                 token = WC_TextParser.BuildTokenDate(text, hints);
                 if (token != null)
                 {
-                    AddListItem(EW_MetaItem.TestDate, token);
+                    AddListItem(EW_MetaItem.TestDateTime, token);
                 }
 
                 if (LstItem.Items.Count == 0)
@@ -544,8 +543,8 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
                 for (int i = 0; i < LstItem.Items.Count; i++)
                 {
-                    EW_MetaItem key = LstItem.Items[i].Tag is EW_MetaItem key2 ? key2 : EW_MetaItem.Unknown;
-                    if (key != EW_MetaItem.Unknown)
+                    EW_MetaItem key = LstItem.Items[i].Tag is EW_MetaItem key2 ? key2 : EW_MetaItem.None;
+                    if (key != EW_MetaItem.None)
                     {
                         if (_tokens.TryGetValue(key, out var token))
                         {
@@ -576,8 +575,8 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
         {
             if (LstItem.SelectedItems.Count > 0)
             {
-                EW_MetaItem type = LstItem.SelectedItems[0].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.Unknown;
-                if (type != EW_MetaItem.Unknown)
+                EW_MetaItem type = LstItem.SelectedItems[0].Tag is EW_MetaItem type2 ? type2 : EW_MetaItem.None;
+                if (type != EW_MetaItem.None)
                 {
                     if (_tokens.TryGetValue(type, out var token))
                     {

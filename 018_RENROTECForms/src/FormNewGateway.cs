@@ -29,9 +29,9 @@ namespace RENROTEC.Forms
 
         private void LbxVendor_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            EW_Vendor vendor = LbxVendor.GetSelectedData(EW_Vendor.Undefined);
-            // Undefined means no selection, which also happens while the list is cleared.
-            if (vendor == EW_Vendor.Undefined) return;
+            EW_Vendor vendor = LbxVendor.GetSelectedData(EW_Vendor.Unknown);
+            // Unknown means no selection, which also happens while the list is cleared.
+            if (vendor == EW_Vendor.Unknown) return;
             // Picking the same vendor again keeps the model and type lists as they are.
             if (Vendor == vendor) return;
             Vendor = vendor;
@@ -62,8 +62,8 @@ namespace RENROTEC.Forms
                 {
                     LbxType.AddData<EW_ReceiverType>(type.GetDescription(), type);
                 }
-                // Tries to preselect Serial.
-                LbxType.SelectData(EW_ReceiverType.Serial, 0);
+                // Tries to preselect RS232.
+                LbxType.SelectData(EW_ReceiverType.RS232, 0);
             }
         }
 
@@ -71,9 +71,9 @@ namespace RENROTEC.Forms
         {
             // Vendor and Model are already set by the selection handlers; only the type is read
             // here.
-            EW_ReceiverType type = LbxType.GetSelectedData(EW_ReceiverType.Undefined);
+            EW_ReceiverType type = LbxType.GetSelectedData(EW_ReceiverType.None);
 
-            if (type == EW_ReceiverType.Undefined)
+            if (type == EW_ReceiverType.None)
             {
                 WWC_MessageBox.ShowWarning("Please select the gatewaye.");
                 return;

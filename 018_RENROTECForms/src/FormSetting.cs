@@ -1,6 +1,5 @@
 #pragma warning disable IDE1006
 using GARTEFEN.WildRose.Windows.Control;
-using GARTEFEN.WildRose.Windows.Enumration;
 using GARTEFEN.WildRose.Windows.Forms;
 using GARTEFEN.WildRose.Windows.Utility;
 using RENROTEC.Share;
