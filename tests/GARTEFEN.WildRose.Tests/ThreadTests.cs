@@ -17,7 +17,7 @@ public class ThreadTests
             while (!IsRequestBreak)
             {
                 Interlocked.Increment(ref Loops);
-                EnterIdle(5000);     // woken early by StopThread
+                EnterIdle(3000);     // woken early by StopThread
             }
             return 7;
         }
@@ -34,7 +34,7 @@ public class ThreadTests
         var started = DateTime.Now;
         t.StopThread();
         Assert.False(t.IsRunning);
-        Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(3));   // idle was cut short
+        Assert.True(DateTime.Now - started < TimeSpan.FromSeconds(2));   // idle was cut short
         Assert.Equal(7, t.ExitCode);
     }
 
@@ -46,7 +46,7 @@ public class ThreadTests
         t.StartThread(cts.Token);
         Assert.True(SpinWait.SpinUntil(() => t.Loops >= 1, 2000));
         cts.Cancel();
-        Assert.True(SpinWait.SpinUntil(() => t.ExitCode == 7, 7000));
+        Assert.True(SpinWait.SpinUntil(() => t.ExitCode == 7, 5000));
     }
 
     public sealed class Param : IW_ThreadParam

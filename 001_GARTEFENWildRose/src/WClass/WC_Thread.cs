@@ -59,9 +59,9 @@ public abstract class WC_ThreadCore
         if (!IsRequestBreak)
         {
             // Reset before the wait, so a LeaveIdle from an earlier cycle does not skip this one.
-            // A LeaveIdle sent between the check and the Reset is lost until the wait times out.
+            // The break is checked again after the Reset, so a stop sent in between is not lost.
             _IdleEvent.Reset();
-            _IdleEvent.WaitOne(ms);
+            if (!IsRequestBreak) _IdleEvent.WaitOne(ms);
         }
     }
 
