@@ -100,9 +100,9 @@ public class WDR_MeasPage_GARTEFEN : WDR_MeasPage
         SetHeaderValue(measTable, 0, 3, doc?.Patient.Name.FullName);
 
         SetHeaderLabel(measTable, 1, 0, "DATE");
-        SetHeaderValue(measTable, 1, 1, doc?.Study.StudyDT.ToString("yyyy-MM-dd"));
+        SetHeaderValue(measTable, 1, 1, doc?.Study.TestStartDate.ToString("yyyy-MM-dd"));
         SetHeaderLabel(measTable, 1, 2, "TIME");
-        SetHeaderValue(measTable, 1, 3, doc?.Study.StudyDT.ToString("HH:mm"));
+        SetHeaderValue(measTable, 1, 3, doc?.Study.TestStartDate.ToString("HH:mm"));
         Objects.Add(measTable);
     }
 

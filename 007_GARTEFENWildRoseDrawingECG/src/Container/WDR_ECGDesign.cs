@@ -102,7 +102,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Container
             };
             value.LabelText.Text = label;
             value.ValueText.Style = new WDR_TextStyle { Color = Color.DarkBlue, HorizontalAlign = StringAlignment.Far };
-            value.UnitText.Text = unit;
+            value.UnitText.Text = unit == null ? null : " " + unit;
             page.Objects.Add(value);
         }
 
