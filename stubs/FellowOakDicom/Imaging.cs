@@ -27,7 +27,7 @@ namespace FellowOakDicom.Imaging
         public override string ToString() => Value;
 
         public static readonly PhotometricInterpretation Monochrome2 = new("MONOCHROME2"), Rgb = new("RGB"),
-            YbrFull = new("YBR_FULL"), YbrFull422 = new("YBR_FULL_422"), YbrPartial420 = new("YBR_PARTIAL_420");
+            YbrFull = new("YBR_FULL"), YbrFull422 = new("YBR_FULL_422");
     }
 
     /// <summary>

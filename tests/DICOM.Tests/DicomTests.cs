@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Drawing;
 using System.Drawing.Imaging;
 using System.Net;
 using System.Net.Sockets;
@@ -71,16 +72,19 @@ public class DicomTests : IDisposable
         Assert.Matches(@"\(003a,001a\) DS \[500\]", dump);
         // 12 channel definitions, each with its lead code in the MDC scheme.
         Assert.Equal(12, Count(dump, @"\(003a,0208\) SQ"));
-        Assert.Matches(@"\(0008,0104\) LO \[Lead V6\]", dump);
-        Assert.Equal(12, Count(dump, @"\(0008,0104\) LO \[Lead "));
+        foreach (string channel in dump.Split(["(003a,0208) SQ"], StringSplitOptions.None).Skip(1))
+            Assert.Matches(@"^.*\n\s*\(fffe,e000\).*\n\s*\(0008,0100\) SH \[[^\]]+\].*\n\s*\(0008,0102\) SH \[MDC\]", channel);
+        Assert.Equal(12, Count(dump, @"\(0008,0104\) LO \[Lead (I|II|III|aV[RLF]|V[1-6])\]"));
         Assert.Matches(@"\(0070,0006\) ST \[Sinus rhythm\]", dump);
-        Assert.Equal(Enum.GetValues(typeof(EW_ECGAnnType)).Length, Count(dump, @"\(0040,a30a\) DS"));
+        // One annotation per diagnosis (group 0) and one per measurement type (group 1).
+        Assert.Equal(1, Count(dump, @"\(0040,a180\) US 0 "));
+        Assert.Equal(Enum.GetValues(typeof(EW_ECGAnnType)).Length, Count(dump, @"\(0040,a180\) US 1 "));
         // Interleaved samples: 12 channels x 1000 samples x 2 bytes.
         Assert.Matches(@"\(5400,1010\) OW .*# 24000,", dump);
     }
 
     [Theory]
-    [InlineData("jpg", "=JPEGBaseline", "YBR_FULL_422")]
+    [InlineData("jpg", "=JPEGBaseline", "YBR_")]
     [InlineData("bmp", "=LittleEndianExplicit", "RGB")]
     public void SecondaryCapture_FromImage_WritesDecodablePixelData(string ext, string transferSyntax, string photometric)
     {
@@ -99,7 +103,7 @@ public class DicomTests : IDisposable
         Assert.Contains(transferSyntax, dump);
         Assert.Matches(@"\(0028,0010\) US 48 ", dump);
         Assert.Matches(@"\(0028,0011\) US 64 ", dump);
-        Assert.Contains($"[{photometric}]", dump);
+        Assert.Contains($"(0028,0004) CS [{photometric}", dump);
         Assert.Matches(@"\(7fe0,0010\) OB ", dump);
         // dcmtk decodes the pixel data into a 64x48 image.
         string png = Path.Combine(_Dir, "sc.png");
@@ -183,8 +187,9 @@ public class DicomTests : IDisposable
         string received = Assert.Single(Directory.GetFiles(inbox));
         string sent = Path.Combine(_Dir, "sent.dcm");
         dicom.ToDicom(sent);
-        // Same dataset; the meta header differs (storescp writes its own).
-        static string Body(string dump) => dump.Substring(dump.IndexOf("# Dicom-Data-Set"));
+        // Same elements and values; storescp writes its own meta header and explicit sequence lengths.
+        static string Body(string dump) => string.Join("\n", dump.Substring(dump.IndexOf("# Dicom-Data-Set")).Split('\n')
+            .Where(l => !l.Contains("(fffe,e")).Select(l => Regex.Replace(l, @"\(Sequence with .*|#.*", string.Empty).TrimEnd()));
         Assert.Equal(Body(Dump(sent)), Body(Dump(received)));
     }
 

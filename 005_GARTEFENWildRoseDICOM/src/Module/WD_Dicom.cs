@@ -262,7 +262,8 @@ public class WD_Dicom
                 EW_JpegChroma.Gray         => PhotometricInterpretation.Monochrome2,
                 EW_JpegChroma.Chroma444    => PhotometricInterpretation.YbrFull,
                 EW_JpegChroma.Chroma422    => PhotometricInterpretation.YbrFull422,
-                EW_JpegChroma.Chroma420    => PhotometricInterpretation.YbrPartial420,
+                // 4:2:0 JPEG is YBR_FULL_422 as well: YBR_PARTIAL_420 is for MPEG only, and viewers reject it here.
+                EW_JpegChroma.Chroma420    => PhotometricInterpretation.YbrFull422,
                 _                          => PhotometricInterpretation.YbrFull422
             };
 

@@ -1,5 +1,6 @@
 using GARTEFEN.WildRose.DICOM.Type;
 using GARTEFEN.WildRose.Medical.Document;
+using GARTEFEN.WildRose.Medical.Entity;
 using GARTEFEN.WildRose.WExtension;
 using FellowOakDicom;
 using System;
