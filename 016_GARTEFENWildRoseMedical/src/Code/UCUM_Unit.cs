@@ -11,7 +11,7 @@ public static class UCUM_Unit
     {
         return unit switch
         {
-            EW_UCUMUnit.bpm => "/min",
+            EW_UCUMUnit.bpm => "{H.B.}/min",
             EW_UCUMUnit.ms => "ms",
             EW_UCUMUnit.deg => "deg",
             EW_UCUMUnit.uV => "uV",
@@ -23,7 +23,7 @@ public static class UCUM_Unit
     {
         return unit switch
         {
-            EW_UCUMUnit.bpm => "heartbeat per minute",
+            EW_UCUMUnit.bpm => "heart beats per minute",
             EW_UCUMUnit.ms => "millisecond",
             EW_UCUMUnit.deg => "degree",
             EW_UCUMUnit.uV => "microvolt",
