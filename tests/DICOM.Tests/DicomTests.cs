@@ -83,18 +83,21 @@ public class DicomTests : IDisposable
         Assert.Matches(@"\(5400,1010\) OW .*# 24000,", dump);
     }
 
+    string MakeImage(string ext)
+    {
+        string image = Path.Combine(_Dir, "page." + ext);
+        using var bmp = new Bitmap(64, 48);
+        using (var g = Graphics.FromImage(bmp)) { g.Clear(Color.White); g.FillEllipse(Brushes.Red, 8, 8, 40, 30); }
+        bmp.Save(image, ext == "jpg" ? ImageFormat.Jpeg : ImageFormat.Bmp);
+        return image;
+    }
+
     [Theory]
     [InlineData("jpg", "=JPEGBaseline", "YBR_")]
     [InlineData("bmp", "=LittleEndianExplicit", "RGB")]
     public void SecondaryCapture_FromImage_WritesDecodablePixelData(string ext, string transferSyntax, string photometric)
     {
-        string image = Path.Combine(_Dir, "page." + ext);
-        using (var bmp = new Bitmap(64, 48))
-        {
-            using (var g = Graphics.FromImage(bmp)) { g.Clear(Color.White); g.FillEllipse(Brushes.Red, 8, 8, 40, 30); }
-            bmp.Save(image, ext == "jpg" ? ImageFormat.Jpeg : ImageFormat.Bmp);
-        }
-        var dicom = WD_Dicom.NewSecondaryCapture(NewEcgDoc(), image);
+        var dicom = WD_Dicom.NewSecondaryCapture(NewEcgDoc(), MakeImage(ext));
         string path = Path.Combine(_Dir, "sc.dcm");
         dicom.ToDicom(path);
 
@@ -173,18 +176,28 @@ public class DicomTests : IDisposable
     }
 
     [Fact]
-    public void Store_EcgToStorescp_FileArrives()
+    public void Store_EcgAndJpegToStorescp_FilesArrive()
     {
         int port = Dcmtk.FreePort();
         string inbox = Directory.CreateDirectory(Path.Combine(_Dir, "inbox")).FullName;
         var dicom = WD_Dicom.NewTwelveLeadECGWaveform(NewEcgDoc());
-        using (Dcmtk.Listen("storescp", $"-aet PACS -od \"{inbox}\"", port))
+        var jpeg = WD_Dicom.NewSecondaryCapture(NewEcgDoc(), MakeImage("jpg"));
+        using (Dcmtk.Listen("storescp", $"+xa -aet PACS -od \"{inbox}\"", port))
         {
-            var result = dicom.TrySendDicom(new WD_ConnectionInfo("PACS", "127.0.0.1", port, "WRTEST"));
+            var conn = new WD_ConnectionInfo("PACS", "127.0.0.1", port, "WRTEST");
+            var result = dicom.TrySendDicom(conn);
+            Assert.True(result.IsSuccess, result.ErrorMessage);
+            // A compressed image is proposed and sent in its JPEG transfer syntax.
+            result = jpeg.TrySendDicom(conn);
             Assert.True(result.IsSuccess, result.ErrorMessage);
         }
 
-        string received = Assert.Single(Directory.GetFiles(inbox));
+        // storescp names each file after its SOP class (SC for secondary capture) and instance UID.
+        var files = Directory.GetFiles(inbox).Select(Path.GetFileName).ToList();
+        Assert.Equal(2, files.Count);
+        string sc = files.Single(f => f.StartsWith("SC."));
+        Assert.Contains("=JPEGBaseline", Dump(Path.Combine(inbox, sc)));
+        string received = Path.Combine(inbox, files.Single(f => f != sc));
         string sent = Path.Combine(_Dir, "sent.dcm");
         dicom.ToDicom(sent);
         // Same elements and values; storescp writes its own meta header and explicit sequence lengths.
