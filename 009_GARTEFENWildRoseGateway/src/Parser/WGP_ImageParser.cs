@@ -1,3 +1,4 @@
+using System.Drawing;
 using GARTEFEN.WildRose.DICOM.Module;
 using GARTEFEN.WildRose.Drawing.Utility;
 using GARTEFEN.WildRose.Gateway.Config;

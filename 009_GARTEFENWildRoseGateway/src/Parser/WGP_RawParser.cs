@@ -233,12 +233,12 @@ namespace GARTEFEN.WildRose.Gateway.Parser
         /// </summary>
         protected abstract WME_MeasurementDoc? OnParseRawStream(MemoryStream rawStream);
         /// <summary>
-        /// Default layout is the two-channel measurement design; override for other layouts.
+        /// Default layout is the GARTEFEN measurement design; override for other layouts.
         /// </summary>
         protected virtual WDR_MeasDesign OnCreateRawDesign()
         {
             WDR_MeasDesign design = new();
-            design.SetMeasurementDesign(EW_MeasurementDesign.TwoChannel);
+            design.SetMeasurementDesign(EW_MeasurementDesign.GARTEFEN_Default);
             return design;
         }
         #endregion
