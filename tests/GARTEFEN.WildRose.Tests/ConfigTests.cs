@@ -119,6 +119,7 @@ public class ConfigTests
         Assert.Equal("1h 1m 5s", 3665.ToIntervalString());
         Assert.True(WC_Func.IsSimilar("ECG_0001_a", "ecg_0001_b", 8));
         Assert.False(WC_Func.IsSimilar("ECG_0001_a", "ECG_0002_b", 8));
+        Assert.True(WC_Func.IsSimilar("A1", "a1", 6));
         Assert.True(WC_Func.RegularExpress("ID:12345", @"ID:(\d+)", out var id).IsSuccess);
         Assert.Equal("12345", id);
         Assert.True(WC_Func.RegularExpress("x", @"(", out _).IsFailed);

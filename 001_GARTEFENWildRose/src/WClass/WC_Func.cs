@@ -260,11 +260,13 @@ namespace GARTEFEN.WildRose.WClass
         }
 
         /// <summary>
-        /// True when a and b start with the same minLength characters (ignoring case).
+        /// True when a and b are equal or start with the same minLength characters (ignoring case).
         /// </summary>
         public static bool IsSimilar(string a, string b, int minLength)
         {
-            if (a == null || b == null || minLength <= 0 || a.Length < minLength || b.Length < minLength) return false;
+            if (a == null || b == null) return false;
+            if (string.Equals(a, b, StringComparison.OrdinalIgnoreCase)) return true;
+            if (minLength <= 0 || a.Length < minLength || b.Length < minLength) return false;
             return string.Compare(a, 0, b, 0, minLength, StringComparison.OrdinalIgnoreCase) == 0;
         }
 
