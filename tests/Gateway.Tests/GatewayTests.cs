@@ -192,14 +192,20 @@ public sealed class GatewayTests : IDisposable
         using (Bitmap png = new(Path.Combine(Out, name + ".png")))
         {
             Assert.True(png.Width > 500 && png.Height > 300);
-            HashSet<int> colors = [];
-            for (int x = 0; x < png.Width; x += 7) colors.Add(png.GetPixel(x, png.Height / 2).ToArgb());
-            Assert.True(colors.Count > 2, "image has no drawing");
+            // The traces are drawn in black over the red grid, below the header.
+            int ink = 0;
+            for (int y = png.Height / 4; y < png.Height * 9 / 10; y += 2)
+                for (int x = 0; x < png.Width; x += 2)
+                {
+                    Color px = png.GetPixel(x, y);
+                    if (px.R < 100 && px.G < 100 && px.B < 100) ink++;
+                }
+            Assert.True(ink > 500, $"no ECG traces drawn ({ink} dark pixels)");
         }
 
-        byte[] pdf = File.ReadAllBytes(Path.Combine(Out, name + ".pdf"));
-        Assert.Equal("%PDF", Encoding.ASCII.GetString(pdf, 0, 4));
-        Assert.True(pdf.Length > 2000);
+        string pdf = Path.Combine(Out, name + ".pdf");
+        Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
+        Assert.Contains(GeEcg.PatientId, Util.Run("pdftotext", $"\"{pdf}\" -"));
 
         string dump = Util.Run("dcmdump", $"+P 0010,0020 +P 0008,0060 \"{Path.Combine(Out, name + ".dcm")}\"");
         Assert.Contains($"[{GeEcg.PatientId}]", dump);
@@ -418,7 +424,7 @@ public sealed class GatewayTests : IDisposable
         {
             if (!p.HasExited) p.Kill();
             File.Delete(config);
-            try { Directory.Delete(serviceBackup, true); } catch { }
+            try { Directory.Delete(serviceBackup, true); Directory.Delete(DM_Convension.GetServiceLogFolder(service, "GE test"), true); } catch { }
         }
     }
 }

@@ -10,7 +10,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
     /// </summary>
     public class WGC_ECG : WGC_ConfigBase<WGC_ECG>
     {
-        public EW_ECGDesign ECGDesign { get; set; } = EW_ECGDesign.GARTEFEN_12Ch;
+        public EW_ECGDesign ECGDesign { get; set; } = EW_ECGDesign.GARTEFEN_3Ch1Rh;
         public string CustomDesign { get; set; } = "";
         public EW_ECGSpeed Speed { get; set; } = EW_ECGSpeed.Speed25;
         public EW_ECGGain LimbGain { get; set; } = EW_ECGGain.Gain10;
@@ -72,7 +72,7 @@ namespace GARTEFEN.WildRose.Gateway.Config
             // unchanged.
             if(node.GetChildElement(ElementName) is XmlNode root)
             {
-                ECGDesign = root.GetAttributeEnum("value", EW_ECGDesign.GARTEFEN_12Ch, "Design");
+                ECGDesign = root.GetAttributeEnum("value", EW_ECGDesign.GARTEFEN_3Ch1Rh, "Design");
                 CustomDesign = root.GetAttribute("value", "", nameof(CustomDesign));
                 Speed = root.GetAttributeEnum("value", EW_ECGSpeed.Speed25, nameof(Speed));
                 LimbGain = root.GetAttributeEnum("value", EW_ECGGain.Gain10, nameof(LimbGain));
