@@ -164,6 +164,18 @@ public sealed class GatewayTests : IDisposable
         Assert.Equal(1, rs.ComPort);
     }
 
+    [Fact]
+    public void Serial_gateway_whose_port_cannot_open_logs_it_and_ends()
+    {
+        IWGR_Receiver r = Create(EW_ReceiverType.RS232);
+        r.ConfigContainer.Get<WGC_RS232>()!.ComPort = 200;
+
+        r.StartGateway(null);
+
+        Assert.True(Util.WaitFor(() => !((WGR_Receiver)r).IsRunning, 10));
+        Assert.Contains(_Log.Lines, l => l.StartsWith("[Error] Serial Port(COM200) Error"));
+    }
+
     // ---------------------------------------------------------------- end to end
 
     private static string[] Leads(WME_ECGDoc doc) => [.. doc.ECGData.Leads.Select(l => l.Lead.ToString())];
