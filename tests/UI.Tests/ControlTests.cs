@@ -68,6 +68,27 @@ public class ListControlTests
     }
 }
 
+public class ImageBoxTests
+{
+    [Fact]
+    public void Fit_FollowsRotation_AndZoomStaysInSliderRange()
+    {
+        using var box = new WWC_ImageBox { Size = new Size(100, 100), Image = new Bitmap(200, 50) };
+        box.Fit(WWC_ImageBox.EWWC_FitMode.Frame);
+        Assert.Equal(0.5f, box.Zoom, 3);
+        box.Rotate(90f);
+        box.Fit(WWC_ImageBox.EWWC_FitMode.Frame);
+        Assert.Equal(0.5f, box.Zoom, 3);
+        // The viewer's slider takes 1..800 (%).
+        for (int i = 0; i < 40; i++) box.ZoomIn();
+        Assert.Equal(8f, box.Zoom);
+        box.Zoom = 0f;
+        Assert.Equal(0.01f, box.Zoom);
+        box.ResetView();
+        Assert.Equal(1f, box.Zoom);
+    }
+}
+
 public class DecimalBoxTests
 {
     [Theory]
