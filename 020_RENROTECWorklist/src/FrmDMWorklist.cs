@@ -2,7 +2,6 @@ using GARTEFEN.WildRose.Windows.Control;
 using System.Windows.Forms;
 using RENROTEC.Share;
 using RENROTEC.Worklist.Config;
-using RENROTEC.Worklist.Extensions;
 using RENROTEC.Worklist.Interface;
 using RENROTEC.Worklist.Module;
 using RENROTEC.Worklist.MainUC;

@@ -64,7 +64,8 @@ namespace RENROTEC.Worklist.Forms
                     // A background thread does not keep the process alive on exit.
                     IsBackground = true
                 };
-                thread.Start();
+                // Started once the dialog is on screen: the worker's Invoke needs the window.
+                frm.Shown += (_, _) => thread.Start();
 
                 frm.ShowDialog();
                 // Cleared so later SetMessage calls do nothing.
@@ -131,7 +132,8 @@ namespace RENROTEC.Worklist.Forms
                 {
                     IsBackground = true
                 };
-                thread.Start();
+                // Started once the dialog is on screen: the worker's Invoke needs the window.
+                frm.Shown += (_, _) => thread.Start();
 
                 frm.ShowDialog();
                 _CurrentForm = null;

@@ -1,3 +1,5 @@
+using GARTEFEN.WildRose.Windows.Forms;
+
 namespace RENROTEC.Worklist.Forms
 {
     partial class FrmSetting

@@ -280,7 +280,9 @@ namespace RENROTEC.Worklist.MainUC
 
             // process match
             Func<WC_Result> func = () => DoProcessMatch(order, test);
-            FrmProgress.TryShowProgress("Processing match ...", func, out var result);
+            var rt = FrmProgress.TryShowProgress("Processing match ...", func, out var result);
+            // When the progress run itself failed, result is null and rt holds the error.
+            result ??= rt;
             if (result.IsFailed)
             {
                 WWC_MessageBox.ShowError(result.ErrorMessage);

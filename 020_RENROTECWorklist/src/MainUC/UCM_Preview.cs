@@ -152,9 +152,9 @@ namespace RENROTEC.Worklist.MainUC
             // Speed, gains and rhythm leads are fixed here rather than taken from the document.
             var displayInfo = new WDR_ECGDisplayInfo
             {
-                Speed = EW_ECGSpeed.Sec25v,
-                LimbGain = EW_ECGGain.Mm10,
-                ChestGain = EW_ECGGain.Mm15,
+                Speed = EW_ECGSpeed.Speed25,
+                LimbGain = EW_ECGGain.Gain10,
+                ChestGain = EW_ECGGain.Gain20,
                 RhythmCh1 = EW_ECGLead.II,
                 RhythmCh2 = EW_ECGLead.V1,
                 RhythmCh3 = EW_ECGLead.V5,
@@ -163,7 +163,7 @@ namespace RENROTEC.Worklist.MainUC
             WDR_ECGDesign.CreateECGImage(
                 ecgDoc,
                 displayInfo,
-                EW_ECGDesign.Default,
+                EW_ECGDesign.GARTEFEN_12Ch,
                 null,
                 4,
                 out var image);
@@ -175,7 +175,7 @@ namespace RENROTEC.Worklist.MainUC
         {
             WDR_MeasDesign.CreateMeasurementImage(
                 measDoc,
-                EW_MeasurementDesign.Default,
+                EW_MeasurementDesign.GARTEFEN_Default,
                 4,
                 out var image);
 

@@ -20,6 +20,7 @@ namespace RENROTEC.Worklist.Module
     public static class DMW_LocalDB
     {
         private const string C_DBFileName = "LocalDB\\dmw_local.db";
+        private const string C_SchemaFileName = "LocalDB\\dmw_local.sql";
 
         /// <summary>
         /// All patients with an empty ID share the one row stored under this ID.
@@ -51,9 +52,45 @@ namespace RENROTEC.Worklist.Module
         public static bool Open()
         {
             var dbPath = WC_Func.MakePath(null, C_DBFileName);
+
+            // The first start has no database yet: an empty file is an empty SQLite database,
+            // which the shipped schema then fills with the tables and views.
+            var create = !System.IO.File.Exists(dbPath);
+            if (create)
+            {
+                WC_Func.EnsureFolderPath(System.IO.Path.GetDirectoryName(dbPath));
+                System.IO.File.WriteAllBytes(dbPath, new byte[0]);
+            }
+
             var result = _Database!.Connect(dbPath);
+            if (result.IsSuccess && create)
+            {
+                result = CreateSchema();
+                if (result.IsFailed)
+                {
+                    // Removed so that the next start tries again.
+                    _Database!.Disconnect();
+                    System.IO.File.Delete(dbPath);
+                }
+            }
 
             return result.IsSuccess;
+        }
+
+        /// <summary>
+        /// Runs the schema script shipped beside the program (LocalDB\dmw_local.sql).
+        /// </summary>
+        private static WC_Result CreateSchema()
+        {
+            var expr = System.IO.File.ReadAllText(WC_Func.MakePath(null, C_SchemaFileName));
+
+            var result = _Database!.CreateCommandText(expr, out var cmd);
+            if (result.IsFailed)
+            {
+                return result;
+            }
+
+            return cmd.ExecuteNonQuery();
         }
 
         /// <summary>
@@ -150,7 +187,7 @@ namespace RENROTEC.Worklist.Module
                     GivenName = "Unknown",
                 },
 
-                Gender = EW_Gender.UNKNOWN,
+                Gender = EW_Gender.Unknown,
             };
 
             var result = InsertPatient(token, unknown, out var patKey);
@@ -413,7 +450,7 @@ namespace RENROTEC.Worklist.Module
                     expr += " AND " + cond;
                 }
             }
-            if (param.PatientGender != EW_Gender.UNKNOWN)
+            if (param.PatientGender != EW_Gender.Unknown)
             {
                 expr += " AND pat_gender = @patGender";
 

@@ -1,8 +1,6 @@
 using GARTEFEN.WildRose.Medical;
 using GARTEFEN.WildRose.Medical.Entity;
-using GARTEFEN.WildRose.Medical.Tables;
 using GARTEFEN.WildRose.WClass;
-using RENROTEC.App;
 using RENROTEC.Share;
 using RENROTEC.Worklist.MainUC;
 using Microsoft.Extensions.Logging;

@@ -256,12 +256,12 @@ namespace RENROTEC.Worklist.Pacs
             var draw = new WDR_MeasDesign();
             var dataSource = new WDR_MeasDataSource();
             dataSource.Document = measDoc;
-            draw.SetMeasurementDesign(EW_MeasurementDesign.A4_3x2);
+            draw.SetMeasurementDesign(EW_MeasurementDesign.GARTEFEN_Default);
             draw.RefreshData(dataSource);
 
             // JPEG when Compression is on, PNG otherwise. Quality and ResizeWidth are applied
             // while the page is written.
-            var format = Config.Compression ? EW_ImageFormat.JPEG : EW_ImageFormat.PNG;
+            var format = Config.Compression ? EW_ImageFormat.Jpg : EW_ImageFormat.Png;
             var fname = WC_Func.GetRandomName(format.ToExtension());
             var tempPath = WC_Func.MakePath(WIN_Folder.GetDefaultTempFolder(true), fname);
             using var bitmap = draw.RenderPage(0, 6);
@@ -296,13 +296,13 @@ namespace RENROTEC.Worklist.Pacs
             dataSource.Document = ecgDoc;
             // The page is rendered with fixed speed and gains, so sent pages do not depend on any
             // on-screen display settings.
-            dataSource.DisplayInfo.Speed = EW_ECGSpeed.Two;
-            dataSource.DisplayInfo.LimbGain = EW_ECGGain.Quarter;
-            dataSource.DisplayInfo.ChestGain = EW_ECGGain.Half;
-            draw.SetECGDesign(EW_ECGDesign.A4_2P6R);
+            dataSource.DisplayInfo.Speed = EW_ECGSpeed.Speed50;
+            dataSource.DisplayInfo.LimbGain = EW_ECGGain.Gain2d5;
+            dataSource.DisplayInfo.ChestGain = EW_ECGGain.Gain5;
+            draw.SetECGDesign(EW_ECGDesign.GARTEFEN_6Ch);
             draw.RefreshData(dataSource);
 
-            var format = Config.Compression ? EW_ImageFormat.JPEG : EW_ImageFormat.PNG;
+            var format = Config.Compression ? EW_ImageFormat.Jpg : EW_ImageFormat.Png;
             var fname = WC_Func.GetRandomName(format.ToExtension());
             var tempPath = WC_Func.MakePath(WIN_Folder.GetDefaultTempFolder(true), fname);
             using var bitmap = draw.RenderPage(0, 6);
@@ -315,7 +315,7 @@ namespace RENROTEC.Worklist.Pacs
 
         private WC_Result SendImage(WD_ConnectionInfo sendInfo, WD_Dicom dicom, int instNo, string filePath)
         {
-            var format = Config.Compression ? EW_ImageFormat.JPEG : EW_ImageFormat.PNG;
+            var format = Config.Compression ? EW_ImageFormat.Jpg : EW_ImageFormat.Png;
             var fname = WC_Func.GetRandomName(format.ToExtension());
             var tempPath = WC_Func.MakePath(WIN_Folder.GetDefaultTempFolder(true), fname);
 

@@ -1,0 +1,209 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using GARTEFEN.WildRose.Medical.Document;
+using GARTEFEN.WildRose.Medical.Entity;
+using GARTEFEN.WildRose.WClass;
+using GARTEFEN.WildRose.WEnum;
+using RENROTEC.Share;
+using RENROTEC.Worklist.Datum;
+using RENROTEC.Worklist.Module;
+
+// The worklist keeps one local database and one Outbound folder beside the program.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Worklist.Tests;
+
+/// <summary>
+/// The program's folders (beside the test assembly) start empty once per run; the local database
+/// is then created from the shipped schema by the first Open.
+/// </summary>
+internal static class Env
+{
+    private static readonly List<string> _TempDirs = new();
+
+    static Env()
+    {
+        foreach (var folder in new[] { "Outbound", "Backup", "Config" })
+        {
+            var path = WC_Func.MakePath(null, folder);
+            if (Directory.Exists(path)) Directory.Delete(path, true);
+        }
+        // LocalDB holds the shipped schema; the database and the exam folders go.
+        var localDb = WC_Func.MakePath(null, "LocalDB");
+        foreach (var dir in Directory.GetDirectories(localDb)) Directory.Delete(dir, true);
+        File.Delete(Path.Combine(localDb, "dmw_local.db"));
+        Assert.True(DMW_LocalDB.Open(), "local database did not open");
+
+        EventHandler clean = (_, _) => _TempDirs.ForEach(d => { try { Directory.Delete(d, true); } catch { } });
+        AppDomain.CurrentDomain.ProcessExit += clean;
+        AppDomain.CurrentDomain.DomainUnload += clean;
+    }
+
+    public static void Init() { }
+
+    public static string NewTempDir()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "worklist_" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        lock (_TempDirs) _TempDirs.Add(dir);
+        return dir;
+    }
+
+    public static string NewId() => "P" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+    public static WME_ECGDoc MakeEcgDoc(string patId)
+    {
+        var doc = new WME_ECGDoc();
+        doc.Patient.Id = patId;
+        doc.Patient.Name.LastName = "Lee";
+        doc.Patient.Name.FirstName = "Ann";
+        doc.Patient.Gender = EW_Gender.Female;
+        doc.Patient.BirthDay = new DateTime(1985, 3, 7);
+        doc.Study.TestStartDate = DateTime.Now;
+        doc.Study.TestDevice.Code.Code = "DEV1";
+        doc.ECGData.SamplingRate = 500;
+        doc.ECGData.SampleCount = 1000;
+        doc.ECGData.Amplitude = 0.005;
+        foreach (var lead in new[] { EW_ECGLead.I, EW_ECGLead.II, EW_ECGLead.III, EW_ECGLead.aVR, EW_ECGLead.aVL, EW_ECGLead.aVF,
+                                     EW_ECGLead.V1, EW_ECGLead.V2, EW_ECGLead.V3, EW_ECGLead.V4, EW_ECGLead.V5, EW_ECGLead.V6 })
+        {
+            var wave = new WME_ECGWave(lead, 1000);
+            for (int i = 0; i < 1000; i++)
+                wave.WaveData![i] = (short)(200 * Math.Sin(i / 20.0));
+            doc.ECGData.Leads.Add(wave);
+        }
+        doc.HeartRate = 75;
+        return doc;
+    }
+
+    public static string WriteImage(string folder)
+    {
+        var path = Path.Combine(folder, "img_" + Guid.NewGuid().ToString("N") + ".png");
+        using var bmp = new Bitmap(64, 48);
+        using (var g = Graphics.FromImage(bmp)) g.Clear(Color.Teal);
+        bmp.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+        return path;
+    }
+
+    /// <summary>An ECG document with one attached image, saved as a gateway leaves it.</summary>
+    public static string WriteEcgExam(string folder, string patId)
+    {
+        var doc = MakeEcgDoc(patId);
+        var inst = new WME_Instance();
+        inst.SetFile(WriteImage(folder));
+        doc.Study.Instances.Add(inst);
+        var path = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".xml");
+        Assert.True(doc.SaveAsFile(path, true).IsSuccess);
+        return path;
+    }
+
+    /// <summary>Stores an exam through the Incoming observer's import and returns it as the list shows it.</summary>
+    public static DMW_ExamItem ImportExam(string patId)
+    {
+        Assert.True(WME_DocFactory.LoadDocument(WriteEcgExam(NewTempDir(), patId), out var doc).IsSuccess);
+        var observer = typeof(DMW_LocalDB).Assembly.GetType("RENROTEC.Worklist.Module.DMW_Observer")!;
+        var import = observer.GetMethod("ImportAsLocal", BindingFlags.NonPublic | BindingFlags.Static)!;
+        var token = DMW_LocalDB.LockEx(5);
+        try
+        {
+            var args = new object?[] { token, doc, null };
+            var result = (WC_Result)import.Invoke(null, args)!;
+            Assert.True(result.IsSuccess, result.ErrorMessage);
+            Assert.True(DMW_LocalDB.GetUnmatchStudy(token!, (int)args[2]!, out var row).IsSuccess);
+            return DMW_ExamItem.FromUnmatchStudyRow(row!);
+        }
+        finally
+        {
+            DMW_LocalDB.Unlock(token);
+        }
+    }
+}
+
+/// <summary>dcmtk tools and peers (storescp, wlmscpfs) on free loopback ports, killed on Dispose.</summary>
+internal sealed class Dcmtk : IDisposable
+{
+    private readonly Process _Process;
+
+    private Dcmtk(Process process) { _Process = process; }
+
+    public static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    private static Process Start(string tool, string args) => Process.Start(new ProcessStartInfo(tool, args)
+    {
+        UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true,
+    })!;
+
+    public static void Run(string tool, string args)
+    {
+        using var p = Start(tool, args);
+        var err = p.StandardError.ReadToEndAsync();
+        p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        Assert.True(p.ExitCode == 0, $"{tool} {args} failed: {err.Result}");
+    }
+
+    public static Dcmtk Listen(string tool, string args, int port)
+    {
+        var peer = new Dcmtk(Start(tool, $"{args} {port}"));
+        for (var sw = Stopwatch.StartNew(); sw.ElapsedMilliseconds < 10000; Thread.Sleep(100))
+        {
+            try
+            {
+                using var client = new TcpClient();
+                client.Connect(IPAddress.Loopback, port);
+                return peer;
+            }
+            catch (SocketException) { Assert.False(peer._Process.HasExited, $"{tool} exited"); }
+        }
+        peer.Dispose();
+        throw new TimeoutException($"{tool} did not listen on {port}");
+    }
+
+    /// <summary>A worklist item for wlmscpfs, written with dump2dcm.</summary>
+    public static void WriteWorklistItem(string folder, string patientId, string patientName, string sex, DateTime date)
+    {
+        string dump = Path.Combine(folder, patientId + ".dump");
+        File.WriteAllText(dump, $"""
+            (0008,0005) CS [ISO_IR 100]
+            (0008,0050) SH [ACC-{patientId}]
+            (0010,0010) PN [{patientName}]
+            (0010,0020) LO [{patientId}]
+            (0010,0030) DA [19700102]
+            (0010,0040) CS [{sex}]
+            (0020,000d) UI [1.2.3.4.{date:yyyyMMdd}]
+            (0032,1032) PN [Smith^Ann]
+            (0032,1033) LO [CARDIO]
+            (0032,1060) LO [Resting ECG]
+            (0040,1001) SH [RP-{patientId}]
+            (0040,0100) SQ
+            (fffe,e000) -
+            (0008,0060) CS [ECG]
+            (0040,0001) AE [WLAE]
+            (0040,0002) DA [{date:yyyyMMdd}]
+            (0040,0003) TM [093000]
+            (0040,0006) PN [Tech^A]
+            (0040,0007) LO [ECG 12 lead]
+            (0040,0009) SH [SPS1]
+            (fffe,e00d) -
+            (fffe,e0dd) -
+            """);
+        Run("dump2dcm", $"\"{dump}\" \"{Path.Combine(folder, patientId + ".wl")}\"");
+        File.Delete(dump);
+    }
+
+    public void Dispose()
+    {
+        try { if (!_Process.HasExited) _Process.Kill(); _Process.WaitForExit(); }
+        catch (InvalidOperationException) { }
+        _Process.Dispose();
+    }
+}
