@@ -255,8 +255,10 @@ public sealed class GatewayTests : IDisposable
         Assert.Empty(Directory.GetFiles(In));
     }
 
-    [Fact]
-    public void TCP_server_data_gives_the_outputs_after_the_inactivity_time()
+    [Theory]
+    [InlineData(true)]      // the device keeps the connection: the inactivity time ends the file
+    [InlineData(false)]     // the device closes the connection right after sending
+    public void TCP_server_data_gives_the_outputs(bool keepOpen)
     {
         int port = Util.FreePort();
         Start(CreateConfigured(EW_ReceiverType.TCPServer, port));
@@ -267,7 +269,7 @@ public sealed class GatewayTests : IDisposable
             Assert.True(Util.WaitFor(() => { try { client.Connect("127.0.0.1", port); return true; } catch { return false; } }, 10));
             byte[] data = Encoding.UTF8.GetBytes(source);
             client.GetStream().Write(data, 0, data.Length);
-            // The connection stays open: the inactivity time closes the received file.
+            if (!keepOpen) client.Close();
             Assert.True(Util.WaitFor(BackedUp), _Log.ToString());
         }
 

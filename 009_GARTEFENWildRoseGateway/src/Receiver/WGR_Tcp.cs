@@ -105,10 +105,11 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                 while (!IsRequestBreak)
                 {
                     // Checked every pass so a peer's orderly close ends the loop even while no
-                    // data flows.
+                    // data flows; data received before the close is handed on first.
                     if (!IsSocketConnected(_Client))
                     {
                         Logger?.LogInformation("[{Client}] closed by remote host.", this.BasicConfig.Name);
+                        if (_ReceiveLength > 0) FinalizeData();
                         break;
                     }
 
