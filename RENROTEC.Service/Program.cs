@@ -112,6 +112,8 @@ internal sealed class ServiceGateway(string serviceName)
     private static void RegisterModalities()
     {
         GARTEFEN.WildRose.Gateway.MIBEMEX.MIBEMEX.RegisterAll();
+        GARTEFEN.WildRose.Gateway.PT001.PT001.RegisterAll();
+        GARTEFEN.WildRose.Gateway.AE001.AE001.RegisterAll();
     }
 }
 

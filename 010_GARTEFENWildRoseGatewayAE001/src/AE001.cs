@@ -9,7 +9,7 @@ namespace GARTEFEN.WildRose.Gateway.AE001
         public static void RegisterAll()
         {
             // Bind Modality To Factory
-            Modality.WGM_ModalityFactory.RegisterModel<WEnum.EW_Model_COSMED>(WEnum.EW_Vendor.COSMED, WEnum.EW_Model_COSMED.Default, () => new COSMED.COSMED_QuarkCPET());
+            Modality.WGM_ModalityFactory.RegisterModel<WEnum.EW_Model_COSMED>(WEnum.EW_Vendor.COSMED, WEnum.EW_Model_COSMED.QuarkCPET, () => new COSMED.COSMED_QuarkCPET());
         }
     }
 }

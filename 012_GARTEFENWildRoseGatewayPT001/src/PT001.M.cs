@@ -15,18 +15,18 @@ namespace GARTEFEN.WildRose.Gateway.PT001
             // Each registration pairs a vendor and model key with a factory delegate, so a fresh
             // modality object is built on every request rather than shared.
             Modality.WGM_ModalityFactory.RegisterModel<EW_Model_Philips>(
-                EW_Vendor.PHILIPS, EW_Model_Philips.TC30, () => new Philips_TC30());
+                EW_Vendor.Philips, EW_Model_Philips.TC30, () => new Philips_TC30());
             Modality.WGM_ModalityFactory.RegisterModel<EW_Model_Philips>(
-                EW_Vendor.PHILIPS, EW_Model_Philips.TC35, () => new Philips_TC35());
+                EW_Vendor.Philips, EW_Model_Philips.TC35, () => new Philips_TC35());
             Modality.WGM_ModalityFactory.RegisterModel<EW_Model_Philips>(
-                EW_Vendor.PHILIPS, EW_Model_Philips.TC70, () => new Philips_TC70());
+                EW_Vendor.Philips, EW_Model_Philips.TC70, () => new Philips_TC70());
             Modality.WGM_ModalityFactory.RegisterModel<EW_Model_Philips>(
-                EW_Vendor.PHILIPS, EW_Model_Philips.TRIM_3, () => new Philips_TRIM3());
+                EW_Vendor.Philips, EW_Model_Philips.TRIM3, () => new Philips_TRIM3());
 
             // Topcon models are keyed by their own model enum, so the generic argument must match
             // the enum passed as the model.
             Modality.WGM_ModalityFactory.RegisterModel<EW_Model_Topcon>(
-                EW_Vendor.TOPCON, EW_Model_Topcon.CT800, () => new Topcon_CT800());
+                EW_Vendor.Topcon, EW_Model_Topcon.CT800, () => new Topcon_CT800());
         }
     }
 }

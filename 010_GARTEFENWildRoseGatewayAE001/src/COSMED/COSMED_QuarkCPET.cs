@@ -16,7 +16,7 @@ namespace GARTEFEN.WildRose.Gateway.AE001.COSMED
     /// </summary>
     public class COSMED_QuarkCPET : WGM_Modality<WEnum.EW_Model_COSMED>
     {
-        public COSMED_QuarkCPET() : base(WEnum.EW_Vendor.COSMED, WEnum.EW_Model_COSMED.Default, WEnum.EW_ReceiverType.Meta)
+        public COSMED_QuarkCPET() : base(WEnum.EW_Vendor.COSMED, WEnum.EW_Model_COSMED.QuarkCPET, WEnum.EW_ReceiverType.Polling)
         { }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace GARTEFEN.WildRose.Gateway.AE001.COSMED
         /// </returns>
         public override WC_Result CreateGateway(WEnum.EW_ReceiverType type, ILoggerFactory loggerFactory, out IWGR_Receiver receiver)
         {
-            if (type == WEnum.EW_ReceiverType.Meta)
+            if (type == WEnum.EW_ReceiverType.Polling)
             {
                 // The logger category is "Vendor.Model.Type", so each receiver logs under its own
                 // name.

@@ -12,7 +12,7 @@ using System.IO.Ports;
 namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 {
 	/// <summary>
-	/// Modality for model _PT001_01_45_XX_XX. Philips_TRIM3 below uses the same wiring and differs
+	/// Modality for model TC70. Philips_TRIM3 below uses the same wiring and differs
 	/// only in model code and XSLT script.
 	/// </summary>
 	public class Philips_TC70 : WGM_Modality<EW_Model_Philips>
@@ -21,7 +21,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 		/// The flag set lists the receiver types this modality offers. CreateGateway must handle
 		/// every flag listed here, or that type falls through to the Fail branch.
 		/// </summary>
-		public Philips_TC70() : base( EW_Vendor.Philips, EW_Model_Philips._PT001_01_45_XX_XX, EW_ReceiverType.Serial | EW_ReceiverType.TCP | EW_ReceiverType.File | EW_ReceiverType.Http )
+		public Philips_TC70() : base( EW_Vendor.Philips, EW_Model_Philips.TC70, EW_ReceiverType.RS232 | EW_ReceiverType.TCPServer | EW_ReceiverType.Polling | EW_ReceiverType.Http )
 		{
 		}
 
@@ -56,7 +56,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 			// settings.
 			switch ( type )
 			{
-				case EW_ReceiverType.Serial:
+				case EW_ReceiverType.RS232:
 					{
 						// 4-1. Create receiver instance
 						var serialReceiver = new WGR_SerialReceiver( logger );
@@ -90,7 +90,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 						receiver = serialReceiver;
 						return WC_Result.Ok();
 					}
-				case EW_ReceiverType.TCP:
+				case EW_ReceiverType.TCPServer:
 					{
 						var tcpReceiver = new WGR_TcpServerReceiver( logger );
 
@@ -103,7 +103,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 						receiver = tcpReceiver;
 						return WC_Result.Ok();
 					}
-				case EW_ReceiverType.File:
+				case EW_ReceiverType.Polling:
 					{
 						var fileReceiver = new WGR_FileReceiver( logger );
 
@@ -149,7 +149,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 	/// </summary>
 	public class Philips_TRIM3 : WGM_Modality<EW_Model_Philips>
 	{
-		public Philips_TRIM3() : base( EW_Vendor.Philips, EW_Model_Philips._PT001_02_45_XX_XX, EW_ReceiverType.Serial | EW_ReceiverType.TCP | EW_ReceiverType.File | EW_ReceiverType.Http )
+		public Philips_TRIM3() : base( EW_Vendor.Philips, EW_Model_Philips.TRIM3, EW_ReceiverType.RS232 | EW_ReceiverType.TCPServer | EW_ReceiverType.Polling | EW_ReceiverType.Http )
 		{
 		}
 
@@ -180,7 +180,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 
 			switch ( type )
 			{
-				case EW_ReceiverType.Serial:
+				case EW_ReceiverType.RS232:
 					{
 						// 4-1. Create receiver instance
 						var serialReceiver = new WGR_SerialReceiver( logger );
@@ -207,7 +207,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 						receiver = serialReceiver;
 						return WC_Result.Ok();
 					}
-				case EW_ReceiverType.TCP:
+				case EW_ReceiverType.TCPServer:
 					{
 						var tcpReceiver = new WGR_TcpServerReceiver( logger );
 
@@ -220,7 +220,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 						receiver = tcpReceiver;
 						return WC_Result.Ok();
 					}
-				case EW_ReceiverType.File:
+				case EW_ReceiverType.Polling:
 					{
 						var fileReceiver = new WGR_FileReceiver( logger );
 

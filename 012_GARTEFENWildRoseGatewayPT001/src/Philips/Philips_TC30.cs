@@ -16,9 +16,9 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
     /// </summary>
     public class Philips_TC30 : WGM_Modality<EW_Model_Philips>
     {
-        public Philips_TC30() : base(EW_Vendor.PHILIPS,
+        public Philips_TC30() : base(EW_Vendor.Philips,
             EW_Model_Philips.TC30,
-            EW_ReceiverType.SERIAL | EW_ReceiverType.FILE_FOLDER | EW_ReceiverType.TCP_SERVER | EW_ReceiverType.PHILIPS_HTTP_SERVER)
+            EW_ReceiverType.RS232 | EW_ReceiverType.Polling | EW_ReceiverType.TCPServer | EW_ReceiverType.Http)
         {
         }
 
@@ -45,7 +45,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 
             switch (type)
             {
-                case EW_ReceiverType.SERIAL:
+                case EW_ReceiverType.RS232:
                     {
                         // Vendor, model and receiver type are copied into BasicConfig so the
                         // receiver can identify its source.
@@ -70,7 +70,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
                         receiver = serialReceiver;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.TCP_SERVER:
+                case EW_ReceiverType.TCPServer:
                     {
                         var tcpReceiver = new WGR_TcpServerReceiver(logger);
                         tcpReceiver.BasicConfig.Vendor = Vendor;
@@ -80,7 +80,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
                         receiver = tcpReceiver;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.FILE_FOLDER:
+                case EW_ReceiverType.Polling:
                     {
                         var fileReceiver = new WGR_FileReceiver(logger);
                         fileReceiver.BasicConfig.Vendor = Vendor;
@@ -93,7 +93,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
                         receiver = fileReceiver;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.PHILIPS_HTTP_SERVER:
+                case EW_ReceiverType.Http:
                     {
                         // The vendor HTTP receiver lives in the Philips Module namespace and is
                         // fed by the same ECG parser as the other receiver types.

@@ -16,9 +16,9 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
     /// </summary>
     public class Philips_TC35 : WGM_Modality<EW_Model_Philips>
     {
-        public Philips_TC35() : base(EW_Vendor.PHILIPS,
+        public Philips_TC35() : base(EW_Vendor.Philips,
             EW_Model_Philips.TC35,
-            EW_ReceiverType.SERIAL | EW_ReceiverType.FILE_FOLDER | EW_ReceiverType.TCP_SERVER | EW_ReceiverType.PHILIPS_HTTP_SERVER)
+            EW_ReceiverType.RS232 | EW_ReceiverType.Polling | EW_ReceiverType.TCPServer | EW_ReceiverType.Http)
         {
         }
 
@@ -41,7 +41,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
 
             switch (type)
             {
-                case EW_ReceiverType.SERIAL:
+                case EW_ReceiverType.RS232:
                     {
                         var serialReceiver = new WGR_SerialReceiver(logger);
                         serialReceiver.BasicConfig.Vendor = Vendor;
@@ -63,7 +63,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
                         receiver = serialReceiver;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.TCP_SERVER:
+                case EW_ReceiverType.TCPServer:
                     {
                         var tcpReceiver = new WGR_TcpServerReceiver(logger);
                         tcpReceiver.BasicConfig.Vendor = Vendor;
@@ -73,7 +73,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
                         receiver = tcpReceiver;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.FILE_FOLDER:
+                case EW_ReceiverType.Polling:
                     {
                         var fileReceiver = new WGR_FileReceiver(logger);
                         fileReceiver.BasicConfig.Vendor = Vendor;
@@ -85,7 +85,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips
                         receiver = fileReceiver;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.PHILIPS_HTTP_SERVER:
+                case EW_ReceiverType.Http:
                     {
                         var httpReceiver = new Module.Philips_HttpReceiver(logger);
                         httpReceiver.BasicConfig.Vendor = Vendor;

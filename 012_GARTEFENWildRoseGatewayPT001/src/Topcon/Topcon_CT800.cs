@@ -16,9 +16,9 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Topcon
     /// </summary>
     public class Topcon_CT800 : WGM_Modality<EW_Model_Topcon>
     {
-        public Topcon_CT800() : base(EW_Vendor.TOPCON,
+        public Topcon_CT800() : base(EW_Vendor.Topcon,
         EW_Model_Topcon.CT800,
-        EW_ReceiverType.SERIAL | EW_ReceiverType.TCP_SERVER)
+        EW_ReceiverType.RS232 | EW_ReceiverType.TCPServer)
         {
         }
 
@@ -33,7 +33,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Topcon
 
             switch (type)
             {
-                case EW_ReceiverType.SERIAL:
+                case EW_ReceiverType.RS232:
                     {
                         var serialReceiver = new WGR_SerialReceiver(logger);
                         serialReceiver.BasicConfig.Vendor = Vendor;
@@ -54,7 +54,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Topcon
                         receiver = serialReceiver;
                         return WC_Result.Ok();
                     }
-                case EW_ReceiverType.TCP_SERVER:
+                case EW_ReceiverType.TCPServer:
                     {
                         var tcpReceiver = new WGR_TcpServerReceiver(logger);
                         tcpReceiver.BasicConfig.Vendor = Vendor;

@@ -1,4 +1,3 @@
-using GARTEFEN.WildRose.Extension;
 using GARTEFEN.WildRose.Gateway.Parser;
 using GARTEFEN.WildRose.Medical.Code;
 using GARTEFEN.WildRose.Medical.Document;
@@ -46,8 +45,9 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 
 				ecgDoc.ECGData.Clear();
 				ecgDoc.ECGData.SamplingRate = rawData.SamplingRate;
-				// Fixed ten-second strip: at 500 Hz this gives 5000 samples per lead.
-				ecgDoc.ECGData.SampleCount = rawData.SamplingRate * 10;
+				// Ten-second strip at most: at 500 Hz this gives 5000 samples per lead, fewer when the
+				// decoded leads are shorter.
+				ecgDoc.ECGData.SampleCount = Math.Min( rawData.SamplingRate * 10, xli.Count == 0 ? 0 : xli.Values.Min( v => v.Length ) );
 				ecgDoc.ECGData.Amplitude = rawData.Amplitude;
 
 				if ( rawData.Filter != null )
@@ -66,8 +66,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 						WaveData = new short[ ecgDoc.ECGData.SampleCount ]
 					};
 
-					// Copies exactly SampleCount samples. A decoded lead shorter than that makes
-					// BlockCopy throw, and the catch turns it into a null result.
+					// Copies exactly SampleCount samples, which no decoded lead is shorter than.
 					Buffer.BlockCopy( lead.Value, 0, wave.WaveData, 0, ( ecgDoc.ECGData.SampleCount * sizeof( short ) ) );
 					ecgDoc.ECGData.Leads.Add( wave );
 				}

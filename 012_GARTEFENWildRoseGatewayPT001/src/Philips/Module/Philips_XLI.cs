@@ -8,7 +8,7 @@ using GARTEFEN.WildRose.Medical.Utility;
 
 namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 {
-	public static class Philips_XLI
+	public static partial class Philips_XLI
 	{
 		/// <summary>
 		/// Every LZW code is 10 bits wide and read most significant bit first.
@@ -48,7 +48,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 				var leadType = LOINC_ECGLead.GetLeadByName( leadLabels[ idx ] );
 				// Unknown labels are dropped, but idx still advances, so later labels stay paired
 				// with their leads.
-				if ( leadType != EW_ECGLead.None )
+				if ( leadType != EW_ECGLead.Unknown )
 					result.Add( (int)leadType, data );
 				idx++;
 			}
@@ -132,9 +132,13 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 			return (sampleLen, gain, key);
 		}
 
+		/// <summary>
+		/// An expectedByteCount of 0 or less expands the whole stream, up to its end code.
+		/// </summary>
 		private static byte[] LzwExpand( byte[] input, int expectedByteCount )
 		{
-			byte[] output = new byte[ expectedByteCount ];
+			bool grow = expectedByteCount <= 0;
+			byte[] output = new byte[ grow ? Math.Max( 16, input.Length * 2 ) : expectedByteCount ];
 
 			ushort nextFreeCode = 256;
 			ushort code, oldCode;
@@ -154,7 +158,8 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 			finalCharacter = ( byte )oldCode;
 			output[ outIdx++ ] = finalCharacter;
 
-			while ( ( code = ReadCode( input, ref bitCount, ref bitBuffer, ref offset ) ) != MAX_VALUE )
+			// Without a fixed length, a stream that runs out before its end code ends there too.
+			while ( ( code = ReadCode( input, ref bitCount, ref bitBuffer, ref offset ) ) != MAX_VALUE && !( grow && bitCount < 0 ) )
 			{
 				byte[] ds;
 				// A code not yet in the table stands for the previous string plus that string's
@@ -174,7 +179,11 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 				{
 					// Output is capped at expectedByteCount; any extra decoded bytes are dropped.
 					if ( outIdx >= output.Length )
-						break;
+					{
+						if ( !grow )
+							break;
+						Array.Resize( ref output, output.Length * 2 );
+					}
 					output[ outIdx++ ] = b;
 				}
 
@@ -188,6 +197,8 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 				oldCode = code;
 			}
 
+			if ( grow )
+				Array.Resize( ref output, outIdx );
 			return output;
 		}
 
@@ -258,7 +269,7 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 			long x1 = data[ 0 ];
 			long x2 = data[ 1 ];
 
-			for ( int i = 2; i < data.Length - 1; i++ )
+			for ( int i = 2; i < data.Length; i++ )
 			{
 				long next = ( x2 * 2 ) - x1 - x0;
 
