@@ -43,7 +43,7 @@ internal static class Program
 /// <summary>
 /// The gateway of one service with its loggers and its backup cleaner.
 /// </summary>
-internal sealed class ServiceGateway(string serviceName)
+public sealed class ServiceGateway(string serviceName)
 {
     private ILoggerFactory? _LoggerFactory;
     private IWGR_Receiver? _Receiver;
@@ -109,7 +109,7 @@ internal sealed class ServiceGateway(string serviceName)
     /// <summary>
     /// Every modality plug-in registers its models with the factory before a gateway is loaded.
     /// </summary>
-    private static void RegisterModalities()
+    public static void RegisterModalities()
     {
         GARTEFEN.WildRose.Gateway.MIBEMEX.MIBEMEX.RegisterAll();
         GARTEFEN.WildRose.Gateway.PT001.PT001.RegisterAll();
