@@ -28,7 +28,7 @@ public class ECGTests
             if (lead == EW_ECGLead.Unknown) continue;
             var data = new short[5000];
             for (int i = 0; i < data.Length; i++)
-                data[i] = (short)(i % 500 < 40 ? -200 : (int)(20 * Math.Sin(i * 2 * Math.PI / 500)));
+                data[i] = (short)(i % 500 < 40 ? 200 : (int)(20 * Math.Sin(i * 2 * Math.PI / 500)));
             doc.ECGData.Leads.Add(new WME_ECGWave { Lead = lead, WaveData = data });
         }
         return doc;

@@ -29,7 +29,7 @@ public class PdfTests : IDisposable
             if (lead == EW_ECGLead.Unknown) continue;
             var data = new short[5000];
             for (int i = 0; i < data.Length; i++)
-                data[i] = (short)(i % 500 < 40 ? -200 : 0);
+                data[i] = (short)(i % 500 < 40 ? 200 : 0);
             doc.ECGData.Leads.Add(new WME_ECGWave { Lead = lead, WaveData = data });
         }
         var design = new WDR_ECGDesign();

@@ -483,9 +483,8 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
                 while (idx < startIdx + duration)
                 {
                     points[outIdx].X = x + outIdx * ratioX;
-                    // Sample values add to y, so positive samples are drawn downward unless ratioY
-                    // is negative.
-                    points[outIdx].Y = y + data[idx] * ratioY;
+                    // Positive samples are drawn upward, as the gain mark rises.
+                    points[outIdx].Y = y - data[idx] * ratioY;
                     idx++;
                     outIdx++;
                 }

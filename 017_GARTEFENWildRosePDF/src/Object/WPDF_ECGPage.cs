@@ -211,7 +211,7 @@ namespace GARTEFEN.WildRose.PDF.Object
             {
                 // Samples are offset from the baseline y, each scaled by ratioY; x advances ratioX
                 // per sample.
-                pts[cnt] = new XPoint(x + cnt * ratioX, y + data[i] * ratioY);
+                pts[cnt] = new XPoint(x + cnt * ratioX, y - data[i] * ratioY);
                 cnt++;
             }
             return pts;
