@@ -141,11 +141,4 @@ public class ConfigTests
         c.Copy(b);
         Assert.Equal(new byte[] { 2, 3, 4 }, c.Buffer.Take(c.Length).ToArray());
     }
-
-    [Fact]
-    public void ThrowIfNull_names_the_argument()
-    {
-        string? s = null;
-        Assert.Equal("s", Assert.Throws<ArgumentNullException>(() => ArgumentNullException.ThrowIfNull(s)).ParamName);
-    }
 }

@@ -15,8 +15,8 @@ public class ServiceTests
         try
         {
             Assert.False(IsInstalled(name));
-            Assert.True(Install(name, exe, "RENROTEC [T1] Service", "RENROTEC service instance for model 'T1'.", true).IsSuccess);
-            Assert.True(Install(name, exe, "again", "", true).IsFailed);
+            Assert.True(Install(name, exe, "RENROTEC [T1] Service", "RENROTEC service instance for model 'T1'.").IsSuccess);
+            Assert.True(Install(name, exe, "again", "").IsFailed);
             Assert.Equal(EW_ServiceState.Stopped, GetState(name));
             Assert.Contains("description=RENROTEC service instance for model 'T1'.", File.ReadAllText(Path.Combine(sc, name + ".svc")));
 
@@ -72,8 +72,8 @@ public class ServiceTests
     {
         TestEnv.UseScStub();
         var dir = LayOut("RENROTEC.Service.CT1.aa", "RENROTEC.Service.CT2.bb", "RENROTEC.Service.Gone.cc");
-        Assert.True(Install("RENROTEC.Service.CT1.aa", Path.Combine(dir, "RENROTEC.Service.CT1.aa.exe"), "CT1", "", true).IsSuccess);
-        Assert.True(Install("RENROTEC.Service.CT2.bb", Path.Combine(dir, "RENROTEC.Service.CT2.bb.exe"), "CT2", "", false).IsSuccess);
+        Assert.True(Install("RENROTEC.Service.CT1.aa", Path.Combine(dir, "RENROTEC.Service.CT1.aa.exe"), "CT1", "").IsSuccess);
+        Assert.True(Install("RENROTEC.Service.CT2.bb", Path.Combine(dir, "RENROTEC.Service.CT2.bb.exe"), "CT2", "").IsSuccess);
 
         Assert.Equal(0, RunUninstaller(dir));
 
@@ -93,7 +93,7 @@ public class ServiceTests
         var stuck = TestEnv.Script(dir, "stuck.sh", "trap '' INT\nexec sleep 30");
         try
         {
-            Assert.True(Install(name, stuck, "Stuck", "", true).IsSuccess);
+            Assert.True(Install(name, stuck, "Stuck", "").IsSuccess);
             Assert.True(StartWait(name, 5).IsSuccess);
 
             Assert.Equal(255, RunUninstaller(dir));

@@ -77,8 +77,7 @@ public class WME_Patient : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy<WME_
         // date throws.
         BirthDayString = node.GetChildElementTextNullable("BirthDay");
         Gender = node.GetChildElementEnum<EW_Gender>("Gender", EW_Gender.Unknown);
-        // Race falls back to Unknown when the element is absent, while Gender uses the reader's
-        // own default.
+        // Gender and Race fall back to Unknown when the element is absent.
         Race = node.GetChildElementEnum<EW_HumanRace>("Race", EW_HumanRace.Unknown);
         // Name is filled in place, so the instance created at construction stays the same object.
         node.ReadObject("Name", Name);
