@@ -20,25 +20,14 @@ namespace GARTEFEN.WildRose.Drawing.Support
             return _pens.TryGetValue(type, out var pen) ? pen : null;
         }
 
-        public void Set(EW_BorderType type, WDR_Pen? pen)
-        {
-            if (pen == null) _pens.Remove(type);
-            else _pens[type] = pen;
-        }
-
         // 外枠と内側の罫線すべてに同じペンを設定（斜線は除く）
-        public void SetAll(WDR_Pen? pen)
+        public void SetAll(WDR_Pen pen)
         {
             foreach (var type in new[] { EW_BorderType.Top, EW_BorderType.Left, EW_BorderType.Bottom, EW_BorderType.Right,
                                          EW_BorderType.InnerHorz, EW_BorderType.InnerVert })
             {
-                Set(type, pen);
+                _pens[type] = pen;
             }
-        }
-
-        public void Clear()
-        {
-            _pens.Clear();
         }
 
         public void WriteToXml(XmlDocument doc, XmlNode node)
@@ -51,7 +40,7 @@ namespace GARTEFEN.WildRose.Drawing.Support
 
         public void ReadFromXml(XmlNode node)
         {
-            Clear();
+            _pens.Clear();
             foreach (EW_BorderType type in Enum.GetValues(typeof(EW_BorderType)))
             {
                 var pen = node.ReadObjectNullable<WDR_Pen>(type.ToString());

@@ -17,19 +17,6 @@ namespace GARTEFEN.WildRose.Drawing.Support
 
         public bool IsTransparent => Type != EW_BrushType.Solid || ForeColor.A == 0;
 
-        public WDR_Brush() { }
-        public WDR_Brush(Color color)
-        {
-            Type = EW_BrushType.Solid;
-            ForeColor = color;
-        }
-
-        public void Clear()
-        {
-            Type = EW_BrushType.Transparent;
-            ForeColor = Color.White;
-        }
-
         public Brush ToBrush()
         {
             return new SolidBrush(ForeColor);
@@ -43,7 +30,6 @@ namespace GARTEFEN.WildRose.Drawing.Support
 
         public void ReadFromXml(XmlNode node)
         {
-            Clear();
             Type = node.GetAttributeEnum("type", EW_BrushType.Transparent);
             ForeColor = node.GetAttributeColor("foreColor", Color.White);
         }
