@@ -70,7 +70,6 @@ public sealed class DicomTag : IComparable<DicomTag>, IEquatable<DicomTag>
     public static readonly DicomTag ImplementationClassUID = T(0x00020012, "UI");
     public static readonly DicomTag ImplementationVersionName = T(0x00020013, "SH");
     public static readonly DicomTag SourceApplicationEntityTitle = T(0x00020016, "AE");
-    public static readonly DicomTag SpecificCharacterSet = T(0x00080005, "CS");
     public static readonly DicomTag ImageType = T(0x00080008, "CS");
     public static readonly DicomTag InstanceCreationDate = T(0x00080012, "DA");
     public static readonly DicomTag InstanceCreationTime = T(0x00080013, "TM");

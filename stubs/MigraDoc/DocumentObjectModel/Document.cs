@@ -7,11 +7,7 @@ namespace MigraDoc.DocumentObjectModel
 {
     public enum PageFormat
     {
-        A3,
         A4,
-        A5,
-        Letter,
-        Legal,
     }
 
     public enum Orientation
@@ -22,9 +18,7 @@ namespace MigraDoc.DocumentObjectModel
 
     public enum ParagraphAlignment
     {
-        Left,
         Center,
-        Right,
     }
 
     public class Document
@@ -75,19 +69,11 @@ namespace MigraDoc.DocumentObjectModel
             PageHeight = height;
         }
 
-        /// <summary>Portrait size of a page format.</summary>
+        /// <summary>Portrait size of a page format (A4 is the only one callers use).</summary>
         public static void GetPageSize(PageFormat pageFormat, out Unit pageWidth, out Unit pageHeight)
         {
-            (double w, double h, bool mm) = pageFormat switch
-            {
-                PageFormat.A3 => (297.0, 420.0, true),
-                PageFormat.A5 => (148.0, 210.0, true),
-                PageFormat.Letter => (612.0, 792.0, false),
-                PageFormat.Legal => (612.0, 1008.0, false),
-                _ => (210.0, 297.0, true),
-            };
-            pageWidth = mm ? Unit.FromMillimeter(w) : Unit.FromPoint(w);
-            pageHeight = mm ? Unit.FromMillimeter(h) : Unit.FromPoint(h);
+            pageWidth = Unit.FromMillimeter(210);
+            pageHeight = Unit.FromMillimeter(297);
         }
     }
 
@@ -95,7 +81,7 @@ namespace MigraDoc.DocumentObjectModel
     {
         public Unit SpaceBefore { get; set; }
         public Unit SpaceAfter { get; set; }
-        public ParagraphAlignment Alignment { get; set; } = ParagraphAlignment.Left;
+        public ParagraphAlignment Alignment { get; set; }
     }
 
     public class Paragraph

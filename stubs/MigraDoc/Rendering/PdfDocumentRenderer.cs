@@ -37,13 +37,8 @@ namespace MigraDoc.Rendering
                     {
                         using XImage ximg = XImage.FromFile(image.Name);
                         image.GetSize(ximg.PointWidth, ximg.PointHeight, out double w, out double h);
-                        double x = paragraph.Format.Alignment switch
-                        {
-                            ParagraphAlignment.Center => left + (available - w) / 2,
-                            ParagraphAlignment.Right => left + available - w,
-                            _ => left,
-                        };
-                        gfx.DrawImage(ximg, x, y, w, h);
+                        // Centred: the only alignment callers use.
+                        gfx.DrawImage(ximg, left + (available - w) / 2, y, w, h);
                         y += h;
                     }
                     y += paragraph.Format.SpaceAfter.Point;
