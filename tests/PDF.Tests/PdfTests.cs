@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Drawing.Imaging;
+using GARTEFEN.WildRose.Drawing.Container;
 using GARTEFEN.WildRose.Drawing.ECG.Container;
 using GARTEFEN.WildRose.Drawing.Measurement.Container;
 using GARTEFEN.WildRose.Medical.Document;
@@ -35,8 +36,12 @@ public class PdfTests : IDisposable
         var design = new WDR_ECGDesign();
         design.SetECGDesign(EW_ECGDesign.GARTEFEN_3Ch1Rh);
         design.RefreshData(new WDR_ECGDataSource { Document = doc });
+        return WritePdf(design, "ecg.pdf");
+    }
 
-        string path = Path.Combine(_Dir, "ecg.pdf");
+    private string WritePdf(WDR_Design design, string name)
+    {
+        string path = Path.Combine(_Dir, name);
         var result = WPDF_Writer.WritePDF(design, path, true);
         Assert.True(result.IsSuccess, result.ErrorMessage);
         return path;
@@ -52,11 +57,7 @@ public class PdfTests : IDisposable
         var design = new WDR_MeasDesign();
         design.SetMeasurementDesign(EW_MeasurementDesign.GARTEFEN_Default);
         design.RefreshData(new WDR_MeasDataSource { Document = doc });
-
-        string path = Path.Combine(_Dir, "meas.pdf");
-        var result = WPDF_Writer.WritePDF(design, path, true);
-        Assert.True(result.IsSuccess, result.ErrorMessage);
-        return path;
+        return WritePdf(design, "meas.pdf");
     }
 
     private static int DarkPixels(Bitmap bmp, Rectangle area)
