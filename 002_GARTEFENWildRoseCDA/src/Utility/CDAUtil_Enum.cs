@@ -19,7 +19,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
         //
         // 將 XML 對應值(字串)轉列舉
         //
-        public static T ParseXmlEnum<T>(this string code) where T : struct, Enum
+        public static T ParseXmlEnum<T>(string code) where T : struct, Enum
         {
             foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static))
             {
@@ -38,7 +38,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
         //
         // 將 XML 對應值(字串)轉列舉
         //
-        public static bool TryParseXmlEnum<T>(this string? input, out T? result) where T : struct, Enum
+        public static bool TryParseXmlEnum<T>(string? input, out T? result) where T : struct, Enum
         {
             if (!string.IsNullOrEmpty(input))
             {
