@@ -57,8 +57,8 @@ namespace GARTEFEN.WildRose.Drawing.Object
             RowHeights.Clear();
             ColumnWidths.Clear();
             _cells.Clear();
-            RowHeights.AddRange(Enumerable.Repeat(rowHeight, Math.Max(0, rows)));
-            ColumnWidths.AddRange(Enumerable.Repeat(colWidth, Math.Max(0, cols)));
+            RowHeights.AddRange(Enumerable.Repeat(rowHeight, rows));
+            ColumnWidths.AddRange(Enumerable.Repeat(colWidth, cols));
             for (int i = 0; i < RowCount * ColumnCount; i++)
             {
                 _cells.Add(new WDR_Cell());
@@ -68,7 +68,6 @@ namespace GARTEFEN.WildRose.Drawing.Object
 
         public void SetColWidth(int col, float width)
         {
-            if (col < 0 || col >= ColumnCount) return;
             ColumnWidths[col] = width;
             UpdateSize();
         }
