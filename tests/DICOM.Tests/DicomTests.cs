@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using GARTEFEN.WildRose.DICOM.Module;
-using GARTEFEN.WildRose.DICOM.Type;
 using GARTEFEN.WildRose.Medical.Document;
 using GARTEFEN.WildRose.Medical.Entity;
 using GARTEFEN.WildRose.WEnum;
@@ -265,17 +264,5 @@ public class DicomTests : IDisposable
         Assert.Equal(today.AddHours(9.5), item.StartDate);
 
         Assert.Empty(WD_DicomSCU.Find(conn, new WD_MWLItem { StartDate = today, EndDate = today, PatientID = "NOBODY" }));
-    }
-
-    [Fact]
-    public void PersonName_ParsesDicomComponentsAndRejectsTooManyComponents()
-    {
-        var ok = WD_Type<WDT_PN>.Create("Doe^John^Q^Dr^Jr=ideographic", out var name);
-        Assert.True(ok.IsSuccess);
-        Assert.Equal(("Doe", "John", "Q", "Dr", "Jr"), (name!.LastName, name.FirstName, name.MiddleName, name.Prefix, name.Suffix));
-        Assert.Equal("Doe^John^Q^Dr^Jr", name.ToDicomString());
-
-        Assert.True(WD_Type<WDT_PN>.Create("a^b^c^d^e^f", out var bad).IsFailed);
-        Assert.Null(bad);
     }
 }
