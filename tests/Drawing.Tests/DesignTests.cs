@@ -131,7 +131,7 @@ public class DesignTests
         noisy.BitmapAsImage(Path.Combine(dir, "lo.jpg"), EW_ImageFormat.Jpg, 10);
         noisy.BitmapAsImage(Path.Combine(dir, "hi.jpg"), EW_ImageFormat.Jpg, 95);
         Assert.True(new FileInfo(Path.Combine(dir, "lo.jpg")).Length < new FileInfo(Path.Combine(dir, "hi.jpg")).Length);
-        Assert.Throws<System.NotSupportedException>(() => src.BitmapAsImage(Path.Combine(dir, "x.unk"), EW_ImageFormat.Unknown));
+        Assert.Throws<System.NotSupportedException>(() => src.BitmapAsImage(Path.Combine(dir, "x.unk"), EW_ImageFormat.Unknown, 90));
         Directory.Delete(dir, true);
     }
 }

@@ -110,7 +110,7 @@ namespace GARTEFEN.WildRose.Drawing.Utility
         }
 
         /// <summary>Saves as PNG, BMP or JPEG (quality 0-100 applies to JPEG only).</summary>
-        public static void BitmapAsImage(this Bitmap bitmap, string path, EW_ImageFormat format, long quality = 80)
+        public static void BitmapAsImage(this Bitmap bitmap, string path, EW_ImageFormat format, long quality)
         {
             switch (format)
             {
@@ -124,7 +124,7 @@ namespace GARTEFEN.WildRose.Drawing.Utility
                     {
                         var codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
                         using var ps = new EncoderParameters(1);
-                        ps.Param[0] = new EncoderParameter(Encoder.Quality, Math.Max(0L, Math.Min(100L, quality)));
+                        ps.Param[0] = new EncoderParameter(Encoder.Quality, quality);
                         bitmap.Save(path, codec, ps);
                     }
                     break;
