@@ -69,9 +69,7 @@ public sealed class ServiceGateway(string serviceName)
             return false;
         }
 
-        // Sources are backed up into this service's folder under the backup root, the one its
-        // cleaner cleans.
-        WGM_Global.BackupRootFolder = DM_Convension.GetServiceBackupFolder(conf.BackupFolder, serviceName, basic.Name);
+        WGM_Global.BackupRootFolder = conf.BackupFolder;
 
         WL_LoggerFilter filter = new() { MinLevel = conf.LogLevel };
         _LoggerFactory = new LoggerFactory(
@@ -90,6 +88,9 @@ public sealed class ServiceGateway(string serviceName)
             return false;
         }
 
+        // Sources are backed up into this service's subfolder of the backup root, the one its
+        // cleaner cleans.
+        ((WGR_Receiver)_Receiver).Parser.BackupSubFolder = DM_Convension.GetServiceSubFolderName(serviceName, basic.Name);
         _Receiver.StartGateway(null);
 
         _Cleaner = new DM_Cleaner(serviceName, basic.Name, basic.BackupPeriod, logger);

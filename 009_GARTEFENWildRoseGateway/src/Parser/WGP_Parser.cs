@@ -141,7 +141,7 @@ public abstract class WGP_Parser<TSource> : WC_ParameterizedThread<WGC_ConfigCon
     public void AddSource(object source)
     {
         // A collection of sources (what the serial, TCP and HTTP receivers hand on) is queued item
-        // by item; sources of any other type are logged and dropped.
+        // by item; sources of any other type are dropped.
         if (source is TSource castSrc)
         {
             PushSource(castSrc);
@@ -152,10 +152,6 @@ public abstract class WGP_Parser<TSource> : WC_ParameterizedThread<WGC_ConfigCon
         {
             foreach (var item in items) PushSource(item);
             EnsureStarted(ConfigContainer);
-        }
-        else
-        {
-            Logger?.LogError("Unsupported source type: {Type}", source?.GetType().Name);
         }
     }
 

@@ -13,6 +13,7 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
     public abstract class WGR_Receiver : WC_ParameterizedThread<WGC_ConfigContainer>, IWGR_Receiver, IW_FileOpenSave, IW_XmlReadWrite
     {
         protected IWG_Parser _Parser;
+        public IWG_Parser Parser => _Parser;
         public WGC_ConfigContainer ConfigContainer { get; } = new WGC_ConfigContainer();
         public WGC_Basic BasicConfig { get; set; } = new WGC_Basic();
         
