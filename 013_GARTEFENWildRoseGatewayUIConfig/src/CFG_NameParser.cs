@@ -104,7 +104,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
                 AddListItem(token.Value);
             }
 
-            CboItem.SelectData(EW_MetaItem.PatientID);
+            CboItem.SelectData(EW_MetaItem.None);
         }
 
         /// <summary>
@@ -172,8 +172,8 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
         void BtnApply_Click(object sender, EventArgs e)
         {
-            // PatientID is the fallback, matching the default selection made in Config2UI.
-            EW_MetaItem metaItem = CboItem.GetSelectedData<EW_MetaItem>(EW_MetaItem.PatientID);
+            // None (plain text) is the fallback, matching the default selection made in Config2UI.
+            EW_MetaItem metaItem = CboItem.GetSelectedData<EW_MetaItem>(EW_MetaItem.None);
             int index = DecIndex.Integer;
             var lstIndex = FindListItem(metaItem, out WGC_NameParser.Token token);
             // 리스트 아이템이 없으면 추가

@@ -100,7 +100,7 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
         public void InitializeUI()
         {
             CboItem.InitializeEnums<EW_MetaItem>();
-            // Unknown marks rows with no valid tag and is skipped everywhere, so it is kept out of
+            // None marks rows with no valid tag and is skipped everywhere, so it is kept out of
             // the choices.
             CboItem.RemoveData(EW_MetaItem.None);
 

@@ -13,9 +13,7 @@ namespace GARTEFEN.WildRose.Windows.Control
         /// </summary>
         public void InitializeEnums<T>() where T : struct, Enum
         {
-            Items.Clear();
-            foreach (var item in WF_Interface.EnumItems<T>())
-                Items.Add(item);
+            WF_Interface.InitializeEnums<T>(Items);
         }
 
         public int AddData<T>(string text, T data)
@@ -35,9 +33,7 @@ namespace GARTEFEN.WildRose.Windows.Control
 
         public void RemoveData<T>(T data)
         {
-            int index = FindData(data);
-            if (index >= 0)
-                Items.RemoveAt(index);
+            WF_Interface.RemoveData(Items, data);
         }
 
         /// <summary>

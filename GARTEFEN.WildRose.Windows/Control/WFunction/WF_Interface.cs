@@ -84,12 +84,23 @@ namespace GARTEFEN.WildRose.Windows.Control.WFunction
         }
 
         /// <summary>
-        /// The values of an enum as (description, value), in declaration order.
+        /// Replaces the items with the values of an enum as (description, value), in declaration order.
         /// </summary>
-        public static IEnumerable<WF_DataItem> EnumItems<T>() where T : struct, Enum
+        public static void InitializeEnums<T>(IList items) where T : struct, Enum
         {
+            items.Clear();
             foreach (T value in Enum.GetValues(typeof(T)))
-                yield return new WF_DataItem(WExtension.Ext_Enum.GetDescription(value), value);
+                items.Add(new WF_DataItem(WExtension.Ext_Enum.GetDescription(value), value));
+        }
+
+        /// <summary>
+        /// Removes the first item holding data, if any.
+        /// </summary>
+        public static void RemoveData(IList items, object? data)
+        {
+            int index = FindData(items, data);
+            if (index >= 0)
+                items.RemoveAt(index);
         }
     }
 }
