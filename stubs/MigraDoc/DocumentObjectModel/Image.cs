@@ -16,9 +16,9 @@ namespace MigraDoc.DocumentObjectModel.Shapes
 
         public bool LockAspectRatio { get; set; }
 
-        public Unit Width { get => _Width ?? default; set => _Width = value; }
+        public Unit Width { set => _Width = value; }
 
-        public Unit Height { get => _Height ?? default; set => _Height = value; }
+        public Unit Height { set => _Height = value; }
 
         /// <summary>
         /// Size in points for an image of the given natural size: a set side is kept, an unset side
