@@ -7,14 +7,12 @@ namespace FellowOakDicom.IO.Buffer
     public interface IByteBuffer
     {
         byte[] Data { get; }
-        long Size { get; }
     }
 
     public class MemoryByteBuffer : IByteBuffer
     {
         public MemoryByteBuffer(byte[] data) { Data = data; }
         public byte[] Data { get; }
-        public long Size => Data.Length;
     }
 }
 
@@ -45,21 +43,9 @@ namespace FellowOakDicom.Imaging
             return new DicomPixelData(dataset);
         }
 
-        public ushort Width
-        {
-            get => _Dataset.GetSingleValueOrDefault(DicomTag.Columns, (ushort)0);
-            set => _Dataset.AddOrUpdate(DicomTag.Columns, value);
-        }
-        public ushort Height
-        {
-            get => _Dataset.GetSingleValueOrDefault(DicomTag.Rows, (ushort)0);
-            set => _Dataset.AddOrUpdate(DicomTag.Rows, value);
-        }
-        public int NumberOfFrames
-        {
-            get => _Dataset.GetSingleValueOrDefault(DicomTag.NumberOfFrames, 1);
-            set => _Dataset.AddOrUpdate(DicomTag.NumberOfFrames, value);
-        }
+        public ushort Width { set => _Dataset.AddOrUpdate(DicomTag.Columns, value); }
+        public ushort Height { set => _Dataset.AddOrUpdate(DicomTag.Rows, value); }
+        public int NumberOfFrames { set => _Dataset.AddOrUpdate(DicomTag.NumberOfFrames, value); }
         public PhotometricInterpretation PhotometricInterpretation
         {
             set => _Dataset.AddOrUpdate(DicomTag.PhotometricInterpretation, value.Value);
