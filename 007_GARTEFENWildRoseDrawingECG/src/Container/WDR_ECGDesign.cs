@@ -17,7 +17,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Container
     public class WDR_ECGDesign : WDR_Design
     {
         /// <summary>Id of the text that shows the speed and gains in use.</summary>
-        public const int C_Id_DisplayLabel = 1;
+        const int C_Id_DisplayLabel = 1;
 
         static WDR_ECGDesign()
         {
