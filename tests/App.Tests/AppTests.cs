@@ -39,6 +39,8 @@ public sealed class AppTests : IDisposable
         try { Directory.Delete(_Root, true); } catch { }
     }
 
+    private static string[] BackedUp(string dir) => Directory.Exists(dir) ? Directory.GetFiles(dir, "*^ecg.xml", SearchOption.AllDirectories) : [];
+
     private static List<string> Configs() => WC_Func.GetDirFiles(DM_Convension.GetGatewayFolder(), DM_Convension.GetConfigFilePattern(), false);
 
     private void SaveConfig(Action<DM_Config> change)
@@ -137,14 +139,24 @@ public sealed class AppTests : IDisposable
     {
         using FormMain app = NewGateway("ECG room 4");
         string service = Path.GetFileNameWithoutExtension(Assert.Single(Configs().Except(_Before)));
+        // A second gateway, started after it, polling another folder.
+        app.ShowSetting = c => { Configure(c, "ECG room 6"); c.Get<WGC_FilePolling>()!.UNCPath = Directory.CreateDirectory(Path.Combine(_Root, "in6")).FullName; return true; };
+        Assert.True(app.NewGateway().IsSuccess);
+        string service6 = Path.GetFileNameWithoutExtension(Configs().Except(_Before).Single(f => !f.Contains(service)));
 
         Assert.True(app.StartGateway(service, "ECG room 4").IsSuccess);
+        Assert.True(app.StartGateway(service6, "ECG room 6").IsSuccess);
         Assert.Equal("Running", Rows(app)["ECG room 4"].State);
 
         File.WriteAllText(Path.Combine(In, "ecg.xml"), GeXml);
         for (int i = 0; i < 150 && Directory.GetFiles(Out, "*.dcm", SearchOption.AllDirectories).Length == 0; i++) Thread.Sleep(200);
         Assert.Contains("P1234", File.ReadAllText(Assert.Single(Directory.GetFiles(Out, "*_GARTEFEN.xml", SearchOption.AllDirectories))));
         Assert.Single(Directory.GetFiles(Out, "*.dcm", SearchOption.AllDirectories));
+        // The source is backed up in its own gateway's folder, the one that gateway's cleaner cleans.
+        string backup = DM_Convension.GetServiceBackupFolder(DM_Config.Load().BackupFolder, service, "ECG room 4");
+        for (int i = 0; i < 50 && BackedUp(backup).Length == 0; i++) Thread.Sleep(200);
+        Assert.Single(BackedUp(backup));
+        Assert.True(app.StopGateway(service6).IsSuccess);
 
         Assert.True(app.StopGateway(service).IsSuccess);
         Assert.Equal("Stopped", Rows(app)["ECG room 4"].State);
