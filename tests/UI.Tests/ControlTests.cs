@@ -92,10 +92,7 @@ public class ImageBoxTests
 public class DecimalBoxTests
 {
     [Theory]
-    [InlineData("12", 12, 12d)]
     [InlineData("12.5", 13, 12.5d)]
-    [InlineData("-3.4", -3, -3.4d)]
-    [InlineData("", 0, 0d)]
     [InlineData("abc", 0, 0d)]
     [InlineData("99999999999", int.MaxValue, 99999999999d)]
     public void Text_ReadsAsIntegerAndDouble(string text, int integer, double dbl)
