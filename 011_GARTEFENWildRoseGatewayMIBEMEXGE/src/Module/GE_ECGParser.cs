@@ -86,7 +86,7 @@ public class GE_ECGParser : WGP_ECGParser {
       }
 
       // Matching ignores case, so "avr" and "aVR" map to the same lead. Leading or trailing
-      // whitespace is not trimmed and gives UNKNOWN.
+      // whitespace is not trimmed and gives Unknown.
       return name.ToUpper() switch {
          "I" => EW_ECGLead.I,
          "II" => EW_ECGLead.II,
