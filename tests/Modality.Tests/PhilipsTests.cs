@@ -72,26 +72,33 @@ public sealed class PhilipsTests : GatewayFixture
         Start(Create(EW_Vendor.Philips, "TC30", EW_ReceiverType.Http, port));
 
         using HttpClient client = new() { Timeout = TimeSpan.FromSeconds(20) };
-        HttpResponseMessage? response = null;
-        Assert.True(Util.WaitFor(() =>
+        string Post()
         {
-            // The listener is bound to localhost: the request goes to 127.0.0.1 under that host name.
-            HttpRequestMessage post = new(HttpMethod.Post, $"http://127.0.0.1:{port}/gartefen/gateway.dll")
+            HttpResponseMessage? response = null;
+            Assert.True(Util.WaitFor(() =>
             {
-                Content = new StringContent(PhilipsEcg.Xml(), Encoding.UTF8, "text/xml"),
-            };
-            post.Headers.Host = $"localhost:{port}";
-            try { response = Task.Run(() => client.SendAsync(post)).Result; return true; } catch { return false; }
-        }, 10), Log.ToString());
+                // The listener is bound to localhost: the request goes to 127.0.0.1 under that host name.
+                HttpRequestMessage post = new(HttpMethod.Post, $"http://127.0.0.1:{port}/gartefen/gateway.dll")
+                {
+                    Content = new StringContent(PhilipsEcg.Xml(), Encoding.UTF8, "text/xml"),
+                };
+                post.Headers.Host = $"localhost:{port}";
+                try { response = Task.Run(() => client.SendAsync(post)).Result; return true; } catch (Exception e) { Log.Lines.Enqueue("POST: " + e.GetBaseException().Message); return false; }
+            }, 10), Log.ToString());
+            Assert.Equal(200, (int)response!.StatusCode);
+            Assert.Equal("utf-16", response.Content.Headers.ContentType!.CharSet);
+            return Encoding.Unicode.GetString(Task.Run(() => response.Content.ReadAsByteArrayAsync()).Result);
+        }
 
-        Assert.Equal(200, (int)response!.StatusCode);
-        Assert.Equal("utf-16", response.Content.Headers.ContentType!.CharSet);
-        string ack = Encoding.Unicode.GetString(Task.Run(() => response.Content.ReadAsByteArrayAsync()).Result);
+        string ack = Post();
         Assert.Contains("<errorcode>0</errorcode>", ack);
         Assert.Contains("encoding=\"UTF-16\"", ack);
-
         Assert.True(Util.WaitFor(() => BackedUp()), Log.ToString());
         CheckOutputs();
+
+        // The listener still answers once a document has been parsed.
+        Assert.Equal(ack, Post());
+        Assert.True(Util.WaitFor(() => BackedUp(2)), Log.ToString());
     }
 
     [Fact]

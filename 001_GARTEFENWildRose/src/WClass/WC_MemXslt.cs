@@ -11,7 +11,10 @@ public static class WC_MemXslt
     {
         // Registers legacy code-page encodings so a stylesheet whose xsl:output names a
         // non-Unicode encoding can still be written; .NET 8 has only the Unicode ones built in.
-        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        // Mono carries the code pages itself, and there the provider stops HttpListener from
+        // answering any further request.
+        if (Type.GetType("Mono.Runtime") == null)
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
     }
 
     /// <summary>
