@@ -128,7 +128,9 @@ public partial class FrmDMWorklist: WIN_BaseForm
 		// Answering No leaves the application running.
 		if(WWC_MessageBox.ShowQuestion("Are you sure to exit?") == DialogResult.No) return;
 
-		Application.Exit();
+		// Closing the main form ends the program and raises FormClosed (the observer stops, the
+		// window position is saved); Mono's Application.Exit does not raise FormClosed.
+		Close();
 	}
 
 

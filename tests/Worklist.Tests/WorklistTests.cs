@@ -97,6 +97,20 @@ public class WorklistTests
     }
 
     [Fact]
+    public void IncomingList_WithoutSavedLayout_ShowsEveryColumnAndTodaysExam()
+    {
+        var exam = Env.ImportExam(Env.NewId());
+        var incoming = new UCM_Incoming(new DMW_SavedValues(), new UCM_Preview());
+        var list = Find<RENROTEC.Worklist.Controls.DMW_ExamListView>(incoming, "LstExam");
+        Assert.NotEqual(IntPtr.Zero, list.Handle);
+
+        incoming.LoadUnmatchStudy(EDM_IncomingRange.Today);
+
+        Assert.Equal(Enum.GetValues(typeof(EDM_ExamItem)).Length, list.Columns.Count);
+        Assert.Contains(list.Items.Cast<ListViewItem>(), i => ((DMW_ExamItem)i.Tag).StudyKey == exam.StudyKey);
+    }
+
+    [Fact]
     public void Preview_EcgExam_ShowsRenderedPageThenAttachedImage()
     {
         string folder = Env.NewTempDir();
@@ -161,8 +175,10 @@ public class WorklistTests
 
         Assert.True(rt.IsFailed);
         Assert.Null(orders);
+        // Work that ends at once, before the dialog's window exists.
         Assert.True(FrmProgress.TryShowProgress("again", () => 1, out int one).IsSuccess);
         Assert.Equal(1, one);
+        Assert.True(FrmProgress.TryShowProgress("again", () => throw new IOException("refused")).IsFailed);
     }
 
     [Fact]

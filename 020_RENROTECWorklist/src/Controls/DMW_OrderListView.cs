@@ -38,6 +38,9 @@ namespace RENROTEC.Worklist.Controls
             if( WC_Func.IsValidPath(RelativeConfigPath, false) )
                 _Config.DefaultConfigPath = WC_Func.MakePath(null, RelativeConfigPath);
 
+            // As WC_JsonConfig.Load does: the defaults first, so that a missing file shows every
+            // column rather than the single one EnsureConfig keeps.
+            _Config.Default();
             _Config.Open();
             ConfigToHeader();
         }
