@@ -4,6 +4,7 @@ using System.Xml;
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.Gateway.Modality;
 using GARTEFEN.WildRose.Gateway.Receiver;
+using GARTEFEN.WildRose.Imaging.Magick;
 using GARTEFEN.WildRose.WLogging;
 using Microsoft.Extensions.Logging;
 using RENROTEC.Share;
@@ -18,6 +19,7 @@ internal static class Program
 {
     private static int Main(string[] args)
     {
+        Magick_Native.LoadFirst();
         string serviceName = args.Length > 0 ? args[0] : Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly()!.Location);
         var gateway = new ServiceGateway(serviceName);
 

@@ -1,10 +1,11 @@
 using System.Runtime.CompilerServices;
+using GARTEFEN.WildRose.Imaging.Magick;
 
 namespace Modality.Tests;
 
 internal static class MagickFirst
 {
-    // Magick.Native carries its own GLib: it must be loaded before libgdiplus brings the system one.
+    // Magick.NET's native library must be opened before libgdiplus (see Magick_Native).
     [ModuleInitializer]
-    internal static void Init() => new ImageMagick.MagickImage().Dispose();
+    internal static void Init() => Magick_Native.LoadFirst();
 }
