@@ -205,45 +205,15 @@ public class DicomTests : IDisposable
         Assert.Equal(Body(Dump(sent)), Body(Dump(received)));
     }
 
-    void WriteWorklistItem(string folder, string name, string patientId, string patientName, DateTime date)
-    {
-        string dump = Path.Combine(_Dir, name + ".dump");
-        File.WriteAllText(dump, $"""
-            (0008,0005) CS [ISO_IR 100]
-            (0008,0050) SH [ACC-{patientId}]
-            (0010,0010) PN [{patientName}]
-            (0010,0020) LO [{patientId}]
-            (0010,0030) DA [19700102]
-            (0010,0040) CS [F]
-            (0020,000d) UI [1.2.3.4.{patientId.Length}]
-            (0032,1032) PN [Smith^Ann]
-            (0032,1033) LO [CARDIO]
-            (0032,1060) LO [Resting ECG]
-            (0040,1001) SH [RP-{patientId}]
-            (0040,0100) SQ
-            (fffe,e000) -
-            (0008,0060) CS [ECG]
-            (0040,0001) AE [WLAE]
-            (0040,0002) DA [{date:yyyyMMdd}]
-            (0040,0003) TM [093000]
-            (0040,0006) PN [Tech^A]
-            (0040,0007) LO [ECG 12 lead]
-            (0040,0009) SH [SPS1]
-            (fffe,e00d) -
-            (fffe,e0dd) -
-            """);
-        Dcmtk.Run("dump2dcm", $"\"{dump}\" \"{Path.Combine(folder, name + ".wl")}\"");
-    }
-
     [Fact]
     public void Find_WorklistFromWlmscpfs_ReturnsMatchingItemsOnly()
     {
         string wlFolder = Directory.CreateDirectory(Path.Combine(_Dir, "worklist", "WLAE")).FullName;
         File.WriteAllText(Path.Combine(wlFolder, "lockfile"), string.Empty); // wlmscpfs locks the folder through it
         var today = DateTime.Today;
-        WriteWorklistItem(wlFolder, "a", "PID001", "Doe^Jane", today);
-        WriteWorklistItem(wlFolder, "b", "PID002", "Roe^Rich", today);
-        WriteWorklistItem(wlFolder, "c", "PID003", "Poe^Old", today.AddDays(-10));
+        Dcmtk.WriteWorklistItem(wlFolder, "PID001", "Doe^Jane", "F", today);
+        Dcmtk.WriteWorklistItem(wlFolder, "PID002", "Roe^Rich", "F", today);
+        Dcmtk.WriteWorklistItem(wlFolder, "PID003", "Poe^Old", "F", today.AddDays(-10));
 
         int port = Dcmtk.FreePort();
         using var peer = Dcmtk.Listen("wlmscpfs", $"-dfp \"{Path.GetDirectoryName(wlFolder)}\"", port);

@@ -63,7 +63,7 @@ public sealed class GartefenTests : GatewayFixture
         text.Tokens[EW_MetaItem.PatientName] = new WC_TextParserToken { StartHint = "Name:", EndHint = "Sex:" };
         text.Tokens[EW_MetaItem.TestDateTime] = new WC_TextParserToken { StartHint = "Date:", Pattern = EW_TextPattern.Date, DateFormat = "yyyy-MM-dd HH:mm" };
         Start(r);
-        File.WriteAllBytes(Path.Combine(In, "report.pdf"), Util.Pdf("Spirometry report", "Patient ID: P555", "Name: Kim Minsu  Sex: M", "Date: 2024-05-17 08:30"));
+        File.WriteAllBytes(Path.Combine(In, "report.pdf"), TestFiles.Pdf("Spirometry report", "Patient ID: P555", "Name: Kim Minsu  Sex: M", "Date: 2024-05-17 08:30"));
 
         Assert.True(Util.WaitFor(() => BackedUp()), Log.ToString());
         WME_MedicalDoc doc = Document();

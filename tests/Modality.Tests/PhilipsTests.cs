@@ -38,7 +38,7 @@ public sealed class PhilipsTests : GatewayFixture
         Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(name + ".pdf"), 0, 4));
 
         Assert.Contains($"[{PhilipsEcg.PatientId}]", Util.Run("dcmdump", $"+P 0010,0020 \"{name}.dcm\""));
-        short[] wave = Util.DicomWaveform(name + ".dcm");
+        short[] wave = TestFiles.DicomWaveform(name + ".dcm");
         Assert.Equal(12 * PhilipsEcg.Samples, wave.Length);
         for (int k = 0; k < 12; k++)
             Assert.Equal(PhilipsEcg.Wave(k), Enumerable.Range(0, PhilipsEcg.Samples).Select(s => wave[s * 12 + k]));

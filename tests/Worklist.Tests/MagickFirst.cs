@@ -1,18 +1,11 @@
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
+using GARTEFEN.WildRose.Imaging.Magick;
 
 namespace Worklist.Tests;
 
 internal static class MagickFirst
 {
-    [DllImport("libdl.so.2")]
-    private static extern IntPtr dlopen(string file, int flags);
-
+    // Magick.NET's native library must be opened before libgdiplus (see Magick_Native).
     [ModuleInitializer]
-    internal static void Init()
-    {
-        var arch = RuntimeInformation.ProcessArchitecture == Architecture.Arm64 ? "arm64" : "x64";
-        var h = dlopen(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, $"libMagick.Native-Q8-{arch}.dll.so"), 0x1 | 0x8);
-        if (h == IntPtr.Zero) throw new Exception("dlopen failed");
-    }
+    internal static void Init() => Magick_Native.LoadFirst();
 }

@@ -2,10 +2,10 @@ using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 
-namespace DICOM.Tests;
+namespace TestShared;
 
 /// <summary>dcmtk tools and peers (storescp, wlmscpfs) on free loopback ports, killed on Dispose.</summary>
-sealed class Dcmtk : IDisposable
+internal sealed class Dcmtk : IDisposable
 {
     readonly Process _Process;
 
@@ -59,6 +59,38 @@ sealed class Dcmtk : IDisposable
         }
         peer.Dispose();
         throw new TimeoutException($"{tool} did not listen on {port}");
+    }
+
+    /// <summary>A worklist item for wlmscpfs, written with dump2dcm.</summary>
+    public static void WriteWorklistItem(string folder, string patientId, string patientName, string sex, DateTime date)
+    {
+        string dump = Path.Combine(folder, patientId + ".dump");
+        File.WriteAllText(dump, $"""
+            (0008,0005) CS [ISO_IR 100]
+            (0008,0050) SH [ACC-{patientId}]
+            (0010,0010) PN [{patientName}]
+            (0010,0020) LO [{patientId}]
+            (0010,0030) DA [19700102]
+            (0010,0040) CS [{sex}]
+            (0020,000d) UI [1.2.3.4.{date:yyyyMMdd}]
+            (0032,1032) PN [Smith^Ann]
+            (0032,1033) LO [CARDIO]
+            (0032,1060) LO [Resting ECG]
+            (0040,1001) SH [RP-{patientId}]
+            (0040,0100) SQ
+            (fffe,e000) -
+            (0008,0060) CS [ECG]
+            (0040,0001) AE [WLAE]
+            (0040,0002) DA [{date:yyyyMMdd}]
+            (0040,0003) TM [093000]
+            (0040,0006) PN [Tech^A]
+            (0040,0007) LO [ECG 12 lead]
+            (0040,0009) SH [SPS1]
+            (fffe,e00d) -
+            (fffe,e0dd) -
+            """);
+        Run("dump2dcm", $"\"{dump}\" \"{Path.Combine(folder, patientId + ".wl")}\"");
+        File.Delete(dump);
     }
 
     public void Dispose()

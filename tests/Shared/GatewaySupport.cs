@@ -6,7 +6,7 @@ using Microsoft.Extensions.Logging;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-namespace Gateway.Tests;
+namespace TestShared;
 
 /// <summary>
 /// Keeps every log line, so tests can look for the messages the gateway writes.
