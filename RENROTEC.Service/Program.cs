@@ -5,6 +5,7 @@ using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.Gateway.Modality;
 using GARTEFEN.WildRose.Gateway.Receiver;
 using GARTEFEN.WildRose.Imaging.Magick;
+using GARTEFEN.WildRose.License;
 using GARTEFEN.WildRose.WLogging;
 using Microsoft.Extensions.Logging;
 using RENROTEC.Share;
@@ -20,10 +21,12 @@ internal static class Program
     private static int Main(string[] args)
     {
         Magick_Native.LoadFirst();
+        DM_Common.License = WL_License.Validate(DM_Common.SerialInfo);
         string serviceName = args.Length > 0 ? args[0] : Path.GetFileNameWithoutExtension(Assembly.GetEntryAssembly()!.Location);
         var gateway = new ServiceGateway(serviceName);
 
-        if (DM_Config.Load().IsServiceMode)
+        // The trial keeps service mode off, as FormSetting does.
+        if (DM_Config.Load().IsServiceMode && !DM_Common.IsTrial)
         {
             ServiceBase.Run(new GatewayService(gateway, serviceName));
             return 0;

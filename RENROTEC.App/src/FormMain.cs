@@ -34,6 +34,11 @@ namespace RENROTEC.App
         private readonly Dictionary<string, ServiceGateway> _Running = new();
 
         /// <summary>
+        /// The trial keeps service mode (and Auto Start) off, as FormSetting does.
+        /// </summary>
+        private bool IsServiceMode => _Config.IsServiceMode && !DM_Common.IsTrial;
+
+        /// <summary>
         /// Shows a dialog; the tests give their own answer.
         /// </summary>
         public Func<Form, DialogResult> ShowModal;
@@ -68,7 +73,7 @@ namespace RENROTEC.App
             _Cleaner.StartThread();
             RefreshList();
 
-            if (_Config.IsConsoleMode && _Config.AutoStart)
+            if (_Config.IsConsoleMode && _Config.AutoStart && !DM_Common.IsTrial)
             {
                 foreach (ListViewItem item in LstGateway.Items)
                 {
@@ -124,7 +129,7 @@ namespace RENROTEC.App
             {
                 return "Running";
             }
-            return _Config.IsServiceMode ? WIN_Service.GetState(serviceName).ToString() : "Stopped";
+            return IsServiceMode ? WIN_Service.GetState(serviceName).ToString() : "Stopped";
         }
 
         /// <summary>
@@ -168,7 +173,7 @@ namespace RENROTEC.App
         public WC_Result StartGateway(string serviceName, string gatewayName)
         {
             WC_Result res = WC_Result.Ok();
-            if (_Config.IsServiceMode)
+            if (IsServiceMode)
             {
                 res = StartService(serviceName, gatewayName);
             }
@@ -197,7 +202,7 @@ namespace RENROTEC.App
                 gateway.Stop();
                 _Running.Remove(serviceName);
             }
-            else if (_Config.IsServiceMode)
+            else if (IsServiceMode)
             {
                 res = WIN_Service.StopWait(serviceName, C_ServiceTimeoutSeconds);
             }

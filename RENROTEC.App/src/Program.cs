@@ -1,4 +1,6 @@
 using GARTEFEN.WildRose.Imaging.Magick;
+using GARTEFEN.WildRose.License;
+using RENROTEC.Share;
 
 namespace RENROTEC.App
 {
@@ -11,6 +13,7 @@ namespace RENROTEC.App
         private static void Main()
         {
             Magick_Native.LoadFirst();
+            DM_Common.License = WL_License.Validate(DM_Common.SerialInfo);
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

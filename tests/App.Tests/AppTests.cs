@@ -177,13 +177,15 @@ public sealed class AppTests : IDisposable
     }
 
     [Fact]
-    public void AutoStart_ConsoleMode_StartsTheGatewaysOnLoad_CloseStopsThem()
+    public void Trial_HandSetAutoStartAndServiceMode_StartNothing_StartRunsInTheManager()
     {
         NewGateway("ECG room 5").Dispose();
-        SaveConfig(c => c.AutoStart = true);
+        SaveConfig(c => (c.AutoStart, c.IsServiceMode) = (true, true));
 
         FormMain app = new();
         app.Show();
+        Assert.Equal("Stopped", Rows(app)["ECG room 5"].State);
+        Assert.True(app.StartGateway(Rows(app)["ECG room 5"].Service, "ECG room 5").IsSuccess);
         Assert.Equal("Running", Rows(app)["ECG room 5"].State);
         app.Close();
     }
