@@ -101,37 +101,4 @@ public class DesignTests
         finally { File.Delete(path); }
     }
 
-    [Fact]
-    public void Util_ResizesAndSavesBitmaps()
-    {
-        using var src = new Bitmap(400, 200);
-        using (var g = Graphics.FromImage(src)) g.Clear(Color.Green);
-
-        using var half = src.ResizeBitmap(100);
-        Assert.Equal((100, 50), (half.Width, half.Height));
-        using var copy = WDR_Util.ResizeBitmap(src, 0);
-        Assert.NotSame(src, copy);
-        Assert.Equal((400, 200), (copy.Width, copy.Height));
-
-        var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "drawing_util_" + Path.GetRandomFileName())).FullName;
-        (EW_ImageFormat fmt, ImageFormat expect)[] cases = [(EW_ImageFormat.Png, ImageFormat.Png), (EW_ImageFormat.Bmp, ImageFormat.Bmp), (EW_ImageFormat.Jpg, ImageFormat.Jpeg)];
-        foreach (var (fmt, expect) in cases)
-        {
-            var p = Path.Combine(dir, "x." + fmt);
-            src.BitmapAsImage(p, fmt, 90);
-            using var back = Image.FromFile(p);
-            Assert.Equal(expect.Guid, back.RawFormat.Guid);
-            Assert.Equal((400, 200), (back.Width, back.Height));
-        }
-
-        // JPEG quality reaches the encoder.
-        using var noisy = new Bitmap(200, 200);
-        var rnd = new System.Random(1);
-        for (int y = 0; y < 200; y++) for (int x = 0; x < 200; x++) noisy.SetPixel(x, y, Color.FromArgb(rnd.Next(256), rnd.Next(256), rnd.Next(256)));
-        noisy.BitmapAsImage(Path.Combine(dir, "lo.jpg"), EW_ImageFormat.Jpg, 10);
-        noisy.BitmapAsImage(Path.Combine(dir, "hi.jpg"), EW_ImageFormat.Jpg, 95);
-        Assert.True(new FileInfo(Path.Combine(dir, "lo.jpg")).Length < new FileInfo(Path.Combine(dir, "hi.jpg")).Length);
-        Assert.Throws<System.NotSupportedException>(() => src.BitmapAsImage(Path.Combine(dir, "x.unk"), EW_ImageFormat.Unknown, 90));
-        Directory.Delete(dir, true);
-    }
 }

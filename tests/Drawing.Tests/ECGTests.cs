@@ -68,7 +68,6 @@ public class ECGTests
         using (image)
         {
             Assert.Equal((297 * 4, 210 * 4), (image.Width, image.Height));
-            image.Save(Path.Combine(Path.GetTempPath(), "drawing_ecg_3ch1rh.png"), ImageFormat.Png);
             // Four wave rows (three lead rows and the rhythm strip), each with its 1 mV pulses.
             foreach (var (top, bottom) in new[] { (40f, 65f), (80f, 100f), (118f, 140f), (160f, 182f) })
                 Assert.True(WaveExtent(image, top, bottom).height >= 38);

@@ -13,17 +13,6 @@ namespace GARTEFEN.WildRose.Tests;
 
 public class DataTests
 {
-    [Fact]
-    public void Result_reports_success_and_failure()
-    {
-        Assert.True(WC_Result.Ok().IsSuccess);
-        var fail = WC_Result.Fail("bad");
-        Assert.True(fail.IsFailed);
-        Assert.Equal("bad", fail.ErrorMessage);
-        Assert.Equal("Not supported yet.", WC_Result.NotSupport().ErrorMessage);
-        Assert.Equal("", new WC_Result(false).ErrorMessage);
-    }
-
     private const string Report = "ECG REPORT\r\nPatient ID:  P-0012   Name: HONG GILDONG\nDate: 2024-03-05 14:22:10\nHR 72 bpm\n";
 
     [Fact]

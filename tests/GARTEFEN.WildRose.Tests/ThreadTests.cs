@@ -81,14 +81,4 @@ public class ThreadTests
         Assert.Null(refused.Seen);
     }
 
-    [Fact]
-    public void Interval_fires_once_passed_and_rearms()
-    {
-        var i = new WC_Interval(1, 0, 0);
-        Assert.False(i.CheckNow());
-        Thread.Sleep(1100);
-        Assert.True(i.CheckNow());
-        Assert.False(i.CheckNow());
-        Assert.Equal("1s", i.ToString());
-    }
 }

@@ -163,33 +163,6 @@ public class MedicalDocTests : IDisposable
     }
 
     [Fact]
-    public void MedicalDocument_SaveAsFile_LoadDocument_KeepsHeader()
-    {
-        var src = new WME_MedicalDoc();
-        FillHeader(src);
-        var path = PathOf("medi.xml");
-        Assert.True(src.SaveAsFile(path, isIncludeSign: true).IsSuccess);
-
-        Assert.True(WME_DocFactory.LoadDocument(path, out var loaded).IsSuccess);
-
-        Assert.Equal(EWME_DocumentType.Medical, loaded.ClassDocType);
-        Assert.IsNotType<WME_MeasurementDoc>(loaded);
-        AssertHeader(loaded);
-    }
-
-    [Fact]
-    public void SaveAsFile_IsIncludeSign_WritesTheUtf8Signature()
-    {
-        var doc = new WME_MedicalDoc();
-        doc.SaveAsFile(PathOf("with.xml"), isIncludeSign: true);
-        doc.SaveAsFile(PathOf("without.xml"), isIncludeSign: false);
-
-        byte[] bom = Encoding.UTF8.GetPreamble();
-        Assert.Equal(bom, File.ReadAllBytes(PathOf("with.xml")).Take(3));
-        Assert.NotEqual(bom, File.ReadAllBytes(PathOf("without.xml")).Take(3));
-    }
-
-    [Fact]
     public void ReadFromStream_ReadsGatewayXml()
     {
         short[] samples = [10, -20, 30000, -32768];

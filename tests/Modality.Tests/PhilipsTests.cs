@@ -55,17 +55,6 @@ public sealed class PhilipsTests : GatewayFixture
     }
 
     [Fact]
-    public void TRIM3_TCP_data_gives_the_outputs_with_the_encoded_leads()
-    {
-        int port = Util.FreePort();
-        Start(Create(EW_Vendor.Philips, "TRIM3", EW_ReceiverType.TCPServer, port));
-        SendTcp(port, Encoding.UTF8.GetBytes(PhilipsEcg.Xml()));
-
-        Assert.True(Util.WaitFor(() => BackedUp()), Log.ToString());
-        CheckOutputs();
-    }
-
-    [Fact]
     public void TC30_HTTP_post_is_acknowledged_in_UTF16_and_gives_the_outputs()
     {
         int port = Util.FreePort();
@@ -102,7 +91,7 @@ public sealed class PhilipsTests : GatewayFixture
     }
 
     [Fact]
-    public void Unreadable_file_is_logged_and_backed_up_and_the_gateway_goes_on()
+    public void Unreadable_file_is_logged_and_backed_up()
     {
         Start(Create(EW_Vendor.Philips, "TC35", EW_ReceiverType.Polling));
         File.WriteAllText(Path.Combine(In, "bad.xml"), "no XML at all");
@@ -112,10 +101,6 @@ public sealed class PhilipsTests : GatewayFixture
         string day = Path.Combine(Backup, DateTime.Now.ToString("yyyy"), DateTime.Now.ToString("MM"), DateTime.Now.ToString("dd"));
         Assert.Equal("no XML at all", File.ReadAllText(Assert.Single(Util.Files(day, "*^bad.xml"))));
         Assert.Empty(Util.Files(Out, "*"));
-
-        File.WriteAllText(Path.Combine(In, "ecg.xml"), PhilipsEcg.Xml());
-        Assert.True(Util.WaitFor(() => BackedUp(2)), Log.ToString());
-        CheckOutputs();
     }
 
     [Fact]

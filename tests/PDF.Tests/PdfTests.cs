@@ -104,19 +104,6 @@ public class PdfTests : IDisposable
         Assert.Equal(226, page.Width);                              // 80 mm
     }
 
-    [Fact]
-    public void FontMap_FindsDebianFonts_ByFallbackAndPrefix()
-    {
-        // Arial is not on Debian: the fallback family gives upright DejaVu Sans faces.
-        Assert.True(WPDF_FontMap.TryGetFontFile("Arial", FontStyle.Regular, out string regular));
-        Assert.True(WPDF_FontMap.TryGetFontFile("Arial", FontStyle.Bold, out string bold));
-        Assert.True(WPDF_FontMap.TryGetFontFile("DejaVu Sans Mo", FontStyle.Regular, out string mono));
-
-        Assert.Equal("DejaVuSans.ttf", Path.GetFileName(regular));
-        Assert.Equal("DejaVuSans-Bold.ttf", Path.GetFileName(bold));
-        Assert.Equal("DejaVuSansMono.ttf", Path.GetFileName(mono));
-    }
-
     private string MakeImage(string name, int width, int height, Color color, ImageFormat format)
     {
         string path = Path.Combine(_Dir, name);

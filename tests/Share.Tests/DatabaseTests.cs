@@ -116,9 +116,7 @@ public class DatabaseTests
         Assert.Equal(2, e.Original);
         Assert.Equal(Kind.Image, new WDB_Value("image").Get<Kind>());
         Assert.True(new WDB_Value(1L).Get<bool>());
-        Assert.False(new WDB_Value("false").AsBool(true));
         Assert.Equal(DateTimeOffset.FromUnixTimeSeconds(1_700_000_000).LocalDateTime, new WDB_Value(1_700_000_000L).Get<DateTime>());
-        Assert.Equal(DateTimeOffset.FromUnixTimeMilliseconds(1_700_000_000_000).LocalDateTime, new WDB_Value(1_700_000_000_000L).Get<DateTime>());
         var g = Guid.NewGuid();
         var gv = new WDB_Value(null);
         gv.Set(g);

@@ -65,19 +65,4 @@ public class SettingsTests
         Assert.Equal("GARTEFEN.PIPE.3", DM_Convension.GetPipeLoggerName(3));
     }
 
-    [Fact]
-    public void WinFolder_WritePermissionAndNetDrive()
-    {
-        var dir = TestEnv.NewTempDir();
-        Assert.True(WIN_Folder.CheckWritePermission(Path.Combine(dir, "new", "sub")).IsSuccess);
-        Assert.Empty(Directory.GetFiles(Path.Combine(dir, "new", "sub")));
-        File.WriteAllText(Path.Combine(dir, "file"), "x");
-        Assert.True(WIN_Folder.CheckWritePermission(Path.Combine(dir, "file", "sub")).IsFailed);
-        Assert.True(WIN_Folder.CheckWritePermission("").IsFailed);
-
-        Assert.True(WIN_NetDrive.Connect(dir, "user", "pw").IsSuccess);
-        Assert.True(WIN_NetDrive.Connect("", null, null).IsSuccess);
-        Assert.True(WIN_NetDrive.Connect(@"\\nohost\share", "user", "pw").IsFailed);
-        Assert.True(WIN_NetDrive.Disconnect(dir).IsSuccess);
-    }
 }

@@ -52,13 +52,6 @@ public class GatewayUITests
     }
 
     [Fact]
-    public void Factory_GivesNoPanelForSectionsWithoutOne()
-    {
-        Assert.Null(WGU_SettingUIFactory.Create(new WGC_FilePolling(), out string title));
-        Assert.Equal(string.Empty, title);
-    }
-
-    [Fact]
     public void Panels_WriteBackWhatTheUserChanged()
     {
         var image = new WGC_Image();

@@ -39,7 +39,7 @@ namespace GARTEFEN.WildRose.Drawing.Object
     /// </summary>
     public class WDR_ObjTable : WDR_Object2D
     {
-        private readonly List<WDR_Cell> _cells = [];
+        private readonly List<WDR_Cell> _Cells = [];
 
         public List<float> RowHeights { get; } = [];
         public List<float> ColumnWidths { get; } = [];
@@ -56,12 +56,12 @@ namespace GARTEFEN.WildRose.Drawing.Object
         {
             RowHeights.Clear();
             ColumnWidths.Clear();
-            _cells.Clear();
+            _Cells.Clear();
             RowHeights.AddRange(Enumerable.Repeat(rowHeight, rows));
             ColumnWidths.AddRange(Enumerable.Repeat(colWidth, cols));
             for (int i = 0; i < RowCount * ColumnCount; i++)
             {
-                _cells.Add(new WDR_Cell());
+                _Cells.Add(new WDR_Cell());
             }
             UpdateSize();
         }
@@ -75,7 +75,7 @@ namespace GARTEFEN.WildRose.Drawing.Object
         public WDR_Cell? GetCell(int row, int col)
         {
             if (row < 0 || row >= RowCount || col < 0 || col >= ColumnCount) return null;
-            return _cells[row * ColumnCount + col];
+            return _Cells[row * ColumnCount + col];
         }
 
         public void SetText(int row, int col, string text)

@@ -13,11 +13,11 @@ namespace GARTEFEN.WildRose.Drawing.Support
     /// </summary>
     public class WDR_Border : IW_XmlReadWrite
     {
-        private readonly Dictionary<EW_BorderType, WDR_Pen> _pens = [];
+        private readonly Dictionary<EW_BorderType, WDR_Pen> _Pens = [];
 
         public WDR_Pen? Get(EW_BorderType type)
         {
-            return _pens.TryGetValue(type, out var pen) ? pen : null;
+            return _Pens.TryGetValue(type, out var pen) ? pen : null;
         }
 
         // 外枠と内側の罫線すべてに同じペンを設定（斜線は除く）
@@ -26,13 +26,13 @@ namespace GARTEFEN.WildRose.Drawing.Support
             foreach (var type in new[] { EW_BorderType.Top, EW_BorderType.Left, EW_BorderType.Bottom, EW_BorderType.Right,
                                          EW_BorderType.InnerHorz, EW_BorderType.InnerVert })
             {
-                _pens[type] = pen;
+                _Pens[type] = pen;
             }
         }
 
         public void WriteToXml(XmlDocument doc, XmlNode node)
         {
-            foreach (var kv in _pens)
+            foreach (var kv in _Pens)
             {
                 node.WriteObject(kv.Key.ToString(), kv.Value);
             }
@@ -40,11 +40,11 @@ namespace GARTEFEN.WildRose.Drawing.Support
 
         public void ReadFromXml(XmlNode node)
         {
-            _pens.Clear();
+            _Pens.Clear();
             foreach (EW_BorderType type in Enum.GetValues(typeof(EW_BorderType)))
             {
                 var pen = node.ReadObjectNullable<WDR_Pen>(type.ToString());
-                if (pen != null) _pens[type] = pen;
+                if (pen != null) _Pens[type] = pen;
             }
         }
     }

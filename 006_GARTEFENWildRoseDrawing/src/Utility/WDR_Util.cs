@@ -139,7 +139,7 @@ namespace GARTEFEN.WildRose.Drawing.Utility
     /// </summary>
     public sealed class WDR_MemGraphics : IDisposable
     {
-        private readonly GraphicsState? _state;
+        private readonly GraphicsState? _State;
 
         public Graphics Graphics { get; }
 
@@ -148,15 +148,15 @@ namespace GARTEFEN.WildRose.Drawing.Utility
             Graphics = g;
             if (isolate)
             {
-                _state = g.Save();
+                _State = g.Save();
             }
         }
 
         public void Dispose()
         {
-            if (_state != null)
+            if (_State != null)
             {
-                Graphics.Restore(_state);
+                Graphics.Restore(_State);
             }
         }
     }
