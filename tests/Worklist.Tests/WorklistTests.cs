@@ -198,8 +198,11 @@ public class WorklistTests
         }
 
         Assert.True(result.IsSuccess, result.ErrorMessage);
-        // The ECG waveform and the attached image.
+        // The ECG waveform and the attached image, under the order's patient and accession.
         Assert.Equal(2, Directory.GetFiles(inbox).Length);
+        string dump = Dcmtk.Run("dcmdump", $"+P 0010,0020 +P 0020,0010 \"{Directory.GetFiles(inbox)[0]}\"");
+        Assert.Contains($"[{order.Patient.Id}]", dump);
+        Assert.Contains($"[{order.Prescription.AccessionNumber}]", dump);
 
         var token = DMW_LocalDB.LockEx(5)!;
         try
