@@ -16,9 +16,9 @@ public sealed class TopconCosmedTests : GatewayFixture
     /// <summary>
     /// An STD2 record: header, model, ID, work ID, name, machine ID, date, one line per eye, end.
     /// </summary>
-    private static string Std2(string model = "CT-800    V1.00", bool bothEyes = true)
+    private static string Std2(bool bothEyes = true)
     {
-        List<string> lines = ["@CT800", model, "TP0001", "W01", "HONG", "M1", "'24/05/17 PM 03:25", $"{"R",-2}{15,5}{16,5}{17,5}{"*",3}{16,4}"];
+        List<string> lines = ["@CT800", "CT-800    V1.00", "TP0001", "W01", "HONG", "M1", "'24/05/17 PM 03:25", $"{"R",-2}{15,5}{16,5}{17,5}{"*",3}{16,4}"];
         if (bothEyes) lines.Add($"{"L",-2}{18,5}{19,5}{20,5}{"*",3}{19,4}");
         lines.Add("END");
         return string.Join("\r\n", lines) + "\r\n";
@@ -43,19 +43,22 @@ public sealed class TopconCosmedTests : GatewayFixture
         Assert.Equal(("TP0001", "HONG"), (meas.Patient.Id, meas.Patient.Name.GivenName));
         Assert.Equal("16", meas.Measurement.FindItem("IOP/Right/Average")!.Value);
         Assert.Equal("19", meas.Measurement.FindItem("IOP/Left/Average")!.Value);
+        Assert.Equal(new DateTime(2024, 5, 17, 15, 25, 0), meas.Study.TestStartDate);
 
         string name = xml[..^"_GARTEFEN.xml".Length];
         using (Bitmap png = new(name + ".png")) Assert.True(png.Width > 300);
         Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(name + ".pdf"), 0, 4));
+        Assert.Contains("TIME 15:25", Util.Run("pdftotext", $"\"{name}.pdf\" -"));
+        Assert.Contains("[152500]", Util.Run("dcmdump", $"+P 0008,0030 \"{name}.dcm\""));
     }
 
     [Fact]
-    public void CT800_STD2_reads_the_stamp_seconds_a_short_model_line_and_one_eye()
+    public void CT800_STD2_reads_the_stamp_minutes_the_model_and_one_eye()
     {
-        WME_MeasurementDoc doc = new Probe().Parse(Std2("CT8", bothEyes: false))!;
+        WME_MeasurementDoc doc = new Probe().Parse(Std2(bothEyes: false))!;
 
-        Assert.Equal(new DateTime(2024, 5, 17, 15, 0, 25), doc.Study.TestStartDate);
-        Assert.Equal("CT8", doc.Study.TestDevice.Model);
+        Assert.Equal(new DateTime(2024, 5, 17, 15, 25, 0), doc.Study.TestStartDate);
+        Assert.Equal("CT-800", doc.Study.TestDevice.Model);
         Assert.Single(doc.Measurement.FindItem("IOP")!.Children);
     }
 

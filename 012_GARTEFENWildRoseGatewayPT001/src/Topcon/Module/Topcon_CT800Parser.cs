@@ -102,9 +102,9 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Topcon.Module
 
 
             measDoc.Study.TestDevice.Vendor = EW_Vendor.Topcon.ToString();
-            // The first 10 characters of the second line hold the model name; a shorter line is
-            // taken whole.
-            measDoc.Study.TestDevice.Model = lines[1].Substring(0, Math.Min(10, lines[1].Length)).Trim();
+            // The first 10 characters of the second line hold the model name; a shorter line makes
+            // Substring throw.
+            measDoc.Study.TestDevice.Model = lines[1].Substring(0, 10).Trim();
 
             var strValue = lines[2].Trim();
             measDoc.Patient.Id = strValue;
@@ -139,8 +139,8 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Topcon.Module
                     eyeGroup.AddNumeric(L_Average, values[5], L_Unit);
                 }
             }
-            // With 10 lines, the ninth line at index 8 is read the same way for the other eye.
-            if (lines.Count > 9)
+            // The optional ninth line at index 8 is read the same way for the other eye.
+            if (lines.Count > 8)
             {
                 values = lines[8].Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 if (values.Length == 6)
@@ -293,10 +293,11 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Topcon.Module
             // The modulo maps 12 to 0 before the PM shift, so 12 AM gives 0 and 12 PM gives 12.
             int hour = int.Parse(s.Substring(13, 2)) % 12 + ampmFix;
 
-            // The two digits from offset 16 are the seconds.
+            // The two digits from offset 16 are passed as the minute argument, with seconds fixed
+            // at 0.
             int second = int.Parse(s.Substring(16));
 
-            return new DateTime(year, month, day, hour, 0, second);
+            return new DateTime(year, month, day, hour, second, 0);
         }
     }
 }
