@@ -1,13 +1,13 @@
 namespace Modality.Tests;
 
 /// <summary>
-/// A short Philips resting ECG: 12 leads of one second at 500 Hz, XLI-compressed by the encoder
+/// A Philips resting ECG: 12 leads of ten seconds at 500 Hz, XLI-compressed by the encoder
 /// below (delta coding, byte split, 10-bit LZW) the way Philips_XLI expands it.
 /// </summary>
 internal static class PhilipsEcg
 {
     public const string PatientId = "PH4711";
-    public const int Samples = 500;
+    public const int Samples = 5000;
     public static readonly string[] Leads = ["I", "II", "III", "aVR", "aVL", "aVF", "V1", "V2", "V3", "V4", "V5", "V6"];
 
     /// <summary>
@@ -121,7 +121,7 @@ internal static class PhilipsEcg
                 </interpretation>
               </interpretations>
               <waveforms>
-                <parsedwaveforms durationperchannel="1000" samplespersecond="500" leadlabels="{string.Join(" ", Leads)}" dataencoding="Base64" compression="XLI">
+                <parsedwaveforms durationperchannel="10000" samplespersecond="500" leadlabels="{string.Join(" ", Leads)}" dataencoding="Base64" compression="XLI">
             {waveform}
                 </parsedwaveforms>
               </waveforms>

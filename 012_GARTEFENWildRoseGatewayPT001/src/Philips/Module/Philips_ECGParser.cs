@@ -45,9 +45,8 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 
 				ecgDoc.ECGData.Clear();
 				ecgDoc.ECGData.SamplingRate = rawData.SamplingRate;
-				// Ten-second strip at most: at 500 Hz this gives 5000 samples per lead, fewer when the
-				// decoded leads are shorter.
-				ecgDoc.ECGData.SampleCount = Math.Min( rawData.SamplingRate * 10, xli.Count == 0 ? 0 : xli.Values.Min( v => v.Length ) );
+				// Fixed ten-second strip: at 500 Hz this gives 5000 samples per lead.
+				ecgDoc.ECGData.SampleCount = rawData.SamplingRate * 10;
 				ecgDoc.ECGData.Amplitude = rawData.Amplitude;
 
 				if ( rawData.Filter != null )
@@ -66,7 +65,8 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Philips.Module
 						WaveData = new short[ ecgDoc.ECGData.SampleCount ]
 					};
 
-					// Copies exactly SampleCount samples, which no decoded lead is shorter than.
+					// Copies exactly SampleCount samples. A decoded lead shorter than that makes
+					// BlockCopy throw, and the catch turns it into a null result.
 					Buffer.BlockCopy( lead.Value, 0, wave.WaveData, 0, ( ecgDoc.ECGData.SampleCount * sizeof( short ) ) );
 					ecgDoc.ECGData.Leads.Add( wave );
 				}
