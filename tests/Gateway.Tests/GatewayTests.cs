@@ -219,9 +219,11 @@ public sealed class GatewayTests : IDisposable
         Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
         Assert.Contains(GeEcg.PatientId, Util.Run("pdftotext", $"\"{pdf}\" -"));
 
-        string dump = Util.Run("dcmdump", $"+P 0010,0020 +P 0008,0060 \"{Path.Combine(Out, name + ".dcm")}\"");
+        string dump = Util.Run("dcmdump", $"\"{Path.Combine(Out, name + ".dcm")}\"");
         Assert.Contains($"[{GeEcg.PatientId}]", dump);
         Assert.Contains("[ECG]", dump);
+        // The order number.
+        Assert.Contains("(0020,0010) SH [ACC77]", dump);
 
         string outbound = Assert.Single(Util.Files(Outbound, "*.xml"));
         Assert.True(WME_DocFactory.LoadDocument(outbound, out WME_MedicalDoc ob).IsSuccess);

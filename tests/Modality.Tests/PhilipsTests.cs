@@ -37,7 +37,9 @@ public sealed class PhilipsTests : GatewayFixture
         }
         Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(name + ".pdf"), 0, 4));
 
-        Assert.Contains($"[{PhilipsEcg.PatientId}]", Util.Run("dcmdump", $"+P 0010,0020 \"{name}.dcm\""));
+        string dump = Util.Run("dcmdump", $"+P 0010,0020 +P 0020,0010 \"{name}.dcm\"");
+        Assert.Contains($"[{PhilipsEcg.PatientId}]", dump);
+        Assert.Contains("[ACC-9]", dump);
         short[] wave = TestFiles.DicomWaveform(name + ".dcm");
         Assert.Equal(12 * PhilipsEcg.Samples, wave.Length);
         for (int k = 0; k < 12; k++)

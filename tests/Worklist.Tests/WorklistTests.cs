@@ -198,8 +198,10 @@ public class WorklistTests
         }
 
         Assert.True(result.IsSuccess, result.ErrorMessage);
-        // The ECG waveform and the attached image.
+        // The ECG waveform and the attached image, each with the order's accession as its StudyID.
         Assert.Equal(2, Directory.GetFiles(inbox).Length);
+        foreach (string sent in Directory.GetFiles(inbox))
+            Assert.Contains($"[{order.Prescription.AccessionNumber}]", Dcmtk.Run("dcmdump", $"+P 0020,0010 \"{sent}\""));
 
         var token = DMW_LocalDB.LockEx(5)!;
         try

@@ -78,8 +78,7 @@ public class WME_Prescription : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy
     }
 
     /// <summary>
-    /// AccessionNumber is not reset here or copied in DeepCopy, so it survives Clear and
-    /// ReadFromCDA.
+    /// AccessionNumber is not reset here, so it survives Clear and ReadFromCDA.
     /// </summary>
     public void Clear()
     {
@@ -92,6 +91,7 @@ public class WME_Prescription : WME_Entity, IW_XmlReadWrite, IW_ClearAndDeepCopy
 
     public void DeepCopy(WME_Prescription src)
     {
+        AccessionNumber = src.AccessionNumber;
         RequestDoctor.DeepCopy(src.RequestDoctor);
         RequestDate = src.RequestDate;
         RequestDepartment.DeepCopy(src.RequestDepartment);
