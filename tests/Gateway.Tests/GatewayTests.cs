@@ -222,8 +222,10 @@ public sealed class GatewayTests : IDisposable
         string dump = Util.Run("dcmdump", $"\"{Path.Combine(Out, name + ".dcm")}\"");
         Assert.Contains($"[{GeEcg.PatientId}]", dump);
         Assert.Contains("[ECG]", dump);
-        // The order number.
+        // The order number, the PR annotation's value and the record's amplitude for every channel.
         Assert.Contains("(0020,0010) SH [ACC77]", dump);
+        Assert.Matches(@"LO \[PR\](?:(?!a30a)[\s\S])*\(0040,a30a\) DS \[160\]", dump);
+        Assert.Equal(12, Regex.Matches(dump, @"\(003a,0210\) DS \[4\.88\]").Count);
 
         string outbound = Assert.Single(Util.Files(Outbound, "*.xml"));
         Assert.True(WME_DocFactory.LoadDocument(outbound, out WME_MedicalDoc ob).IsSuccess);

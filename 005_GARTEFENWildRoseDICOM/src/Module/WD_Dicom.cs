@@ -376,8 +376,8 @@ public class WD_Dicom
             ch.AddECGChannelEntity(codeSystem, lead.Lead);
 
             // (003A,0210) Channel Sensitivity (DS, uV)
-            // Value is 5 because 1 unit of my signal equals 5uV
-            ch.Entities.Add(new WD_Entity<WDT_DS>(DicomTag.ChannelSensitivity, "5.00"));
+            // Value is the document's amplitude: 1 unit of the signal equals that many uV
+            ch.Entities.Add(new WD_Entity<WDT_DS>(DicomTag.ChannelSensitivity, ecgDoc.ECGData.Amplitude.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             ch.AddUnitSequenceEntity(DicomTag.ChannelSensitivityUnitsSequence, EW_UCUMUnit.uV);
 
             // (003A,021A) Waveform Bits Stored

@@ -614,6 +614,7 @@ namespace GARTEFEN.WildRose.Medical.Document
             string? result = annType switch
             {
                 EW_ECGAnnType.HR    => this.HeartRate.ToString(),
+                EW_ECGAnnType.PR    => this.PRInterval.ToString(),
                 EW_ECGAnnType.RR    => this.RRInterval.ToString(),
                 EW_ECGAnnType.QRS   => this.QRSDuration.ToString(),
                 EW_ECGAnnType.QT    => this.QTInterval.ToString(),
