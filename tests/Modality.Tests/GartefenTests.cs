@@ -51,6 +51,10 @@ public sealed class GartefenTests : GatewayFixture
         Assert.Contains("[P123]", dump);
         Assert.Contains("Hong Gildong", dump);
         Assert.Contains("[SC]", dump);
+        // One study and series for the bundle, instances 1 and 2.
+        string[] ids = [.. dcm.OrderBy(f => f).Select(f => Util.Run("dcmdump", $"+P 0020,000d +P 0020,000e +P 0020,0013 \"{f}\""))];
+        Assert.Contains("IS [1]", ids[0]);
+        Assert.Equal(ids[0].Replace("IS [1]", "IS [2]"), ids[1]);
     }
 
     [Fact]

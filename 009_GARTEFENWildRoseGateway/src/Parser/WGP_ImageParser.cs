@@ -97,8 +97,8 @@ namespace GARTEFEN.WildRose.Gateway.Parser
         }
 
         /// <summary>
-        /// One secondary capture per image; each image is converted to JPEG or BMP first, as the
-        /// DICOM settings choose.
+        /// One secondary capture per image, all in one study and series and numbered 1..n; each
+        /// image is converted to JPEG or BMP first, as the DICOM settings choose.
         /// </summary>
         protected void ProcessDicomImages(WME_MedicalDoc doc, List<string> images, string outputFolder, string outputName, WGC_ConfigContainer configs)
         {
@@ -115,6 +115,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             };
             string tempFolder = WIN_Folder.GetDefaultTempFolder(true);
             WD_ConnectionInfo conn = new(cfgDicom.RemoteAE, cfgDicom.RemoteHost, cfgDicom.RemotePort, cfgDicom.LocalAE);
+            WD_Dicom dicom = WD_Dicom.NewDocument(doc);
 
             for (int i = 0; i < images.Count; i++)
             {
@@ -125,7 +126,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
                     continue;
                 }
                 string tempPath = WC_Func.MakePath(tempFolder, tempName);
-                WD_Dicom dicom = WD_Dicom.NewSecondaryCapture(doc, tempPath);
+                dicom.SetImage(tempPath, i + 1);
                 File.Delete(tempPath);
 
                 dicom.Meta.SourceAETitle.SetValue(cfgDicom.LocalAE);
