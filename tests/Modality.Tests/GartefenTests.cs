@@ -45,6 +45,7 @@ public sealed class GartefenTests : GatewayFixture
         WME_MedicalDoc doc = Document();
         Assert.Equal(("P123", "Hong Gildong", 2), (doc.Patient.Id, doc.Patient.Name.GivenName, doc.Study.Instances.Count));
         Assert.Equal(2, Util.Files(Out, "P123_*.png").Length);
+        Assert.Equal(2, OutboundInstances().Count(File.Exists));
         string[] dcm = Util.Files(Out, "P123_*.dcm");
         Assert.Equal(2, dcm.Length);
         string dump = Util.Run("dcmdump", $"+P 0010,0020 +P 0010,0010 +P 0008,0060 \"{dcm[0]}\"");

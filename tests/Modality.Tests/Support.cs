@@ -6,6 +6,7 @@ using System.Text;
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.Gateway.Modality;
 using GARTEFEN.WildRose.Gateway.Receiver;
+using GARTEFEN.WildRose.Medical.Document;
 using GARTEFEN.WildRose.WEnum;
 using Microsoft.Extensions.Logging;
 
@@ -71,6 +72,7 @@ public abstract class GatewayFixture : IDisposable
     protected string In => Path.Combine(Root, "in");
     protected string Out => Path.Combine(Root, "out");
     protected string Backup => Path.Combine(Root, "backup");
+    protected string Outbound => Path.Combine(Root, "outbound");
     private string ConfigPath => Path.Combine(Root, "gateway.xml");
 
     internal readonly LogSink Log = new();
@@ -85,7 +87,7 @@ public abstract class GatewayFixture : IDisposable
 
     protected GatewayFixture()
     {
-        foreach (string d in new[] { In, Out, Backup }) Directory.CreateDirectory(d);
+        foreach (string d in new[] { In, Out, Backup, Outbound }) Directory.CreateDirectory(d);
         Factory = new LoggerFactory([Log]);
         WGM_Global.BackupRootFolder = Backup;
     }
@@ -97,14 +99,16 @@ public abstract class GatewayFixture : IDisposable
     }
 
     /// <summary>
-    /// A gateway writing every output (PNG images) into Out, polling In every second, TCP and
-    /// HTTP on the given port.
+    /// A gateway writing every output (PNG images) into Out and its outbound document into
+    /// Outbound, polling In every second, TCP and HTTP on the given port.
     /// </summary>
     protected IWGR_Receiver Create(EW_Vendor vendor, string model, EW_ReceiverType type, int port = 0)
     {
         var res = WGM_ModalityFactory.CreateGateway(vendor, model, type, Factory, out IWGR_Receiver? r);
         Assert.True(res.IsSuccess, res.ErrorMessage);
         WGC_ConfigContainer c = r!.ConfigContainer;
+        WGC_Basic basic = c.Get<WGC_Basic>()!;
+        (basic.OutboundType, basic.OutboundFolder) = (EW_OutboundType.CustomFolder, Outbound);
         WGC_Output output = c.Get<WGC_Output>()!;
         output.OutputFolder = Out;
         output.CreateGARTEFEN = output.CreateImage = output.CreatePDF = output.CreateDICOM = true;
@@ -141,6 +145,15 @@ public abstract class GatewayFixture : IDisposable
         var res = WGM_ModalityFactory.LoadGateway(ConfigPath, Factory, out Gateway);
         Assert.True(res.IsSuccess, res.ErrorMessage);
         Gateway!.StartGateway(null);
+    }
+
+    /// <summary>
+    /// The files that the outbound document's instances name.
+    /// </summary>
+    protected string[] OutboundInstances()
+    {
+        Assert.True(WME_DocFactory.LoadDocument(Assert.Single(Util.Files(Outbound, "*.xml")), out WME_MedicalDoc doc).IsSuccess);
+        return [.. doc.Study.Instances.Select(i => i.FullPath!)];
     }
 
     protected bool BackedUp(int count = 1) => Util.Files(Backup, "*^*").Length >= count;

@@ -96,6 +96,7 @@ public sealed class TopconCosmedTests : GatewayFixture
         Assert.Equal(["cpet_1.png", "cpet_2.png"], doc.Study.Instances.Select(i => i.FileName.Split('^').Last()).OrderBy(n => n));
 
         Assert.Equal(2, Util.Files(Out, "CP77_*.png").Length);
+        Assert.Equal(2, OutboundInstances().Count(File.Exists));
         Assert.Single(Util.Files(Out, "CP77_*.pdf"));
         string[] dcm = Util.Files(Out, "CP77_*.dcm");
         Assert.Equal(2, dcm.Length);

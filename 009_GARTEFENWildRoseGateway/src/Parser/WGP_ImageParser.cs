@@ -88,6 +88,14 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             ProcessDicomImages(doc, GetFiles(doc), outputFolder, outputName, configs);
         }
 
+        protected override void CreateOutbound(WME_MedicalDoc doc, string outboundFolder)
+        {
+            // The backup moves the sources away and the worklist moves the instance files it
+            // takes, so the outbound document names instance images beside it.
+            doc.Study.Instances = [.. GetInstanceImages(GetFiles(doc), outboundFolder).Select(path => { WME_Instance instance = new(); instance.SetFile(path); return instance; })];
+            base.CreateOutbound(doc, outboundFolder);
+        }
+
         protected override void BackupSource(WGM_FileCollection source, string backupFolder)
         {
             foreach (WGM_FileItem item in source)
@@ -138,6 +146,21 @@ namespace GARTEFEN.WildRose.Gateway.Parser
         protected static List<string> GetFiles(WME_MedicalDoc doc)
         {
             return [.. doc.Study.Instances.Select(i => i.FullPath ?? "").Where(File.Exists)];
+        }
+
+        /// <summary>
+        /// The instance files as images in folder, each named by a new GUID: copies of the images.
+        /// </summary>
+        protected virtual List<string> GetInstanceImages(List<string> files, string folder)
+        {
+            List<string> images = [];
+            foreach (string file in files)
+            {
+                string image = WC_Func.MakePath(folder, WC_Func.MakeGUID() + Path.GetExtension(file));
+                File.Copy(file, image);
+                images.Add(image);
+            }
+            return images;
         }
 
         /// <summary>

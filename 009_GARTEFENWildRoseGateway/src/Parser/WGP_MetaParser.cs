@@ -61,6 +61,9 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             _Images.Dicom(doc, outputFolder, outputName, configs);
         }
 
+        protected override void CreateOutbound(WME_MedicalDoc doc, string outboundFolder)
+            => _Images.Outbound(doc, outboundFolder);
+
         protected override void BackupSource(WGM_BundleSource source, string backupFolder)
         {
             foreach (WGM_FileItem item in source.Source) WGP_ImageParser.BackupFile(item, backupFolder, Logger);
@@ -75,6 +78,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             public void Image(WME_MedicalDoc doc, string folder, string name, WGC_ConfigContainer configs) => CreateImage(doc, folder, name, configs);
             public void PDF(WME_MedicalDoc doc, string folder, string name, WGC_ConfigContainer configs) => CreatePDF(doc, folder, name, configs);
             public void Dicom(WME_MedicalDoc doc, string folder, string name, WGC_ConfigContainer configs) => ProcessDicom(doc, folder, name, configs);
+            public void Outbound(WME_MedicalDoc doc, string folder) => CreateOutbound(doc, folder);
         }
     }
 }
