@@ -76,6 +76,7 @@ public sealed class GartefenTests : GatewayFixture
         string name = Util.Files(Out, "*_GARTEFEN.xml")[0][..^"_GARTEFEN.xml".Length];
         Assert.Equal(File.ReadAllBytes(Util.Files(Backup, "*^report.pdf")[0]), File.ReadAllBytes(name + ".pdf"));
         Assert.NotEmpty(Util.Files(Out, "P555_*.png"));
+        Assert.Single(OutboundInstances(), p => File.Exists(p) && p.EndsWith(".png"));
         Assert.Contains("[P555]", Util.Run("dcmdump", $"+P 0010,0020 \"{Assert.Single(Util.Files(Out, "P555_*.dcm"))}\""));
     }
 

@@ -102,16 +102,23 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             if (cfgOutput == null || (!cfgOutput.CreateDICOM && !cfgOutput.SendToPACS)) return;
 
             // Every page of every PDF becomes one secondary capture.
-            string tempFolder = WIN_Folder.GetDefaultTempFolder(true);
-            List<string> pages = [];
-            foreach (string pdf in GetFiles(doc))
-            {
-                if (WPDF_Renderer.TryPdfToImages(pdf, tempFolder, WC_Func.MakeGUID(), out List<string> images).IsSuccess)
-                    pages.AddRange(images);
-            }
-
+            List<string> pages = GetInstanceImages(GetFiles(doc), WIN_Folder.GetDefaultTempFolder(true));
             ProcessDicomImages(doc, pages, outputFolder, outputName, configs);
             foreach (string page in pages) File.Delete(page);
+        }
+
+        /// <summary>
+        /// The pages of every PDF, rendered as images into folder.
+        /// </summary>
+        protected override List<string> GetInstanceImages(List<string> files, string folder)
+        {
+            List<string> pages = [];
+            foreach (string pdf in files)
+            {
+                if (WPDF_Renderer.TryPdfToImages(pdf, folder, WC_Func.MakeGUID(), out List<string> images).IsSuccess)
+                    pages.AddRange(images);
+            }
+            return pages;
         }
     }
 }
