@@ -7,13 +7,13 @@ namespace GARTEFEN.WildRose.Windows.Utility
     /// <summary>
     /// Product folders. Every folder lives under one product root, the folder of the running
     /// program, so that all programs and services of one installation share Config, Gateway,
-    /// Receiving, Outbound, LocalDB, Log, Backup, Temp and Script.
+    /// Receiving, Output, Outbound, LocalDB, Log, Backup, Temp and Script.
     /// </summary>
     public static class WIN_Folder
     {
         private const string C_LogFolder    = @"Log";
         private const string C_BackupFolder = @"Backup";
-        private const string C_OutputFolder = @"Outbound";
+        private const string C_OutputFolder = @"Output";
         private const string C_TempFolder   = @"Temp";
 
         /// <summary>

@@ -45,7 +45,7 @@ public class SettingsTests
         Assert.Equal(Path.Combine(Root, "Gateway"), DM_Convension.GetGatewayFolder());
         Assert.Equal(Path.Combine(Root, "Receiving"), DM_Convension.GetReceivingFolder());
         Assert.Equal(Path.Combine(Root, "Outbound"), DM_Convension.GetOutboundFolder());
-        Assert.Equal(WIN_Folder.GetDefaultOutputFolder(), DM_Convension.GetOutboundFolder());
+        Assert.Equal(Path.Combine(Root, "Output"), WIN_Folder.GetDefaultOutputFolder());
         Assert.Equal(Path.Combine(Root, "LocalDB"), DM_Convension.GetLocalDBFolder());
         Assert.Equal(Path.Combine(Root, "Script", "GE_MAC5.xslt"), WIN_Folder.MakeProductPath(@"Script\GE_MAC5.xslt"));
 
