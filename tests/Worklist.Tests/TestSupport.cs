@@ -61,6 +61,7 @@ internal static class Env
         doc.Patient.Name.FirstName = "Ann";
         doc.Patient.Gender = EW_Gender.Female;
         doc.Patient.BirthDay = new DateTime(1985, 3, 7);
+        doc.Patient.Age = 41;
         doc.Study.TestStartDate = DateTime.Now;
         doc.Study.TestDevice.Code.Code = "DEV1";
         doc.ECGData.SamplingRate = 500;

@@ -82,7 +82,7 @@ public class WorklistTests
             Assert.True(DMW_LocalDB.GetPatientKey(token, patId) > 0);
             Assert.True(DMW_LocalDB.GetUnmatchStudy(token, Assert.Single(inserted), out var row).IsSuccess);
             var exam = DMW_ExamItem.FromUnmatchStudyRow(row!);
-            Assert.Equal(patId, exam.Patient.Id);
+            Assert.Equal((patId, "41"), (exam.Patient.Id, exam.Patient.Age?.Value));
             string dayFolder = DM_Convension.GetTodayLocalDataFolder(false);
             Assert.Equal(dayFolder, Path.GetDirectoryName(exam.DocPath));
             Assert.EndsWith(DateTime.Today.ToString("yyyy/MM/dd"), dayFolder.Replace('\\', '/'));

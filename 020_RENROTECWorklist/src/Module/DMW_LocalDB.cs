@@ -534,7 +534,7 @@ namespace RENROTEC.Worklist.Module
 
             cmd.AddParameter("@patKey", patKey);
             cmd.AddParameter("@testDt", doc.Study.TestStartDate);
-            cmd.AddParameter("@ageAtTest", doc.Patient.BirthDay);
+            cmd.AddParameter("@ageAtTest", doc.Patient.Age?.Value);
             // A null accession number is stored as an empty string.
             cmd.AddParameter("@accessionNo", doc.Prescription.AccessionNumber ?? string.Empty);
             cmd.AddParameter("@prscCode", doc.Study.Prescription.Code);
