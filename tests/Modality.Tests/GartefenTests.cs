@@ -45,12 +45,17 @@ public sealed class GartefenTests : GatewayFixture
         WME_MedicalDoc doc = Document();
         Assert.Equal(("P123", "Hong Gildong", 2), (doc.Patient.Id, doc.Patient.Name.GivenName, doc.Study.Instances.Count));
         Assert.Equal(2, Util.Files(Out, "P123_*.png").Length);
+        Assert.Equal(2, OutboundInstances().Count(File.Exists));
         string[] dcm = Util.Files(Out, "P123_*.dcm");
         Assert.Equal(2, dcm.Length);
         string dump = Util.Run("dcmdump", $"+P 0010,0020 +P 0010,0010 +P 0008,0060 \"{dcm[0]}\"");
         Assert.Contains("[P123]", dump);
         Assert.Contains("Hong Gildong", dump);
         Assert.Contains("[SC]", dump);
+        // One study and series for the bundle, instances 1 and 2.
+        string[] ids = [.. dcm.OrderBy(f => f).Select(f => Util.Run("dcmdump", $"+P 0020,000d +P 0020,000e +P 0020,0013 \"{f}\""))];
+        Assert.Contains("IS [1]", ids[0]);
+        Assert.Equal(ids[0].Replace("IS [1]", "IS [2]"), ids[1]);
     }
 
     [Fact]
@@ -71,6 +76,7 @@ public sealed class GartefenTests : GatewayFixture
         string name = Util.Files(Out, "*_GARTEFEN.xml")[0][..^"_GARTEFEN.xml".Length];
         Assert.Equal(File.ReadAllBytes(Util.Files(Backup, "*^report.pdf")[0]), File.ReadAllBytes(name + ".pdf"));
         Assert.NotEmpty(Util.Files(Out, "P555_*.png"));
+        Assert.Single(OutboundInstances(), p => File.Exists(p) && p.EndsWith(".png"));
         Assert.Contains("[P555]", Util.Run("dcmdump", $"+P 0010,0020 \"{Assert.Single(Util.Files(Out, "P555_*.dcm"))}\""));
     }
 

@@ -88,6 +88,14 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             ProcessDicomImages(doc, GetFiles(doc), outputFolder, outputName, configs);
         }
 
+        protected override void CreateOutbound(WME_MedicalDoc doc, string outboundFolder)
+        {
+            // The backup moves the sources away and the worklist moves the instance files it
+            // takes, so the outbound document names instance images beside it.
+            doc.Study.Instances = [.. GetInstanceImages(GetFiles(doc), outboundFolder).Select(path => { WME_Instance instance = new(); instance.SetFile(path); return instance; })];
+            base.CreateOutbound(doc, outboundFolder);
+        }
+
         protected override void BackupSource(WGM_FileCollection source, string backupFolder)
         {
             foreach (WGM_FileItem item in source)
@@ -97,8 +105,8 @@ namespace GARTEFEN.WildRose.Gateway.Parser
         }
 
         /// <summary>
-        /// One secondary capture per image; each image is converted to JPEG or BMP first, as the
-        /// DICOM settings choose.
+        /// One secondary capture per image, all in one study and series and numbered 1..n; each
+        /// image is converted to JPEG or BMP first, as the DICOM settings choose.
         /// </summary>
         protected void ProcessDicomImages(WME_MedicalDoc doc, List<string> images, string outputFolder, string outputName, WGC_ConfigContainer configs)
         {
@@ -115,6 +123,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             };
             string tempFolder = WIN_Folder.GetDefaultTempFolder(true);
             WD_ConnectionInfo conn = new(cfgDicom.RemoteAE, cfgDicom.RemoteHost, cfgDicom.RemotePort, cfgDicom.LocalAE);
+            WD_Dicom dicom = WD_Dicom.NewDocument(doc);
 
             for (int i = 0; i < images.Count; i++)
             {
@@ -125,7 +134,7 @@ namespace GARTEFEN.WildRose.Gateway.Parser
                     continue;
                 }
                 string tempPath = WC_Func.MakePath(tempFolder, tempName);
-                WD_Dicom dicom = WD_Dicom.NewSecondaryCapture(doc, tempPath);
+                dicom.SetImage(tempPath, i + 1);
                 File.Delete(tempPath);
 
                 dicom.Meta.SourceAETitle.SetValue(cfgDicom.LocalAE);
@@ -137,6 +146,21 @@ namespace GARTEFEN.WildRose.Gateway.Parser
         protected static List<string> GetFiles(WME_MedicalDoc doc)
         {
             return [.. doc.Study.Instances.Select(i => i.FullPath ?? "").Where(File.Exists)];
+        }
+
+        /// <summary>
+        /// The instance files as images in folder, each named by a new GUID: copies of the images.
+        /// </summary>
+        protected virtual List<string> GetInstanceImages(List<string> files, string folder)
+        {
+            List<string> images = [];
+            foreach (string file in files)
+            {
+                string image = WC_Func.MakePath(folder, WC_Func.MakeGUID() + Path.GetExtension(file));
+                File.Copy(file, image);
+                images.Add(image);
+            }
+            return images;
         }
 
         /// <summary>
