@@ -69,6 +69,7 @@ public sealed class GatewayTests : IDisposable
         output.OutputFolder = Out;
         output.CreateGARTEFEN = output.CreateCDA = output.CreateImage = output.CreatePDF = output.CreateDICOM = true;
         c.Get<WGC_Image>()!.Format = EW_ImageFormat.Png;
+        c.Get<WGC_ECG>()!.RhythmCh1 = EW_ECGLead.V5;
         WGC_Basic basic = c.Get<WGC_Basic>()!;
         basic.OutboundType = EW_OutboundType.CustomFolder;
         basic.OutboundFolder = Outbound;
@@ -217,7 +218,10 @@ public sealed class GatewayTests : IDisposable
 
         string pdf = Path.Combine(Out, name + ".pdf");
         Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(pdf), 0, 4));
-        Assert.Contains(GeEcg.PatientId, Util.Run("pdftotext", $"\"{pdf}\" -"));
+        string pdfText = Util.Run("pdftotext", $"\"{pdf}\" -");
+        Assert.Contains(GeEcg.PatientId, pdfText);
+        // V5 labels its grid panel and, as the chosen rhythm lead, the rhythm strip.
+        Assert.Equal(2, Regex.Matches(pdfText, @"\bV5\b").Count);
 
         string dump = Util.Run("dcmdump", $"+P 0010,0020 +P 0008,0060 \"{Path.Combine(Out, name + ".dcm")}\"");
         Assert.Contains($"[{GeEcg.PatientId}]", dump);

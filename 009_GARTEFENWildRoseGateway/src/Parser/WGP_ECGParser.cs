@@ -382,11 +382,14 @@ namespace GARTEFEN.WildRose.Gateway.Parser
             {
                 Document = doc
             };
-            // The display settings from config override whatever speed and gains the design
-            // carries, for both image and PDF output.
+            // The display settings from config override whatever speed, gains and rhythm leads the
+            // design carries, for both image and PDF output.
             ds.DisplayInfo.Speed = cfgECG.Speed;
             ds.DisplayInfo.LimbGain = cfgECG.LimbGain;
             ds.DisplayInfo.ChestGain = cfgECG.ChestGain;
+            ds.DisplayInfo.RhythmCh1 = cfgECG.RhythmCh1;
+            ds.DisplayInfo.RhythmCh2 = cfgECG.RhythmCh2;
+            ds.DisplayInfo.RhythmCh3 = cfgECG.RhythmCh3;
 
             design.RefreshData(ds);
             return WC_Result.Ok();
