@@ -52,9 +52,9 @@ namespace GARTEFEN.WildRose.Gateway.UI.Config
 
         public void UI2Config()
         {
-            // The argument is what gets written when the box gives no selection, here GARTEFEN_12Ch,
+            // The argument is what gets written when the box gives no selection, here GARTEFEN_3Ch1Rh,
             // Speed25, Gain10, I, II and V1.
-            Config.ECGDesign = CboStock.GetSelectedData<EW_ECGDesign>(EW_ECGDesign.GARTEFEN_12Ch);
+            Config.ECGDesign = CboStock.GetSelectedData<EW_ECGDesign>(EW_ECGDesign.GARTEFEN_3Ch1Rh);
             // The custom path is stored whatever stock design is chosen.
             Config.CustomDesign = TxtCustom.Text;
             Config.Speed = CboSpeed.GetSelectedData<EW_ECGSpeed>(EW_ECGSpeed.Speed25);

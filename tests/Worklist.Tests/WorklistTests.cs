@@ -119,8 +119,9 @@ public class WorklistTests
 
         var pic = Find<PictureBox>(preview, "PicImage");
         Assert.Equal("1 / 2", Find<Label>(preview, "LbPos").Text);
-        // An A4 landscape page at 4 pixels per mm.
+        // An A4 landscape page at 4 pixels per mm, with its rhythm strip (150-200 mm) drawn.
         Assert.InRange(pic.Image.Width, 297 * 4 - 4, 297 * 4 + 4);
+        Assert.True(Env.Ink((Bitmap)pic.Image, 150 * 4, 200 * 4) > 100);
 
         Call(preview, "BtnNext_Click", preview, EventArgs.Empty);
         Assert.Equal("2 / 2", Find<Label>(preview, "LbPos").Text);
@@ -237,8 +238,13 @@ public class WorklistTests
 
         Assert.True(result.IsFailed);
         string backup = DM_Convension.GetDicomBackupFolder(GARTEFEN.WildRose.Windows.Utility.WIN_Folder.GetDefaultBackupFolder(false));
-        // The rendered ECG page fails first and the upload stops there.
-        Assert.NotEmpty(Directory.GetFiles(backup, "*.dcm"));
+        // The rendered ECG page fails first and the upload stops there; its rhythm strip (150-200
+        // mm at 6 pixels per mm) is drawn.
+        string dcm = Directory.GetFiles(backup, "*.dcm").OrderBy(File.GetLastWriteTime).Last();
+        string png = Path.Combine(Env.NewTempDir(), "page.png");
+        Dcmtk.Run("dcmj2pnm", $"+on \"{dcm}\" \"{png}\"");
+        using var page = new Bitmap(png);
+        Assert.True(Env.Ink(page, 150 * 6, 200 * 6) > 100);
     }
 
     [Fact]

@@ -163,7 +163,7 @@ namespace RENROTEC.Worklist.MainUC
             WDR_ECGDesign.CreateECGImage(
                 ecgDoc,
                 displayInfo,
-                EW_ECGDesign.GARTEFEN_12Ch,
+                EW_ECGDesign.GARTEFEN_3Ch1Rh,
                 null,
                 4,
                 out var image);

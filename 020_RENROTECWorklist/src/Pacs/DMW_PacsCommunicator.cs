@@ -299,7 +299,7 @@ namespace RENROTEC.Worklist.Pacs
             dataSource.DisplayInfo.Speed = EW_ECGSpeed.Speed50;
             dataSource.DisplayInfo.LimbGain = EW_ECGGain.Gain2d5;
             dataSource.DisplayInfo.ChestGain = EW_ECGGain.Gain5;
-            draw.SetECGDesign(EW_ECGDesign.GARTEFEN_6Ch);
+            draw.SetECGDesign(EW_ECGDesign.GARTEFEN_3Ch1Rh);
             draw.RefreshData(dataSource);
 
             var format = Config.Compression ? EW_ImageFormat.Jpg : EW_ImageFormat.Png;
