@@ -1,4 +1,5 @@
 using System.IO.Ports;
+using System.Reflection;
 using System.Xml;
 using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.Gateway.UI;
@@ -88,5 +89,21 @@ public class GatewayUITests
             ((IW_ConfigUI)ui).UI2Config();
         }
         Assert.Equal(115200, rs232.BaudRate);
+    }
+
+    [Fact]
+    public void SettingDialog_MenuScrollsToTheLastOfEightSections()
+    {
+        var container = new WGC_ConfigContainer();
+        var add = typeof(WGC_ConfigContainer).GetMethod("Add", BindingFlags.NonPublic | BindingFlags.Instance)!;
+        foreach (object[] config in Configs().Take(8)) add.Invoke(container, config);
+        using var dialog = new WGU_SettingDialog(container);
+        dialog.Show();
+
+        // Eight 65-px buttons overflow the 465-px menu; scrolled, the last one lies inside it.
+        var menu = Find<FlowLayoutPanel>(dialog, "PnMenu");
+        var last = menu.Controls[7];
+        menu.ScrollControlIntoView(last);
+        Assert.InRange(last.Bottom, 65, menu.Height);
     }
 }

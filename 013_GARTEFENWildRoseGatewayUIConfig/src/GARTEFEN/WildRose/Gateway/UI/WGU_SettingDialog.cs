@@ -267,6 +267,7 @@ namespace GARTEFEN.WildRose.Gateway.UI
             // 
             // PnMenu
             // 
+            PnMenu.AutoScroll = true;
             PnMenu.BackColor = Color.White;
             PnMenu.FlowDirection = FlowDirection.TopDown;
             PnMenu.Location = new Point(0, 55);
