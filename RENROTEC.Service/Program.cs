@@ -51,6 +51,11 @@ public sealed class ServiceGateway(string serviceName)
     private IWGR_Receiver? _Receiver;
     private DM_Cleaner? _Cleaner;
 
+    /// <summary>
+    /// False once the receiver has stopped, also when it stopped itself (folder missing, port in use).
+    /// </summary>
+    public bool IsRunning => (_Receiver as WGR_Receiver)?.IsRunning ?? false;
+
     public bool Start()
     {
         DM_Config conf = DM_Config.Load();

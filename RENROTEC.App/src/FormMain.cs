@@ -120,9 +120,9 @@ namespace RENROTEC.App
 
         private string GetState(string serviceName)
         {
-            if (_Running.ContainsKey(serviceName))
+            if (_Running.TryGetValue(serviceName, out ServiceGateway? gateway))
             {
-                return "Running";
+                return gateway.IsRunning ? "Running" : "Stopped";
             }
             return _Config.IsServiceMode ? WIN_Service.GetState(serviceName).ToString() : "Stopped";
         }

@@ -163,7 +163,7 @@ public sealed class AppTests : IDisposable
     }
 
     [Fact]
-    public void Start_OfABrokenConfig_FailsWithAMessage()
+    public void Start_OfABrokenConfig_FailsWithAMessage_OfAMissingFolder_IsNotRunning()
     {
         string service = DM_Convension.GetNewServiceName();
         File.WriteAllText(DM_Convension.GetServiceConfigFilePath(service), "<GARTEFENGatewayConfig><Gateway vendor=\"GE\" model=\"MAC9999\" type=\"Polling\" name=\"bad\"/></GARTEFENGatewayConfig>");
@@ -174,6 +174,16 @@ public sealed class AppTests : IDisposable
         WC_Result res = app.StartGateway(service, "bad");
         Assert.True(res.IsFailed);
         Assert.Contains("did not start", res.ErrorMessage);
+
+        // A polled folder that is missing: the gateway starts, its receiver stops itself at once.
+        app.ShowModal = PickGE;
+        app.ShowSetting = c => { Configure(c, "ECG room 7"); c.Get<WGC_FilePolling>()!.UNCPath = Path.Combine(_Root, "missing"); return true; };
+        Assert.True(app.NewGateway().IsSuccess);
+        string missing = Path.GetFileNameWithoutExtension(Configs().Except(_Before).Single(f => !f.Contains(service)));
+        Assert.True(app.StartGateway(missing, "ECG room 7").IsSuccess);
+        for (int i = 0; i < 50 && Rows(app)["ECG room 7"].State == "Running"; i++) { Thread.Sleep(100); app.RefreshList(); }
+        Assert.Equal("Stopped", Rows(app)["ECG room 7"].State);
+        Assert.True(app.StopGateway(missing).IsSuccess);
     }
 
     [Fact]
