@@ -15,6 +15,8 @@ namespace RENROTEC.App
 
         private void InitializeComponent()
         {
+            components = new System.ComponentModel.Container();
+            TmrState = new System.Windows.Forms.Timer(components);
             LstGateway = new ListView();
             ColName = new ColumnHeader();
             ColGateway = new ColumnHeader();
@@ -65,6 +67,12 @@ namespace RENROTEC.App
             InitButton(BtnSetting, "BtnSetting", "Settings", BtnSetting_Click);
             InitButton(BtnLicense, "BtnLicense", "License", BtnLicense_Click);
             // 
+            // TmrState
+            // 
+            TmrState.Enabled = true;
+            TmrState.Interval = 1000;
+            TmrState.Tick += TmrState_Tick;
+            // 
             // FormMain
             // 
             AutoScaleDimensions = new SizeF(96F, 96F);
@@ -101,5 +109,6 @@ namespace RENROTEC.App
         private Button BtnStop;
         private Button BtnSetting;
         private Button BtnLicense;
+        private System.Windows.Forms.Timer TmrState;
     }
 }

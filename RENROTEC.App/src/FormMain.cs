@@ -128,6 +128,21 @@ namespace RENROTEC.App
         }
 
         /// <summary>
+        /// A receiver may stop by itself (polled folder missing, port in use) after the list was
+        /// drawn: the rows of the gateways in this process follow their receivers.
+        /// </summary>
+        private void TmrState_Tick(object sender, EventArgs e)
+        {
+            foreach (ListViewItem item in LstGateway.Items)
+            {
+                if (_Running.ContainsKey((string)item.Tag))
+                {
+                    item.SubItems[3].Text = GetState((string)item.Tag);
+                }
+            }
+        }
+
+        /// <summary>
         /// Vendor, model and type → a new gateway with its defaults → its settings → saved under a
         /// new service name.
         /// </summary>

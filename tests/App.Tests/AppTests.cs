@@ -175,15 +175,17 @@ public sealed class AppTests : IDisposable
         Assert.True(res.IsFailed);
         Assert.Contains("did not start", res.ErrorMessage);
 
-        // A polled folder that is missing: the gateway starts, its receiver stops itself at once.
+        // A polled folder that is missing: the gateway starts, its receiver stops itself at once
+        // and the shown list follows it.
+        app.Show();
         app.ShowModal = PickGE;
         app.ShowSetting = c => { Configure(c, "ECG room 7"); c.Get<WGC_FilePolling>()!.UNCPath = Path.Combine(_Root, "missing"); return true; };
         Assert.True(app.NewGateway().IsSuccess);
         string missing = Path.GetFileNameWithoutExtension(Configs().Except(_Before).Single(f => !f.Contains(service)));
         Assert.True(app.StartGateway(missing, "ECG room 7").IsSuccess);
-        for (int i = 0; i < 50 && Rows(app)["ECG room 7"].State == "Running"; i++) { Thread.Sleep(100); app.RefreshList(); }
+        for (int i = 0; i < 50 && Rows(app)["ECG room 7"].State == "Running"; i++) { Thread.Sleep(100); Application.DoEvents(); }
         Assert.Equal("Stopped", Rows(app)["ECG room 7"].State);
-        Assert.True(app.StopGateway(missing).IsSuccess);
+        app.Close();
     }
 
     [Fact]
