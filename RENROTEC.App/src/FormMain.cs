@@ -125,11 +125,26 @@ namespace RENROTEC.App
 
         private string GetState(string serviceName)
         {
-            if (_Running.ContainsKey(serviceName))
+            if (_Running.TryGetValue(serviceName, out ServiceGateway? gateway))
             {
-                return "Running";
+                return gateway.IsRunning ? "Running" : "Stopped";
             }
             return IsServiceMode ? WIN_Service.GetState(serviceName).ToString() : "Stopped";
+        }
+
+        /// <summary>
+        /// A receiver may stop by itself (polled folder missing, port in use) after the list was
+        /// drawn: the rows of the gateways in this process follow their receivers.
+        /// </summary>
+        private void TmrState_Tick(object sender, EventArgs e)
+        {
+            foreach (ListViewItem item in LstGateway.Items)
+            {
+                if (_Running.ContainsKey((string)item.Tag))
+                {
+                    item.SubItems[3].Text = GetState((string)item.Tag);
+                }
+            }
         }
 
         /// <summary>
