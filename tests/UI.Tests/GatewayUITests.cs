@@ -1,7 +1,7 @@
 using System.IO.Ports;
-using System.Reflection;
 using System.Xml;
 using GARTEFEN.WildRose.Gateway.Config;
+using GARTEFEN.WildRose.Gateway.Modality;
 using GARTEFEN.WildRose.Gateway.UI;
 using GARTEFEN.WildRose.WEnum;
 using GARTEFEN.WildRose.WInterface;
@@ -87,10 +87,11 @@ public class GatewayUITests
     [Fact]
     public void SettingDialog_MenuScrollsToTheLastOfEightSections()
     {
-        var container = new WGC_ConfigContainer();
-        var add = typeof(WGC_ConfigContainer).GetMethod("Add", BindingFlags.NonPublic | BindingFlags.Instance)!;
-        foreach (object[] config in Configs().Take(8)) add.Invoke(container, config);
-        using var dialog = new WGU_SettingDialog(container);
+        // A Philips TCP gateway has eight sections.
+        GARTEFEN.WildRose.Gateway.PT001.PT001.RegisterAll();
+        Assert.True(WGM_ModalityFactory.CreateGateway(EW_Vendor.Philips, "TC70", EW_ReceiverType.TCPServer, new Microsoft.Extensions.Logging.LoggerFactory(), out var receiver).IsSuccess);
+        Assert.Equal(8, receiver!.ConfigContainer.Count);
+        using var dialog = new WGU_SettingDialog(receiver.ConfigContainer);
         dialog.Show();
 
         // Eight 65-px buttons overflow the 465-px menu; scrolled, the last one lies inside it.
