@@ -38,16 +38,11 @@ public class ECGTests
     static (int width, int height) WaveExtent(Bitmap bmp, float topMM, float bottomMM)
     {
         int minX = int.MaxValue, maxX = -1, minY = int.MaxValue, maxY = -1;
-        for (int y = (int)(topMM * 4); y < (int)(bottomMM * 4); y++)
-            for (int x = 0; x < bmp.Width; x++)
-            {
-                var c = bmp.GetPixel(x, y);
-                if (c.R < 80 && c.G < 80 && c.B < 80)
-                {
-                    minX = Math.Min(minX, x); maxX = Math.Max(maxX, x);
-                    minY = Math.Min(minY, y); maxY = Math.Max(maxY, y);
-                }
-            }
+        foreach (Point p in Ink.In(bmp, (int)(topMM * 4), (int)(bottomMM * 4)))
+        {
+            minX = Math.Min(minX, p.X); maxX = Math.Max(maxX, p.X);
+            minY = Math.Min(minY, p.Y); maxY = Math.Max(maxY, p.Y);
+        }
         return maxX < 0 ? (0, 0) : (maxX - minX + 1, maxY - minY + 1);
     }
 

@@ -79,19 +79,6 @@ internal static class Env
         return doc;
     }
 
-    /// <summary>Dark (wave) pixels in the rows from top to bottom.</summary>
-    public static int Ink(Bitmap bmp, int top, int bottom)
-    {
-        int ink = 0;
-        for (int y = top; y < bottom; y++)
-            for (int x = 0; x < bmp.Width; x++)
-            {
-                Color c = bmp.GetPixel(x, y);
-                if (c.R < 80 && c.G < 80 && c.B < 80) ink++;
-            }
-        return ink;
-    }
-
     public static string WriteImage(string folder)
     {
         var path = Path.Combine(folder, "img_" + Guid.NewGuid().ToString("N") + ".png");

@@ -121,7 +121,7 @@ public class WorklistTests
         Assert.Equal("1 / 2", Find<Label>(preview, "LbPos").Text);
         // An A4 landscape page at 4 pixels per mm, with its rhythm strip (150-200 mm) drawn.
         Assert.InRange(pic.Image.Width, 297 * 4 - 4, 297 * 4 + 4);
-        Assert.True(Env.Ink((Bitmap)pic.Image, 150 * 4, 200 * 4) > 100);
+        Assert.True(Ink.In((Bitmap)pic.Image, 150 * 4, 200 * 4).Count() > 100);
 
         Call(preview, "BtnNext_Click", preview, EventArgs.Empty);
         Assert.Equal("2 / 2", Find<Label>(preview, "LbPos").Text);
@@ -247,7 +247,7 @@ public class WorklistTests
         string png = Path.Combine(Env.NewTempDir(), "page.png");
         Dcmtk.Run("dcmj2pnm", $"+on \"{dcm}\" \"{png}\"");
         using var page = new Bitmap(png);
-        Assert.True(Env.Ink(page, 150 * 6, 200 * 6) > 100);
+        Assert.True(Ink.In(page, 150 * 6, 200 * 6).Count() > 100);
     }
 
     [Fact]
