@@ -102,6 +102,7 @@ namespace RENROTEC.App
         /// </summary>
         public void RefreshList()
         {
+            string? selected = SelectedItem?.Tag as string;
             LstGateway.Items.Clear();
             foreach (string file in WC_Func.GetDirFiles(DM_Convension.GetGatewayFolder(false), DM_Convension.GetConfigFilePattern(), false))
             {
@@ -120,6 +121,7 @@ namespace RENROTEC.App
                 item.SubItems.Add(serviceName);
                 item.SubItems.Add(GetState(serviceName));
                 LstGateway.Items.Add(item);
+                item.Selected = serviceName == selected;
             }
         }
 
@@ -192,8 +194,11 @@ namespace RENROTEC.App
             {
                 res = StartService(serviceName, gatewayName);
             }
-            else if (!_Running.ContainsKey(serviceName))
+            else if (!_Running.TryGetValue(serviceName, out ServiceGateway? old) || !old.IsRunning)
             {
+                // A gateway that stopped itself (e.g. its polled folder was missing) starts afresh.
+                old?.Stop();
+                _Running.Remove(serviceName);
                 ServiceGateway gateway = new(serviceName);
                 if (gateway.Start())
                 {

@@ -185,6 +185,10 @@ public sealed class AppTests : IDisposable
         Assert.True(app.StartGateway(missing, "ECG room 7").IsSuccess);
         for (int i = 0; i < 50 && Rows(app)["ECG room 7"].State == "Running"; i++) { Thread.Sleep(100); Application.DoEvents(); }
         Assert.Equal("Stopped", Rows(app)["ECG room 7"].State);
+        // Once the folder is there, Start runs it afresh.
+        Directory.CreateDirectory(Path.Combine(_Root, "missing"));
+        Assert.True(app.StartGateway(missing, "ECG room 7").IsSuccess);
+        Assert.Equal("Running", Rows(app)["ECG room 7"].State);
         app.Close();
     }
 
