@@ -60,7 +60,7 @@ namespace GARTEFEN.WildRose.WExtension
 		/// <summary>
 		/// 호스트명/IP 유효성을 검사.
 		/// - 비어 있으면 빈 문자열 반환
-		/// - 호스트명 패턴과 일치하면 그대로 반환
+		/// - 호스트명 패턴과 일치하면 그대로 반환 (숫자와 '.'만으로 된 값은 제외)
 		/// - 그 외에는 IPv4로 검사
 		/// </summary>
 		public static string EnsureHostName(this string input)
@@ -71,7 +71,7 @@ namespace GARTEFEN.WildRose.WExtension
 				return string.Empty;
 
 			// 호스트명 우선(도메인 문자 포함되면 여기로)
-			if (_HostnameRegex.IsMatch(input))
+			if (_HostnameRegex.IsMatch(input) && !input.All(c => char.IsDigit(c) || c == '.'))
 				return input;
 
 			// IPv4 시도
