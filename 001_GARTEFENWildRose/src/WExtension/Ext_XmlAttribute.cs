@@ -35,13 +35,17 @@ namespace GARTEFEN.WildRose.WExtension
 
 			attribute.Value = value;
 
-			// Each call with elementName appends a new child element. Repeated saves therefore
-			// create duplicates, and reads find only the first one.
+			// A call with elementName reuses the first child element of that name, and appends a
+			// new one only when none exists.
 			if (elementName != null)
 			{
-				var element = doc.CreateElement(elementName);
+				var element = node[elementName];
+				if (element == null)
+				{
+					element = doc.CreateElement(elementName);
+					node.AppendChild(element);
+				}
 				element.Attributes?.Append(attribute);
-				node.AppendChild(element);
 			}
 			else node.Attributes?.Append(attribute);
 		}
