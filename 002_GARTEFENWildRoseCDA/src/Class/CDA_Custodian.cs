@@ -39,7 +39,7 @@ namespace GARTEFEN.WildRose.CDA.Class
         {
             // The getter parses TypeCode on every read. The setter overwrites the string, so the
             // two never disagree.
-            get => CDAUtil_Enum.TryParseXmlEnumEx<CDA_ParticipationType>(TypeCode, CDA_ParticipationType.DataEntryPerson);
+            get => CDAUtil_Enum.TryParseXmlEnumEx<CDA_ParticipationType>(TypeCode, CDA_ParticipationType.Custodian);
             set => TypeCode = CDAUtil_Enum.ToXmlEnum(value);
         }
         // 1. Assemble a list of RealmCodes
