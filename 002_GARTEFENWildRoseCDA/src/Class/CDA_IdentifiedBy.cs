@@ -17,10 +17,10 @@ namespace GARTEFEN.WildRose.CDA.Class
             SdtcAlternateIdentification = alternateIdentification;
         }
         /// <summary>
-        /// Written as a child element in the v3 namespace, not as an attribute. It is empty until
+        /// Written as an attribute, not as a child element. It is empty until
         /// set.
         /// </summary>
-        [XmlElement("typeCode", Namespace = "urn:hl7-org:v3")]
+        [XmlAttribute("typeCode")]
         public string TypeCode { get; set; }
 
         [XmlIgnore]
