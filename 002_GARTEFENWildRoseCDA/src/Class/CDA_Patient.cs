@@ -79,20 +79,22 @@ public class CDA_Patient : CDA_Base
     /// デシードインディケータ - 被験者の死亡に関する信頼できる情報がある場合
     /// NullFlavor属性は除外
     /// </summary>
+    // Not "deceasedInd": XmlSerializer cannot map that sdtc name to this CDA_BL and to
+    // CDA_SubjectPerson's text value at once.
     [XmlElement("sdtcDeceasedInd", Namespace = "urn:hl7-org:sdtc")]
     public CDA_BL? SdtcDeceasedInd { get; set; }
 
     /// <summary>
     /// デシードタイム - 死亡の時間／日付。精度が不確かの場合は、受信者は利用可能な最低限の許容範囲を仮定する
     /// </summary>
-    [XmlElement("sdtcDeceasedTime", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("deceasedTime", Namespace = "urn:hl7-org:sdtc")]
     public CDA_TS? SdtcDeceasedTime { get; set; }
 
     /// <summary>
     /// マルチプルバースインディケータ - この数がMultipleBirthOrderNumber属性の増加と一致する場合、複数の期間が示される
     /// NullFlavor属性は除外
     /// </summary>
-    [XmlElement("sdtcMultipleBirthInd", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("multipleBirthInd", Namespace = "urn:hl7-org:sdtc")]
     public CDA_BL? SdtcMultipleBirthInd { get; set; }
 
     /// <summary>
@@ -100,7 +102,7 @@ public class CDA_Patient : CDA_Base
     /// 1は最初の期間を表す
     /// NullFlavor属性は除外
     /// </summary>
-    [XmlElement("sdtcMultipleBirthOrderNumber", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("multipleBirthOrderNumber", Namespace = "urn:hl7-org:sdtc")]
     public CDA_INT_POS? SdtcMultipleBirthOrderNumber { get; set; }
 
     /// <summary>
@@ -126,7 +128,7 @@ public class CDA_Patient : CDA_Base
     /// <summary>
     /// レース（デ・ファクト標準）
     /// </summary>
-    [XmlElement("sdtcRaceCode", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("raceCode", Namespace = "urn:hl7-org:sdtc")]
     public List<CDA_CE>? SdtcRaceCode { get; set; }
 
     /// <summary>
@@ -139,7 +141,7 @@ public class CDA_Patient : CDA_Base
     /// <summary>
     /// エスニックグループ（デ・ファクト標準）
     /// </summary>
-    [XmlElement("sdtcEthnicGroupCode", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("ethnicGroupCode", Namespace = "urn:hl7-org:sdtc")]
     public List<CDA_CE>? SdtcEthnicGroupCode { get; set; }
 
     /// <summary>
