@@ -80,8 +80,8 @@ public class CDA_PatientRole : CDA_Base
         // A null or empty id leaves the list empty, so no id element is written.
         if (!string.IsNullOrEmpty(id))
         {
-            // Root comes from the patient OID part, the same as CDA_Patient.SetId.
-            var cdaId = new CDA_II(CDAUtil_OID.GenerateRoot(CDA_OIDPart.OID_Patient), id);
+            // When no root is given, it comes from the patient OID part, the same as CDA_Patient.SetId.
+            var cdaId = new CDA_II(string.IsNullOrEmpty(root) ? CDAUtil_OID.GenerateRoot(CDA_OIDPart.OID_Patient) : root, id);
             Id.Add(cdaId);
         }
     }
