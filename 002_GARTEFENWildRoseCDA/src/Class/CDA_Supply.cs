@@ -23,7 +23,7 @@ namespace GARTEFEN.WildRose.CDA.Class
         /// Fixed value: "EVN" (event)
         /// </summary>
         [XmlAttribute("moodCode")]
-        public string MoodCode { get; set; } = string.Empty;
+        public string MoodCode { get; set; } = "EVN";
 
         /// <summary>
         /// Supply has no typed enum views; ClassCode and MoodCode are read and written only as raw
