@@ -70,7 +70,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
         /// <summary>
         /// Default data is stored as a binary but for large strings or lists it is more efficient to set them as a character string.
         /// Setting one will automatically clear the other.
-        /// If the string is able to be converted to binary it will be stored as binary, otherwise it will be stored as a string.
+        /// If Representation is "B64" and the string is able to be converted to binary it will be stored as binary, otherwise it will be stored as a string.
         /// value is stored as a string unless the object is of a specialisation that has a strongly typed value such as ST, ENXP, etc.
         /// The integrity may need to be regenerated if previously set.
         /// </summary>
@@ -95,11 +95,16 @@ namespace GARTEFEN.WildRose.CDA.DataType
                     _dataBase64Binary = null;
                     return;
                 }
+                // Text not marked as base64 is kept exactly as written.
+                if (Representation != "B64")
+                {
+                    _dataString = value;
+                    _dataBase64Binary = null;
+                    return;
+                }
                 try
                 {
-                    // Any text that decodes as base64 is kept as bytes, even ordinary words.
-                    // "Test" becomes 3 bytes and DataString reads null, and any spaces or line
-                    // breaks inside it are dropped when it is re-encoded.
+                    // Text marked as base64 that decodes is kept as bytes.
                     var valueAsBinary = Convert.FromBase64String(value);
                     _dataBase64Binary = valueAsBinary;
                     _dataString = null;
