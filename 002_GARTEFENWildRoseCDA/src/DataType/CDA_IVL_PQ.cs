@@ -1,6 +1,7 @@
 using GARTEFEN.WildRose.CDA.Utility;
 using GARTEFEN.WildRose.CDA.ValueSet;
 
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -28,7 +29,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 			{
 				if (ValueDecimal is null)
 					return null;
-				return ValueDecimal.Value.ToString();
+				return ValueDecimal.Value.ToString(CultureInfo.InvariantCulture);
 			}
 			set
 			{
@@ -40,7 +41,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 					return;
 				}
 				// Unparseable text such as "abc" also clears the number instead of throwing.
-				if (double.TryParse(value, out var valued))
+				if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var valued))
 				{
 					ValueDecimal = valued;
 					return;
