@@ -1,6 +1,7 @@
 using GARTEFEN.WildRose.CDA.Utility;
 using GARTEFEN.WildRose.CDA.ValueSet;
 
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -27,7 +28,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 			{
 				if (ValueDecimal is null)
 					return null;
-				return ValueDecimal.Value.ToString();
+				return ValueDecimal.Value.ToString(CultureInfo.InvariantCulture);
 			}
 			set
 			{
@@ -39,7 +40,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 				}
 
 				// Text that does not parse as a double also leaves the amount unset.
-				if (double.TryParse(value, out var valued))
+				if (double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var valued))
 				{
 					ValueDecimal = valued;
 					return;
