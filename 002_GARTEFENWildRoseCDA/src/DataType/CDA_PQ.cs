@@ -1,6 +1,7 @@
 using GARTEFEN.WildRose.CDA.Utility;
 using GARTEFEN.WildRose.CDA.ValueSet;
 
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -27,7 +28,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 			{
 				if (ValueDecimal is null)
 					return null;
-				return ValueDecimal.Value.ToString();
+				return ValueDecimal.Value.ToString(CultureInfo.InvariantCulture);
 			}
 			set
 			{
@@ -38,7 +39,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 					return;
 				}
 				// Unparseable text such as "n/a" also clears the number instead of throwing.
-				if (double.TryParse(value, out var valued))
+				if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var valued))
 				{
 					ValueDecimal = valued;
 					return;
