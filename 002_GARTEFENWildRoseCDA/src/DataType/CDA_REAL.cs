@@ -1,5 +1,6 @@
 using GARTEFEN.WildRose.CDA.Utility;
 
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -31,7 +32,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 			{
 				if (ValueDecimal is null)
 					return null;
-				return ValueDecimal.Value.ToString();
+				return ValueDecimal.Value.ToString(CultureInfo.InvariantCulture);
 			}
 			set
 			{
@@ -44,7 +45,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 
 				// Unparseable text also clears the number, so bad input is dropped on the next
 				// write.
-				if (double.TryParse(value, out var valued))
+				if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var valued))
 				{
 					ValueDecimal = valued;
 					return;
