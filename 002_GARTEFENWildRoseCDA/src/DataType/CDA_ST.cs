@@ -46,9 +46,9 @@ namespace GARTEFEN.WildRose.CDA.DataType
 		public string Language { get; set; }
 
 		/// <summary>
-		/// Attribute <xref href="xmlText"/>
+		/// Element text content
 		/// </summary>
-		[XmlAttribute("xmlText")]
+		[XmlText]
 		public string XmlText { get; set; }
 	}
 }
