@@ -97,7 +97,7 @@ namespace GARTEFEN.WildRose.CDA.Utility
                 // Time Zone
                 if(withUtc) 
                 {
-                    TimeSpan offset = TimeZoneInfo.Local.GetUtcOffset(date.Value);
+                    TimeSpan offset = (date.Value.Kind == DateTimeKind.Utc) ? TimeSpan.Zero : TimeZoneInfo.Local.GetUtcOffset(date.Value);
                     var symbol = (offset.TotalMinutes >= 0) ? "+" : "-";
                     var absHours = Math.Abs(offset.Hours);
                     var absMinutes = Math.Abs(offset.Minutes);
