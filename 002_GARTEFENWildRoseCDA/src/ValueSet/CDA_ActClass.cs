@@ -221,7 +221,7 @@ public enum CDA_ActClass
     /// view all of them to understand the semantics of any one of them then there is a strong
     /// reason to group them as a panel.
     /// </summary>
-    [XmlEnum("BATTERY")] ObservationBattery,
+    [XmlIgnore, XmlEnum("BATTERY")] ObservationBattery,
     /// <summary>
     /// ObservationPanel
     /// An observation that represents a set of directly related observations. For example,
