@@ -74,14 +74,18 @@ namespace GARTEFEN.WildRose.Culture.Name
         }
         /// <summary>
         /// The first translator whose IsLikely succeeds wins, in dictionary enumeration order;
-        /// since "default" accepts anything English or Korean accepts, which one is picked depends
-        /// on that order.
+        /// the catch-all default translator is skipped there, since it accepts anything English or
+        /// Korean accepts, and is only used as the fallback.
         /// </summary>
         public static IDWC_NameTranslator GetByFullName(string fullName)
         {
             IDWC_NameTranslator? found = null;
             foreach (var trans in Translates.Values)
             {
+                if (trans is DWC_NT_Default)
+                {
+                    continue;
+                }
                 if (trans.IsLikely(fullName))
                 {
                     found = trans;
