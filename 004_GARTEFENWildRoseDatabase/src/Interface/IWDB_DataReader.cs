@@ -1,3 +1,4 @@
+using System;
 using GARTEFEN.WildRose.Database.Module;
 
 namespace GARTEFEN.WildRose.Database.Interface
@@ -5,7 +6,7 @@ namespace GARTEFEN.WildRose.Database.Interface
     /// <summary>
     /// Results are wrapped in WDB_Value so callers convert through its rules.
     /// </summary>
-    public interface IWDB_DataReader
+    public interface IWDB_DataReader : IDisposable
     {
         int GetFieldCount();
 
