@@ -128,9 +128,12 @@ namespace GARTEFEN.WildRose.Database.MSSql
                 // filled only after execution.
                 var parameter = _Command!.CreateParameter();
                 parameter.ParameterName = name;
-                // Size is not set, so variable-length output types such as strings may need a size
-                // to be read back in full.
+                // String output types get the maximum size so they can be read back in full.
                 parameter.DbType = type;
+                if (type == DbType.String || type == DbType.AnsiString)
+                {
+                    parameter.Size = -1;
+                }
                 parameter.Direction = ParameterDirection.Output;
 
                 _Command.Parameters.Add(parameter);
