@@ -195,6 +195,10 @@ public class DicomDataset : IEnumerable<DicomItem>
     public T GetSingleValueOrDefault<T>(DicomTag tag, T defaultValue)
         => TryGetSingleValue<T>(tag, out var value) ? value : defaultValue;
 
+    /// <summary>The value at index; defaultValue when the tag is absent, has fewer values or is not convertible.</summary>
+    public T GetValueOrDefault<T>(DicomTag tag, int index, T defaultValue)
+        => TryGetValues<T>(tag, out var values) && index < values.Length ? values[index] : defaultValue;
+
     public IEnumerator<DicomItem> GetEnumerator() => _Items.Values.GetEnumerator();
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 }

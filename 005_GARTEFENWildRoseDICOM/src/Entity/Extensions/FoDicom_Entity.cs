@@ -34,7 +34,7 @@ namespace GARTEFEN.WildRose.DICOM.Entity.Extensions
             }
 
             // Only the first value of the tag is read and passed to ParseDicomString.
-            var valueStr = ds.GetSingleValue<string>(e.Tag);
+            var valueStr = ds.GetValueOrDefault<string>(e.Tag, 0, string.Empty);
             e.Value ??= new T();
             e.Value.ParseDicomString(valueStr);
         }
