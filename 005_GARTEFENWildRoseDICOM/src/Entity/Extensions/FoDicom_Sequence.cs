@@ -46,7 +46,7 @@ public static class FoDicom_Sequence
                     {
                         // Only the first value of the element is read. An element that cannot be
                         // read gives an empty string.
-                        var elementValue = item.GetSingleValueOrDefault(el.Tag, string.Empty);
+                        var elementValue = item.GetValueOrDefault(el.Tag, 0, string.Empty);
                         wd_Element.SetValue(elementValue);
 
                         wdItem.Entities.Add(wd_Element);
