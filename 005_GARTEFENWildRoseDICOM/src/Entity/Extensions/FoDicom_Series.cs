@@ -24,7 +24,7 @@ public static class FoDicom_Series
         s.Modality.SetValue(GetOrEmpty(ds, DicomTag.Modality));
         s.PerformingPhysicianName.SetValue(GetOrEmpty(ds, DicomTag.PerformingPhysicianName));
         s.ProtocolName.SetValue(GetOrEmpty(ds, DicomTag.ProtocolName));
-        s.RequestedProcedureDescription.SetValue(GetOrEmpty(ds, DicomTag.ProtocolName));
+        s.RequestedProcedureDescription.SetValue(GetOrEmpty(ds, DicomTag.RequestedProcedureDescription));
         // The sequence is replaced by a new tree. When the tag is absent, it becomes an empty
         // WDT_SQ.
         s.RequestedProcedureCodeSequence.Value = ds.ReadSequence(DicomTag.RequestedProcedureCodeSequence);
