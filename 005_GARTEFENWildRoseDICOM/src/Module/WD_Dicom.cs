@@ -273,10 +273,10 @@ public class WD_Dicom
         }
 
         _DataSet.AddOrUpdate(DicomTag.SamplesPerPixel, (ushort)info.SamplesPerPixel);
-        _DataSet.AddOrUpdate(DicomTag.BitsAllocated,   (ushort)info.BitsPerSample);
+        _DataSet.AddOrUpdate(DicomTag.BitsAllocated,   (ushort)(info.BitsPerSample > 8 ? 16 : 8));
         _DataSet.AddOrUpdate(DicomTag.BitsStored,      (ushort)info.BitsPerSample);
         // HighBit is one less than the bit count. For example, 8 bits gives 7 and 12 bits gives
-        // 11, with BitsStored equal to BitsAllocated.
+        // 11, with BitsAllocated rounded up to 8 or 16.
         _DataSet.AddOrUpdate(DicomTag.HighBit,         (ushort)(info.BitsPerSample - 1));
         _DataSet.AddOrUpdate(DicomTag.PixelRepresentation, (ushort)0); // 0: unsigned
     }
