@@ -16,6 +16,7 @@ public sealed class DicomUID
 
     public static readonly DicomUID SecondaryCaptureImageStorage = new("1.2.840.10008.5.1.4.1.1.7", "Secondary Capture Image Storage");
     public static readonly DicomUID TwelveLeadECGWaveformStorage = new("1.2.840.10008.5.1.4.1.1.9.1.1", "12-lead ECG Waveform Storage");
+    public static readonly DicomUID ModalityWorklistInformationModelFind = new("1.2.840.10008.5.1.4.31", "Modality Worklist Information Model - FIND");
 }
 
 public sealed class DicomTransferSyntax

@@ -150,7 +150,8 @@ namespace FellowOakDicom.Network
         public delegate void ResponseDelegate(DicomCFindRequest request, DicomCFindResponse response);
         public ResponseDelegate? OnResponseReceived { get; set; }
 
-        public DicomCFindRequest(DicomQueryRetrieveLevel level, DicomPriority priority = DicomPriority.Medium)
+        /// <summary>Only the modality worklist model is run (findscu -W), whatever SOP class is given.</summary>
+        public DicomCFindRequest(DicomUID affectedSopClassUid, DicomQueryRetrieveLevel level, DicomPriority priority = DicomPriority.Medium)
             : base(DicomCommandField.CFindRequest) { }
 
         /// <summary>Runs a worklist query (findscu -W); findscu writes each matching dataset to rsp0001.dcm, rsp0002.dcm, ...</summary>

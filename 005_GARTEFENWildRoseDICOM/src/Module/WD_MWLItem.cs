@@ -59,6 +59,7 @@ namespace GARTEFEN.WildRose.DICOM.Module
         {
             // Worklist queries use no query/retrieve level.
             var request = new DicomCFindRequest(
+                DicomUID.ModalityWorklistInformationModelFind,
                 DicomQueryRetrieveLevel.NotApplicable,
                 DicomPriority.Medium
             );
