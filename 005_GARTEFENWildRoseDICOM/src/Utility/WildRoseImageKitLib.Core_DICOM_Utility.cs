@@ -104,13 +104,32 @@ namespace GARTEFEN.WildRose.DICOM.Utility
             // style leaves UID empty.
             UID = Style switch
             {
-                EWD_UIDStyle.Datetime => $"{RootUID}.{DateTime.UtcNow:yyyyMMddHHmmssfff}",
+                EWD_UIDStyle.Datetime => $"{RootUID}.{NextTimestamp()}",
                 EWD_UIDStyle.Random => $"{RootUID}.{Random.Shared.Next(1000, 9999)}",
                 EWD_UIDStyle.DatetimeAndRandom => $"{RootUID}.{DateTime.UtcNow:yyyyMMddHHmmssfff}.{Random.Shared.Next(1000, 9999)}",
                 _ => string.Empty
             };
 
             return UID;
+        }
+
+        private static readonly object _TimeLock = new();
+
+        private static DateTime _LastTime = DateTime.MinValue;
+
+        private static string NextTimestamp()
+        {
+            lock (_TimeLock)
+            {
+                var now = DateTime.UtcNow;
+                now = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMillisecond, DateTimeKind.Utc);
+                if (now <= _LastTime)
+                {
+                    now = _LastTime.AddMilliseconds(1);
+                }
+                _LastTime = now;
+                return now.ToString("yyyyMMddHHmmssfff");
+            }
         }
 
         /// <summary>
