@@ -189,7 +189,7 @@ public class WDR_Design : IW_XmlReadWrite, IW_FileOpenSave
     }
 
     /// <summary>
-    /// Pages are laid out one after another, each shifted by the previous page's converted height
+    /// Pages are laid out one after another, each shifted by the previous page's height
     /// (or width when not vertical), so pages of mixed size do not overlap.
     /// </summary>
     public void DrawAll(Graphics g, float zoom, float ppmm, PointF? offset = null, bool vertical = true)
@@ -207,11 +207,11 @@ public class WDR_Design : IW_XmlReadWrite, IW_FileOpenSave
 
             if (vertical)
             {
-                y += p.Size.Height.ConvertUnitZoom(p.Unit, g, zoom, ppmm);
+                y += p.Size.Height;
             }
             else
             {
-                x += p.Size.Width.ConvertUnitZoom(p.Unit, g, zoom, ppmm);
+                x += p.Size.Width;
             }
 
             pos = new PointF(x, y);
