@@ -429,7 +429,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
                 }
 
                 // The rhythm strip shifts right by the gain mark width, unlike lead rows.
-                cx = x + GainBar.Offset;
+                cx = x + GainBar.Offset * m2ppmm;
                 // Fourth row baseline.
                 cy = y + 3 * rows;
                 GainBar.DrawLeft(g, cx, cy, m2ppmm, DisplayInfo, ppmm);
