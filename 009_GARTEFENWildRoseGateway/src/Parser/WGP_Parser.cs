@@ -202,8 +202,8 @@ public abstract class WGP_Parser<TSource> : WC_ParameterizedThread<WGC_ConfigCon
     /// <returns>Thread exit code.</returns>
     protected override int DoWork(WGC_ConfigContainer configs)
     {
-        // Any exception from parsing or output ends the thread with -99 instead of escaping it, so
-        // one failing source stops the queue until the next AddSource restarts the thread.
+        // An exception from parsing or output of one source is logged and the loop moves on to the
+        // next source. Any other exception ends the thread with -99 instead of escaping it.
         try
         {
             var waited = 0;
@@ -224,7 +224,14 @@ public abstract class WGP_Parser<TSource> : WC_ParameterizedThread<WGC_ConfigCon
                     continue;
                 }
 
-                ProcessSource(source, configs);
+                try
+                {
+                    ProcessSource(source, configs);
+                }
+                catch (Exception ex)
+                {
+                    Logger?.LogError(ex, "Failed to process source: {error}", ex.Message);
+                }
                 YieldProcess();
             }
 
