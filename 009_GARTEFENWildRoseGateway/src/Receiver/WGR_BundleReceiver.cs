@@ -65,6 +65,14 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
             WGC_BundlePolling? bundlePolling = configs.Get<WGC_BundlePolling>(Logger);
             if (bundlePolling == null) return false;
 
+            // 공유 폴더는 자격 증명이 필요할 수 있으므로 먼저 연결
+            WC_Result connect = WIN_NetDrive.Connect(bundlePolling.UNCPath, bundlePolling.UserID, bundlePolling.Password);
+            if (connect.IsFailed)
+            {
+                Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}",
+                    bundlePolling.UNCPath, connect.ErrorMessage);
+            }
+
             if (!Directory.Exists(bundlePolling.UNCPath))
             {
                 Logger?.LogError("UNCPath does not exist: {UNCPath}", bundlePolling.UNCPath);
