@@ -49,6 +49,7 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
         }
         public WC_Result SaveAsFile(string saveFilePath, bool deleteOnFailure = true)
         {
+            bool saveStarted = false;
             try
             {
                 if (!WC_Func.EnsureFilePath(saveFilePath))
@@ -66,13 +67,14 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                 // 현재 인스턴스가 가진 설정들을 루트에 기록
                 this.WriteToXml(doc, root);
 
+                saveStarted = true;
                 doc.Save(saveFilePath);
                 return WC_Result.Ok();
             }
             catch (Exception ex)
             {
                 /// 필요시 파일 삭제
-                if (deleteOnFailure && File.Exists(saveFilePath))
+                if (deleteOnFailure && saveStarted && File.Exists(saveFilePath))
                 {
                     File.Delete(saveFilePath);
                 }
