@@ -299,7 +299,7 @@ public class GE_ECGParser : WGP_ECGParser {
          }
 
          /* Convert SPACE to Bytes */
-         short[] bytes = rawWave.WaveData.Split(' ')
+         short[] bytes = rawWave.WaveData.Split(' ', StringSplitOptions.RemoveEmptyEntries)
             .Select(x => short.Parse(x))
             .ToArray();
 
