@@ -49,7 +49,7 @@ namespace GARTEFEN.WildRose.PDF.Object
                 }
 
                 // Horizontal
-                x = page.X - grid.SubRuler.Left; yFrom = page.Y; double xTo = page.Right - grid.SubRuler.Right;
+                x = page.X - grid.SubRuler.Left; yFrom = page.Y; double xTo = page.Right + grid.SubRuler.Right;
                 idx = 0;
                 while (yFrom < page.Bottom)
                 {
@@ -75,7 +75,7 @@ namespace GARTEFEN.WildRose.PDF.Object
                     x += step5;
                 }
 
-                x = page.X - grid.MainRuler.Left; yFrom = page.Y; double xTo = page.Right - grid.MainRuler.Right;
+                x = page.X - grid.MainRuler.Left; yFrom = page.Y; double xTo = page.Right + grid.MainRuler.Right;
                 while (yFrom < page.Bottom)
                 {
                     g.DrawLine(penMajor, x, yFrom, xTo, yFrom);
