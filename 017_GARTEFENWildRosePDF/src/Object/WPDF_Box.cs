@@ -32,7 +32,7 @@ namespace GARTEFEN.WildRose.PDF.Object
             if (box.Pen.Color.A > 0)
             {
                 var pColor = Utility.WPDF_Helper.ToColor(box.Pen.Color);
-                // The pen width is taken as pixels, so a 2 px pen gives a 0.6 pt line whatever the
+                // The pen width is taken as pixels, so a 2 px pen gives a 1.5 pt line whatever the
                 // box unit.
                 var pWidth = Utility.WPDF_Helper.ToPoint(box.Pen.Width, GraphicsUnit.Pixel);
                 var xPen = new XPen(pColor, pWidth);

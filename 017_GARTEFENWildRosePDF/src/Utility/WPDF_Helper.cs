@@ -30,8 +30,8 @@ namespace GARTEFEN.WildRose.PDF.Utility
                 // 1 point = 1 point (GDI+/PDF native unit)
                 GraphicsUnit.Point => value,
 
-                // 1 pixel is scaled to 0.3 points
-                GraphicsUnit.Pixel => value * 0.3f,
+                // 1 pixel = 0.75 points at 96 DPI (72 / 96)
+                GraphicsUnit.Pixel => value * 0.75f,
 
                 // Fallback: assume already in points.
                 _ => value,
