@@ -35,6 +35,7 @@ namespace RENROTEC.Forms
             // Picking the same vendor again keeps the model and type lists as they are.
             if (Vendor == vendor) return;
             Vendor = vendor;
+            Model = string.Empty;
 
             // Types depend on the model, so both lower lists reset when the vendor changes.
             LbxType.Items.Clear();
