@@ -15,6 +15,9 @@ namespace RENROTEC.Worklist.Controls
         private DMW_OrderColumnInfo
             _Config = new();
 
+        private bool
+            _ConfigLoaded = false;
+
         public DMW_OrderItem?
             SelectedOrderItem => SelectedItems.Count == 0 ? null : 
                                  SelectedItems[0].Tag as DMW_OrderItem;
@@ -43,12 +46,13 @@ namespace RENROTEC.Worklist.Controls
             _Config.Default();
             _Config.Open();
             ConfigToHeader();
+            _ConfigLoaded = true;
         }
 
         protected override void
         Dispose(bool disposing)
         {
-            if( disposing )
+            if( disposing && _ConfigLoaded )
             {
                 // Headers are copied back before saving so resized columns reach the file.
                 this.HeaderToConfig();
