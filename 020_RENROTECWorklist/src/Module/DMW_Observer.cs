@@ -151,6 +151,7 @@ namespace RENROTEC.Worklist.Module
         private static WC_Result ImportAsLocal(object token, WME_MedicalDoc doc, out int studyKey)
         {
             studyKey = -1;
+            List<(string Src, string Dst)> movedFiles = new List<(string Src, string Dst)>();
 
             try
             {
@@ -175,6 +176,7 @@ namespace RENROTEC.Worklist.Module
                         string dstPath = WC_Func.MakePath(sLocalFolder, sDstFileName);
 
                         WC_Func.MoveFile(src.FullPath, dstPath, true);
+                        movedFiles.Add((src.FullPath, dstPath));
                         dst.SetFile(dstPath);
                         instances.Add(dst);
                     }
@@ -213,6 +215,8 @@ namespace RENROTEC.Worklist.Module
             {
                 studyKey = -1;
                 DMW_LocalDB.Database.RollbackTransaction();
+                foreach (var moved in movedFiles)
+                    WC_Func.MoveFile(moved.Dst, moved.Src, true);
                 return WC_Result.Fail(ex);
             }
         }
