@@ -32,7 +32,7 @@ namespace GARTEFEN.WildRose.CDA.Class
         /// Extension element in the sdtc namespace. Its items are derived CDA_IdentifiedBy types,
         /// because the base class is abstract.
         /// </summary>
-        [XmlElement("sdtcIdentifiedBy", Namespace = "urn:hl7-org:sdtc")]
+        [XmlElement("identifiedBy", Namespace = "urn:hl7-org:sdtc")]
         public List<CDA_IdentifiedBy>? SdtcIdentifiedBy { get; set; }
 
         [XmlElement("code")]

@@ -31,7 +31,7 @@ namespace GARTEFEN.WildRose.CDA.Class
         }
 
 
-        [XmlElement("sdtcAlternateIdentification", Namespace = "urn:hl7-org:sdtc")]
+        [XmlElement("alternateIdentification", Namespace = "urn:hl7-org:sdtc")]
         public CDA_AlternateIdentification? SdtcAlternateIdentification { get; set; }
     }
 }

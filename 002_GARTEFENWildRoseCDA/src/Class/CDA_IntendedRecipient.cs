@@ -21,7 +21,7 @@ namespace GARTEFEN.WildRose.CDA.Class
         [XmlElement("id")]
         public List<CDA_II>? Id { get; set; }
 
-        [XmlElement("sdtcIdentifiedBy", Namespace = "urn:hl7-org:sdtc")]
+        [XmlElement("identifiedBy", Namespace = "urn:hl7-org:sdtc")]
         public List<CDA_IdentifiedBy>? SdtcIdentifiedBy { get; set; }
 
         [XmlElement("addr")]

@@ -47,7 +47,7 @@ public class CDA_OrganizationPartOf : CDA_Base
     /// <summary>
     /// 識別者
     /// </summary>
-    [XmlElement("sdtcIdentifiedBy", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("identifiedBy", Namespace = "urn:hl7-org:sdtc")]
     public List<CDA_IdentifiedBy>? SdtcIdentifiedBy { get; set; }
 
     /// <summary>

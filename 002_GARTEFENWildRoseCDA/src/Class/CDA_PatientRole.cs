@@ -43,7 +43,7 @@ public class CDA_PatientRole : CDA_Base
     /// <summary>
     /// 識別者（実体の源泉への識別的連鎖に関する情報を含む）
     /// </summary>
-    [XmlElement("sdtcIdentifiedBy", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("identifiedBy", Namespace = "urn:hl7-org:sdtc")]
     public List<CDA_IdentifiedBy> SdtcIdentifiedBy { get; set; } = [];
 
     /// <summary>

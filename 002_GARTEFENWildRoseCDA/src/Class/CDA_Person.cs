@@ -59,7 +59,7 @@ public class CDA_Person : CDA_Base
     /// <summary>
     /// HL7 v3 XML element sdtcAsPatientRelationship
     /// </summary>
-    [XmlElement("sdtcAsPatientRelationship", Namespace = "urn:hl7-org:sdtc")]
+    [XmlElement("asPatientRelationship", Namespace = "urn:hl7-org:sdtc")]
     public List<CDA_CE>? SdtcAsPatientRelationship { get; set; }
 
     /// <summary>

@@ -34,12 +34,12 @@ namespace GARTEFEN.WildRose.CDA.DataType
         /// <summary>
         /// Specifies a value set of codes from which the attribute's value shall be selected. Used primarily when the codeSystem has more codes than that of the value set.
         /// </summary>
-        [XmlAttribute("sdtcValueSet", Namespace = "urn:hl7-org:sdtc")]
+        [XmlAttribute("valueSet", Namespace = "urn:hl7-org:sdtc")]
         public string? SdtcValueSet { get; set; } = null;
         /// <summary>
         /// Specifies the version of the value set of codes from which the attribute's value shall be selected.
         /// </summary>
-        [XmlAttribute("sdtcValueSetVersion", Namespace = "urn:hl7-org:sdtc")]
+        [XmlAttribute("valueSetVersion", Namespace = "urn:hl7-org:sdtc")]
         public string? SdtcValueSetVersion { get; set; } = null;
 
         /// <summary>
