@@ -73,8 +73,12 @@ namespace GARTEFEN.WildRose.Database.SQLite
                 return null;
             }
 
-            // DBNull is turned into a wrapped null so callers see one null form; GetValue throws
-            // for an index outside the field count.
+            // DBNull is turned into a wrapped null so callers see one null form; an index outside
+            // the field count gives null.
+            if (index < 0 || index >= _Reader.FieldCount)
+            {
+                return null;
+            }
             return new WDB_Value(_Reader.IsDBNull(index) ? null : _Reader.GetValue(index));
         }
 
@@ -90,9 +94,16 @@ namespace GARTEFEN.WildRose.Database.SQLite
                 return null;
             }
 
-            // GetOrdinal throws when the name is not in the result set; the exception is not
-            // caught here.
-            var ordinal = _Reader.GetOrdinal(name);
+            // GetOrdinal throws when the name is not in the result set; that case gives null.
+            int ordinal;
+            try
+            {
+                ordinal = _Reader.GetOrdinal(name);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return null;
+            }
             return new WDB_Value(_Reader.IsDBNull(ordinal) ? null : _Reader.GetValue(ordinal));
         }
 
