@@ -130,9 +130,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
                     // y 방향
                     ppos_x = rect.X - SubRuler.Left;
                     ppos_y = rect.Y;
-                    // Subtracting here shortens the line, unlike Top/Bottom/Left which lengthen
-                    // it.
-                    rpos = rect.Right - SubRuler.Right;
+                    rpos = rect.Right + SubRuler.Right;
                     int yidx = 0;
                     while (ppos_y < rect.Bottom)
                     {
@@ -165,7 +163,7 @@ namespace GARTEFEN.WildRose.Drawing.ECG.Object
                     // y 방향
                     ppos_x = rect.X - MainRuler.Left;
                     ppos_y = rect.Y;
-                    rpos = rect.Right - MainRuler.Right;
+                    rpos = rect.Right + MainRuler.Right;
                     while (ppos_y < rect.Bottom)
                     {
                         g.DrawLine(outerPen, ppos_x, ppos_y, rpos, ppos_y);
