@@ -49,6 +49,14 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
             WGC_FilePolling? filePolling = configs.Get<WGC_FilePolling>(Logger);
             if (filePolling == null) return false;
 
+            // 공유 폴더는 자격 증명이 필요할 수 있으므로 먼저 연결
+            WC_Result connect = WIN_NetDrive.Connect(filePolling.UNCPath, filePolling.UserID, filePolling.Password);
+            if (connect.IsFailed)
+            {
+                Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}",
+                    filePolling.UNCPath, connect.ErrorMessage);
+            }
+
             if (!Directory.Exists(filePolling.UNCPath))
             {
                 Logger?.LogError("UNCPath does not exist: {UNCPath}", filePolling.UNCPath);

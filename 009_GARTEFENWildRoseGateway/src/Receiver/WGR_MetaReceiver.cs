@@ -38,6 +38,13 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
             {
                 return false;
             }
+            // 공유 폴더는 자격 증명이 필요할 수 있으므로 먼저 연결
+            var connect = WIN_NetDrive.Connect(cfg.UNCPath, cfg.UserID, cfg.Password);
+            if (connect.IsFailed)
+            {
+                Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}", cfg.UNCPath, connect.ErrorMessage);
+            }
+
             if( !Directory.Exists(cfg.UNCPath) )
             {
                 Logger?.LogError("UNCPath does not exist: {UNCPath}", cfg.UNCPath);
