@@ -80,6 +80,8 @@ public class DicomTests : IDisposable
         Assert.Equal(Enum.GetValues(typeof(EW_ECGAnnType)).Length, Count(dump, @"\(0040,a180\) US 1 "));
         // Interleaved samples: 12 channels x 1000 samples x 2 bytes.
         Assert.Matches(@"\(5400,1010\) OW .*# 24000,", dump);
+        // UIDs made in the same millisecond still differ, so two exams never share a study.
+        Assert.NotEqual(new GARTEFEN.WildRose.DICOM.Utility.WDU_UID().StudyUID, new GARTEFEN.WildRose.DICOM.Utility.WDU_UID().StudyUID);
     }
 
     string MakeImage(string ext)

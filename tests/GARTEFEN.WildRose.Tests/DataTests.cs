@@ -132,6 +132,7 @@ public class DataTests
         Assert.Equal("", "1.2.3".EnsureIPv4());
         Assert.Equal("pacs-01.local", "pacs-01.local".EnsureHostName());
         Assert.Equal("", "bad host".EnsureHostName());
+        Assert.Equal("", "256.1.1.1".EnsureHostName());
         Assert.Equal(new DateTime(2024, 1, 2), "20240102".EnsureDateTime());
         Assert.Equal(DateTime.MinValue, "20241302".EnsureDateTime());
         Assert.True(" Yes ".ToBoolean());

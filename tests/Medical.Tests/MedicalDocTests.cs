@@ -243,13 +243,30 @@ public class MedicalDocTests : IDisposable
         Assert.Equal(Leads12, back.ECGData.Leads.Select(w => w.Lead).ToArray());
         Assert.Equal(src.ECGData.Leads[5].WaveData, back.ECGData.Leads[5].WaveData);
         Assert.Equal(92, back.QRSDuration);
+        // A comment that happens to be valid base64 stays text; name parts are element text.
+        Assert.Equal("Rest", back.Study.Comment);
+        Assert.Contains(">Lee</family>", File.ReadAllText(path));
     }
 
     [Fact]
     public void SaveAsCDA_MeasurementDocument_IsReadBackByFromFile()
     {
         var path = PathOf("meas_cda.xml");
-        Assert.True(MakeMeasurementDoc().SaveAsCDA(path).IsSuccess);
+        // A machine whose culture writes decimal commas still writes and reads "17.5".
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            Assert.True(MakeMeasurementDoc().SaveAsCDA(path).IsSuccess);
+            Assert.True(CDA_ClinicalDocument.FromFile(path, out var cdaDe).IsSuccess);
+            var backDe = new WME_MeasurementDoc();
+            backDe.ReadFromCDA(cdaDe);
+            Assert.Equal("17.5", backDe.Measurement.FindItem("IOP/L")!.Value);
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
 
         Assert.True(CDA_ClinicalDocument.FromFile(path, out var cda).IsSuccess);
         var back = new WME_MeasurementDoc();

@@ -108,6 +108,12 @@ public class WorklistTests
 
         Assert.Equal(Enum.GetValues(typeof(EDM_ExamItem)).Length, list.Columns.Count);
         Assert.Contains(list.Items.Cast<ListViewItem>(), i => ((DMW_ExamItem)i.Tag).StudyKey == exam.StudyKey);
+
+        // An order list closed before it was ever shown (its tab never opened) leaves the saved layout as it was.
+        new RENROTEC.Worklist.Controls.DMW_OrderListView().Dispose();
+        var orders = new RENROTEC.Worklist.Controls.DMW_OrderListView { RelativeConfigPath = "Config\\order_column.json" };
+        Assert.NotEqual(IntPtr.Zero, orders.Handle);
+        Assert.Equal(Enum.GetValues(typeof(EDM_OrderItem)).Length, orders.Columns.Count);
     }
 
     [Fact]
