@@ -2,6 +2,7 @@ using GARTEFEN.WildRose.CDA.DataType;
 using GARTEFEN.WildRose.CDA.Infrastructure;
 using GARTEFEN.WildRose.CDA.Utility;
 using GARTEFEN.WildRose.CDA.ValueSet;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -343,9 +344,7 @@ namespace GARTEFEN.WildRose.CDA.Class
                     {
                         string value = reader.GetAttribute("value")!;
                         double? result = null;
-                        // Parses with the current culture, so "1.5" and "1,5" are read differently
-                        // depending on the machine settings.
-                        if (double.TryParse(value, out var i))
+                        if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var i))
                             result = i;
 
                         reader.ReadStartElement("value");

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace GARTEFEN.WildRose.CDA.DataType;
@@ -16,7 +17,7 @@ public class CDA_PQR : CDA_CV
             if (!ValueDecimal.HasValue)
                 return null;
 
-            return ValueDecimal.Value.ToString();
+            return ValueDecimal.Value.ToString(CultureInfo.InvariantCulture);
         }
         set
         {
@@ -25,7 +26,7 @@ public class CDA_PQR : CDA_CV
             if (string.IsNullOrEmpty(value))
                 ValueDecimal = null;
             
-            else if (double.TryParse(value, out var valueDecimal))
+            else if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var valueDecimal))
                 ValueDecimal = valueDecimal;
             
             else
