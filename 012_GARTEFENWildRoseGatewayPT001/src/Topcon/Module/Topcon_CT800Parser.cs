@@ -90,8 +90,8 @@ namespace GARTEFEN.WildRose.Gateway.PT001.Topcon.Module
         
         static WC_Result Parse_STD2(List<string> lines, out WME_MeasurementDoc? measDoc)
         {
-            // An STD2 record has 9 lines for one eye or 10 for both; the tenth line carries the
-            // second eye.
+            // An STD2 record has 9 lines for one eye or 10 for both; the ninth line carries the
+            // second eye, and the last line is END.
             if (lines.Count != 9 && lines.Count != 10)
             {
                 measDoc = null;
