@@ -12,7 +12,7 @@ using GARTEFEN.WildRose.WEnum;
 namespace DICOM.Tests;
 
 /// <summary>
-/// The DICOM jobs as the gateways (009) and the worklist (020) run them: files checked with dcmdump, network calls
+/// The DICOM jobs as the gateways and the worklist run them: files checked with dcmdump, network calls
 /// against dcmtk peers on free loopback ports.
 /// </summary>
 public class DicomTests : IDisposable
