@@ -66,12 +66,7 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
             if (bundlePolling == null) return false;
 
             // 공유 폴더는 자격 증명이 필요할 수 있으므로 먼저 연결
-            WC_Result connect = WIN_NetDrive.Connect(bundlePolling.UNCPath, bundlePolling.UserID, bundlePolling.Password);
-            if (connect.IsFailed)
-            {
-                Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}",
-                    bundlePolling.UNCPath, connect.ErrorMessage);
-            }
+            ConnectShare(bundlePolling.UNCPath, bundlePolling.UserID, bundlePolling.Password);
 
             if (!Directory.Exists(bundlePolling.UNCPath))
             {
@@ -109,13 +104,10 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                 if (!waiter.CheckNow()) { LoggingAlive(); continue; }
 
                 // 작업이 연결 해제되었을 수 있으므로 다시 연결
-                WC_Result connect = WIN_NetDrive.Connect(bundlePolling.UNCPath, bundlePolling.UserID, bundlePolling.Password);
                 // The share is reconnected before every scan; on failure the interval restarts, so
                 // the next attempt waits a full interval.
-                if (connect.IsFailed)
+                if (ConnectShare(bundlePolling.UNCPath, bundlePolling.UserID, bundlePolling.Password).IsFailed)
                 {
-                    Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}", 
-                        bundlePolling.UNCPath, connect.ErrorMessage);
                     waiter.Reset();
                     continue;
                 }

@@ -50,12 +50,7 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
             if (filePolling == null) return false;
 
             // 공유 폴더는 자격 증명이 필요할 수 있으므로 먼저 연결
-            WC_Result connect = WIN_NetDrive.Connect(filePolling.UNCPath, filePolling.UserID, filePolling.Password);
-            if (connect.IsFailed)
-            {
-                Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}",
-                    filePolling.UNCPath, connect.ErrorMessage);
-            }
+            ConnectShare(filePolling.UNCPath, filePolling.UserID, filePolling.Password);
 
             if (!Directory.Exists(filePolling.UNCPath))
             {
@@ -97,11 +92,8 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                 }
 
                 // 작업이 연결 해제되었을 수 있으므로 다시 연결
-                WC_Result connect = WIN_NetDrive.Connect(filePolling.UNCPath, filePolling.UserID, filePolling.Password);
-                if (connect.IsFailed)
+                if (ConnectShare(filePolling.UNCPath, filePolling.UserID, filePolling.Password).IsFailed)
                 {
-                    Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}",
-                        filePolling.UNCPath, connect.ErrorMessage);
                     waiter.Reset();
                     continue;
                 }

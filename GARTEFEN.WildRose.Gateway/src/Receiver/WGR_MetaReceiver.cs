@@ -39,11 +39,7 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                 return false;
             }
             // 공유 폴더는 자격 증명이 필요할 수 있으므로 먼저 연결
-            var connect = WIN_NetDrive.Connect(cfg.UNCPath, cfg.UserID, cfg.Password);
-            if (connect.IsFailed)
-            {
-                Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}", cfg.UNCPath, connect.ErrorMessage);
-            }
+            ConnectShare(cfg.UNCPath, cfg.UserID, cfg.Password);
 
             if( !Directory.Exists(cfg.UNCPath) )
             {
@@ -87,10 +83,8 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                 }
 
                 /// UNC 경로 연결 시도
-                var connect = WIN_NetDrive.Connect(config.UNCPath, config.UserID, config.Password); // 연결이 필요없으면 그냥 통과
-                if (connect.IsFailed)
+                if (ConnectShare(config.UNCPath, config.UserID, config.Password).IsFailed) // 연결이 필요없으면 그냥 통과
                 {
-                    Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}", config.UNCPath, connect.ErrorMessage);
                     polling.Reset(); /// 다시 처리할때까지 대기시간을 갱신한다.
                     continue;
                 }

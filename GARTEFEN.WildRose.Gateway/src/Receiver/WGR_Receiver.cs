@@ -2,6 +2,7 @@ using GARTEFEN.WildRose.Gateway.Config;
 using GARTEFEN.WildRose.Gateway.Model;
 using GARTEFEN.WildRose.WClass;
 using GARTEFEN.WildRose.WInterface;
+using GARTEFEN.WildRose.Windows.Utility;
 using Microsoft.Extensions.Logging;
 using System;
 using System.IO;
@@ -129,6 +130,20 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
         {
             _Parser?.Cancel();
             StopThread();
+        }
+
+        /// <summary>
+        /// Connects the polled share with its credentials (a local folder needs none); a failure
+        /// is logged as a warning and returned.
+        /// </summary>
+        protected WC_Result ConnectShare(string uncPath, string userId, string password)
+        {
+            WC_Result connect = WIN_NetDrive.Connect(uncPath, userId, password);
+            if (connect.IsFailed)
+            {
+                Logger?.LogWarning(connect.Error, "Failed to connect to {UNC}: {error}", uncPath, connect.ErrorMessage);
+            }
+            return connect;
         }
 
         /// <summary>
