@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using GARTEFEN.WildRose.DICOM.Module;
+using GARTEFEN.WildRose.DICOM.Utility;
 using GARTEFEN.WildRose.Medical.Document;
 using GARTEFEN.WildRose.Medical.Entity;
 using GARTEFEN.WildRose.WEnum;
@@ -81,7 +82,7 @@ public class DicomTests : IDisposable
         // Interleaved samples: 12 channels x 1000 samples x 2 bytes.
         Assert.Matches(@"\(5400,1010\) OW .*# 24000,", dump);
         // UIDs made in the same millisecond still differ, so two exams never share a study.
-        Assert.NotEqual(new GARTEFEN.WildRose.DICOM.Utility.WDU_UID().StudyUID, new GARTEFEN.WildRose.DICOM.Utility.WDU_UID().StudyUID);
+        Assert.NotEqual(new WDU_UID().StudyUID, new WDU_UID().StudyUID);
     }
 
     string MakeImage(string ext)

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using GARTEFEN.WildRose.CDA.Class;
 using GARTEFEN.WildRose.CDA.DataType;
@@ -253,29 +254,25 @@ public class MedicalDocTests : IDisposable
     {
         var path = PathOf("meas_cda.xml");
         // A machine whose culture writes decimal commas still writes and reads "17.5".
-        var culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        var back = new WME_MeasurementDoc();
         try
         {
             Assert.True(MakeMeasurementDoc().SaveAsCDA(path).IsSuccess);
-            Assert.True(CDA_ClinicalDocument.FromFile(path, out var cdaDe).IsSuccess);
-            var backDe = new WME_MeasurementDoc();
-            backDe.ReadFromCDA(cdaDe);
-            Assert.Equal("17.5", backDe.Measurement.FindItem("IOP/L")!.Value);
+            Assert.True(CDA_ClinicalDocument.FromFile(path, out var cda).IsSuccess);
+            back.ReadFromCDA(cda);
         }
         finally
         {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
+            CultureInfo.CurrentCulture = culture;
         }
-
-        Assert.True(CDA_ClinicalDocument.FromFile(path, out var cda).IsSuccess);
-        var back = new WME_MeasurementDoc();
-        back.ReadFromCDA(cda);
 
         Assert.Equal("P001", back.Patient.Id);
         Assert.Equal("Resting ECG", back.Study.Prescription.Name);
         var right = back.Measurement.FindItem("IOP/R")!;
         Assert.Equal(("15", "mmHg"), (right.Value, right.Unit));
+        Assert.Equal("17.5", back.Measurement.FindItem("IOP/L")!.Value);
         Assert.Equal("eyes closed", back.Measurement.FindChild("Remark")?.Value);
     }
 
