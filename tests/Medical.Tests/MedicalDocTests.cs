@@ -315,23 +315,38 @@ public class MedicalDocTests : IDisposable
     }
 
     [Fact]
-    public void CdaFile_WithEmptyEdValue_IsReadBack()
+    public void CdaFile_WithEmptyOrUncommonValues_IsReadBack()
     {
         // An ED without data is written as an empty element; reading must not lose its place.
         var cda = new CDA_ClinicalDocument();
+        cda.RecordTarget.Add(new CDA_RecordTarget());
         var section = cda.FindOrCreateSection(LOINC_Section.ECG.Code, LOINC_Section.ECG.Name);
+        CDA_Entry Entry(object value) => new() { Observation = new() { Value = [new CDA_ObservationValueWrapper(value)] } };
         section.Entries = [
-            new CDA_Entry { Observation = new() { Value = [new CDA_ObservationValueWrapper(new CDA_ED())] } },
+            Entry(new CDA_ED()),
             new CDA_Entry { Observation = new() { Value = [WME_CDAHelper.CreateObservationINT(16)] } },
+            Entry(new CDA_ST("gone")),
+            Entry(new CDA_ED("see note") { Reference = new CDA_TEL { Value = "#note1" } }),
+            Entry(new CDA_CD { Code = "E6541", CodeSystem = "1.2.3", DisplayName = "Resting ECG" }),
+            new CDA_Entry { SubstanceAdministration = new() { DoseQuantity = new() { Low = new CDA_IVXB_PQ { Value = "5", InclusiveBool = false } } } },
         ];
         var path = PathOf("empty_ed.xml");
         Assert.True(CDA_ClinicalDocument.ToFile(cda, path).IsSuccess);
+        // An empty ST element, an exclusive high bound and an identifier from the sdtc extension.
+        File.WriteAllText(path, File.ReadAllText(path).Replace(">gone</value>", " />").Replace("<low ", "<high ").Replace("<patientRole />",
+            "<patientRole><sdtc:identifiedBy xmlns:sdtc=\"urn:hl7-org:sdtc\"><sdtc:alternateIdentification><id root=\"1.2.3\" extension=\"G1\" /></sdtc:alternateIdentification></sdtc:identifiedBy></patientRole>"));
 
         var read = CDA_ClinicalDocument.FromFile(path, out var back);
 
         Assert.True(read.IsSuccess, read.Error?.ToString());
         var entries = back.Component.StructuredBody.Components[0].Section.Entries!;
-        Assert.IsType<CDA_ED>(entries[0].Observation!.Value![0].Value);
+        object ValueAt(int i) => entries[i].Observation!.Value![0].Value;
+        Assert.IsType<CDA_ED>(ValueAt(0));
         Assert.Equal(16, WME_CDAHelper.ReadObservationINT(entries[1].Observation!));
+        Assert.Equal("", ((CDA_ST)ValueAt(2)).XmlText);
+        Assert.Equal(("see note", "#note1"), (((CDA_ED)ValueAt(3)).Data, ((CDA_ED)ValueAt(3)).Reference?.Value));
+        Assert.Equal("1.2.3", ((CDA_CD)ValueAt(4)).CodeSystem);
+        Assert.False(((CDA_IVXB_PQ)entries[5].SubstanceAdministration!.DoseQuantity!.High).InclusiveBool);
+        Assert.Equal("G1", back.RecordTarget[0].PatientRole.SdtcIdentifiedBy[0].SdtcAlternateIdentification!.Id.Extension);
     }
 }

@@ -10,7 +10,7 @@ namespace GARTEFEN.WildRose.CDA.Class
 	/// Every member is placed in the urn:hl7-org:v3 namespace, even when this element sits under an
 	/// element in another namespace.
 	/// </summary>
-	public abstract class CDA_AlternateIdentification : CDA_Base
+	public class CDA_AlternateIdentification : CDA_Base
 	{
 		/// <summary>
 		/// Attribute <xref href="classCode"/>

@@ -6,11 +6,11 @@ using System.Xml.Serialization;
 namespace GARTEFEN.WildRose.CDA.Class
 {
     /// <summary>
-    /// Abstract, so XmlSerializer can only build derived types. Each must pass its alternate
-    /// identification through this constructor.
+    /// XmlSerializer builds it through the parameterless constructor when a document is read.
     /// </summary>
-    public abstract class CDA_IdentifiedBy : CDA_Base
+    public class CDA_IdentifiedBy : CDA_Base
     {
+        public CDA_IdentifiedBy() : this(null) { }
         protected CDA_IdentifiedBy(CDA_AlternateIdentification alternateIdentification)
         {
             TypeCode = string.Empty;

@@ -315,12 +315,11 @@ namespace GARTEFEN.WildRose.CDA.Class
                 case "ST":
                     {
                         // ST carries its text as content, so unlike PQ it reads the body and then
-                        // the end tag.
+                        // the end tag. An empty element "<value/>" has neither.
+                        bool isEmpty = reader.IsEmptyElement;
                         reader.ReadStartElement("value");
-                        // An empty element "<value/>" has no end tag, so this path expects a start
-                        // tag, text and end tag.
-                        var s = reader.ReadContentAsString();
-                        reader.ReadEndElement();
+                        var s = isEmpty ? string.Empty : reader.ReadContentAsString();
+                        if (!isEmpty) reader.ReadEndElement();
 
                         Value = new CDA_ST() { XmlText = s };
                         break;
@@ -354,14 +353,20 @@ namespace GARTEFEN.WildRose.CDA.Class
 
                 case "CD":
                     {
-                        // Only code and displayName are kept; other CD attributes such as
-                        // codeSystem are dropped on read.
+                        // The code, its code system and displayName are kept.
                         var code = reader.GetAttribute("code")!;
                         var displayName = reader.GetAttribute("displayName")!;
+                        var cd = new CDA_CD()
+                        {
+                            Code = code, DisplayName = displayName,
+                            CodeSystem = reader.GetAttribute("codeSystem"),
+                            CodeSystemName = reader.GetAttribute("codeSystemName"),
+                            CodeSystemVersion = reader.GetAttribute("codeSystemVersion")
+                        };
 
                         reader.ReadStartElement("value");
 
-                        Value = new CDA_CD() { Code = code, DisplayName = displayName };
+                        Value = cd;
                         break;
                     }
 
@@ -391,7 +396,21 @@ namespace GARTEFEN.WildRose.CDA.Class
 
                         if (!isEmpty)
                         {
-                            edValue.Data = reader.ReadContentAsString();
+                            // Text around child elements is data; a reference child is kept and
+                            // any other child is skipped.
+                            var data = string.Empty;
+                            while (reader.NodeType != XmlNodeType.EndElement)
+                            {
+                                if (reader.NodeType != XmlNodeType.Element)
+                                    data += reader.ReadContentAsString();
+                                else
+                                {
+                                    if (reader.LocalName == "reference")
+                                        edValue.Reference = new CDA_TEL() { Value = reader.GetAttribute("value") };
+                                    reader.Skip();
+                                }
+                            }
+                            edValue.Data = data;
                             reader.ReadEndElement();
                         }
 
@@ -442,17 +461,22 @@ namespace GARTEFEN.WildRose.CDA.Class
 
                 case CDA_REAL r:
                     writer.WriteAttributeString("xsi", "type", null, "REAL");
-                    // ToString uses the current culture, matching the culture-dependent parse on
-                    // read.
+                    // Value is already text in the invariant culture, as it is parsed on read.
                     writer.WriteAttributeString("value", r.Value?.ToString());
                     break;
 
-                // Empty code or displayName is omitted; round-tripping keeps only these two
-                // attributes.
+                // Empty attributes are omitted; round-tripping keeps the code, its code system
+                // and displayName.
                 case CDA_CD cd:
                     writer.WriteAttributeString("xsi", "type", null, "CD");
                     if (!string.IsNullOrEmpty(cd.Code))
                         writer.WriteAttributeString("code", cd.Code);
+                    if (!string.IsNullOrEmpty(cd.CodeSystem))
+                        writer.WriteAttributeString("codeSystem", cd.CodeSystem);
+                    if (!string.IsNullOrEmpty(cd.CodeSystemName))
+                        writer.WriteAttributeString("codeSystemName", cd.CodeSystemName);
+                    if (!string.IsNullOrEmpty(cd.CodeSystemVersion))
+                        writer.WriteAttributeString("codeSystemVersion", cd.CodeSystemVersion);
                     if (!string.IsNullOrEmpty(cd.DisplayName))
                         writer.WriteAttributeString("displayName", cd.DisplayName);
                     break;
@@ -475,6 +499,13 @@ namespace GARTEFEN.WildRose.CDA.Class
                         writer.WriteAttributeString("representation", ed.Representation);
                     if (!string.IsNullOrEmpty(ed.Data))
                         writer.WriteString(ed.Data);
+                    // After the text, so that no indentation is added to it.
+                    if (ed.Reference != null)
+                    {
+                        writer.WriteStartElement("reference");
+                        writer.WriteAttributeString("value", ed.Reference.Value);
+                        writer.WriteEndElement();
+                    }
                     break;
             }
         }

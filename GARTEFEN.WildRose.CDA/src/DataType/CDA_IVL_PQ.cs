@@ -79,7 +79,7 @@ namespace GARTEFEN.WildRose.CDA.DataType
 		/// Element <xref href="high"/>
 		/// </summary>
 		[XmlElement("high")]
-		public CDA_PQ High { get; set; }
+		public CDA_IVXB_PQ High { get; set; }
 		/// <summary>
 		/// Element <xref href="center"/>
 		/// </summary>

@@ -13,10 +13,10 @@ namespace GARTEFEN.WildRose.CDA.DataType
 	public class CDA_MO : CDA_QTY
 	{
 		/// <summary>
-		/// Element <xref href="currency"/>
+		/// Attribute <xref href="currency"/>
 		/// </summary>
-		[XmlElement("currency")]
-		public CDA_CS Currency { get; set; }
+		[XmlAttribute("currency")]
+		public string Currency { get; set; }
 		/// <summary>
 		/// Attribute <xref href="value"/>
 		/// </summary>
