@@ -291,6 +291,7 @@ public class MedicalDocTests : IDisposable
         Assert.Equal("800", doc.GetValue((int)WME_ECGDoc.ValueIDs.RRInterval));
         Assert.Equal("Normal ECG", doc.GetValueEx((int)WME_ECGDoc.ValueIDs.Diagnosis, 1));
         Assert.Equal("confirmed", doc.GetValueEx((int)WME_ECGDoc.ValueIDs.DiagnosisComment, 0));
+        Assert.Equal(doc.RS.ToString(), doc.GetValueEx((int)WME_ECGDoc.ValueIDs.RS, 0));
         Assert.Equal("P001", doc.GetValueEx((int)WME_Patient.ValueIDs.ID, 3));
         Assert.Null(doc.GetValue(50));
         Assert.Null(doc.GetValue(9999));

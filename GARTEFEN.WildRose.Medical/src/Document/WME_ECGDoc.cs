@@ -43,14 +43,10 @@ namespace GARTEFEN.WildRose.Medical.Document
             RV5 = MinValueId + 10,
             SV1 = MinValueId + 11,
             RS = MinValueId + 12,
-            /// <summary>
-            /// Diagnosis shares the value 10013 with RS, so GetValue resolves that id to RS and
-            /// only GetValueEx reaches the diagnosis list.
-            /// </summary>
-            Diagnosis = MinValueId + 12,
-            DiagnosisComment = MinValueId + 13,
-            Severity = MinValueId + 14,            
-            ECGWave = MinValueId +15
+            Diagnosis = MinValueId + 13,
+            DiagnosisComment = MinValueId + 14,
+            Severity = MinValueId + 15,            
+            ECGWave = MinValueId +16
         }
 
         public WME_ECGData ECGData { get; set; } = new();
