@@ -83,6 +83,9 @@ public class DicomTests : IDisposable
         Assert.Matches(@"\(5400,1010\) OW .*# 24000,", dump);
         // UIDs made in the same millisecond still differ, so two exams never share a study.
         Assert.NotEqual(new WDU_UID().StudyUID, new WDU_UID().StudyUID);
+        // So do 500 random-style UIDs.
+        var random = new WDU_UID() { Style = WDU_UID.EWD_UIDStyle.Random };
+        Assert.Equal(500, Enumerable.Range(0, 500).Select(_ => random.NewUID()).Distinct().Count());
     }
 
     string MakeImage(string ext)

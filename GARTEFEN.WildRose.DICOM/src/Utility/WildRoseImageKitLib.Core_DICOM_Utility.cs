@@ -100,13 +100,13 @@ namespace GARTEFEN.WildRose.DICOM.Utility
             _InstanceNo = 1;
 
             // For example, the Datetime style gives root "1.2.410.200085" then
-            // ".20240102030405678". Random.Next(1000, 9999) gives 1000 up to 9998. An undefined
-            // style leaves UID empty.
+            // ".20240102030405678". The random part is a number from 1000 up to long.MaxValue - 1,
+            // at most 19 digits. An undefined style leaves UID empty.
             UID = Style switch
             {
                 EWD_UIDStyle.Datetime => $"{RootUID}.{NextTimestamp()}",
-                EWD_UIDStyle.Random => $"{RootUID}.{Random.Shared.Next(1000, 9999)}",
-                EWD_UIDStyle.DatetimeAndRandom => $"{RootUID}.{DateTime.UtcNow:yyyyMMddHHmmssfff}.{Random.Shared.Next(1000, 9999)}",
+                EWD_UIDStyle.Random => $"{RootUID}.{Random.Shared.NextInt64(1000, long.MaxValue)}",
+                EWD_UIDStyle.DatetimeAndRandom => $"{RootUID}.{DateTime.UtcNow:yyyyMMddHHmmssfff}.{Random.Shared.NextInt64(1000, long.MaxValue)}",
                 _ => string.Empty
             };
 
