@@ -10,6 +10,7 @@ using GARTEFEN.WildRose.Gateway.MIBEMEX;
 using GARTEFEN.WildRose.Gateway.MIBEMEX.GE.Module;
 using GARTEFEN.WildRose.Gateway.Modality;
 using GARTEFEN.WildRose.Gateway.Model;
+using GARTEFEN.WildRose.Gateway.Protocol;
 using GARTEFEN.WildRose.Gateway.Receiver;
 using GARTEFEN.WildRose.Medical.Document;
 using GARTEFEN.WildRose.WEnum;
@@ -284,6 +285,30 @@ public sealed class GatewayTests : IDisposable
         CheckOutputs();
         // The received file is named <UTC time>_<3-digit count>.dat.
         Assert.Matches(@"^\d{6}\^\d{8}_\d{6}_\d{3}_\d{3,}\.dat$", CheckBackup(Backup, source));
+    }
+
+    [Fact]
+    public void TCP_server_protocol_completes_the_data_of_the_device_that_sent_it()
+    {
+        int port = Util.FreePort();
+        IWGR_Receiver configured = CreateConfigured(EW_ReceiverType.TCPServer, port);
+        configured.ConfigContainer.Get<WGC_TcpServer>()!.InactivitySeconds = 600;
+        Start(configured);
+        var protocol = new WGR_SimpleProtocol();
+        protocol.Add(E_ProtocolAction.eProtocolAction_Complete, Encoding.UTF8.GetBytes("</RestingECG>"), null);
+        ((WGR_TcpServerReceiver)_Gateway!).SetProtocol(protocol);
+
+        // A second device connects after the sender and stays silent.
+        using TcpClient sender = new(), silent = new();
+        Assert.True(Util.WaitFor(() => { try { sender.Connect("127.0.0.1", port); return true; } catch { return false; } }, 10));
+        Thread.Sleep(300);
+        silent.Connect("127.0.0.1", port);
+        Thread.Sleep(300);
+        byte[] data = Encoding.UTF8.GetBytes(GeEcg.Xml("CSV"));
+        sender.GetStream().Write(data, 0, data.Length);
+
+        Assert.True(Util.WaitFor(BackedUp, 20), _Log.ToString());
+        CheckOutputs();
     }
 
     // ---------------------------------------------------------------- PACS

@@ -11,4 +11,9 @@ public interface IWGR_Protocol
     void Process(byte[] data, int length);
 
     void SetMatchCallback(IWGR_ProtocolCallback? callback = null);
+
+    /// <summary>
+    /// A copy with the same actions, no callback and nothing buffered, for one more connection.
+    /// </summary>
+    IWGR_Protocol Clone();
 }

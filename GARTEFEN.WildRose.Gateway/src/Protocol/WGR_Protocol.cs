@@ -57,6 +57,13 @@ namespace GARTEFEN.WildRose.Gateway.Protocol
             _callback = callback;
         }
 
+        public IWGR_Protocol Clone()
+        {
+            var clone = new WGR_SimpleProtocol() { Reverse = Reverse };
+            _actions.ForEach(clone.Add);
+            return clone;
+        }
+
         /// <summary>
         /// Builds a fresh action object instead of storing the caller's instance.
         /// </summary>

@@ -472,19 +472,29 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
                     // AcceptTcpClient returns without blocking.
                     if (sockets.Count > 0)
                     {
-                        var tcpClient = _Listener.AcceptTcpClient();
-
-                        var newReceiver = new WGR_TcpClientReceiver(Logger, this);
-                        // Passing threadParam lets every accepted connection inherit the server's
-                        // configs.
-                        newReceiver.AcceptClient(tcpClient, _Parser, _Protocol, config.InactivitySeconds, threadParam);
-                        newReceiver.StartGateway(this.ExternalToken);
-
-                        // The receiver is added after it starts. A connection that ends at once
-                        // may call RemoveClient before it is listed.
-                        lock (_ClientLock)
+                        TcpClient? tcpClient = null;
+                        try
                         {
-                            _Clients.Add(newReceiver);
+                            tcpClient = _Listener.AcceptTcpClient();
+
+                            var newReceiver = new WGR_TcpClientReceiver(Logger, this);
+                            // Passing threadParam lets every accepted connection inherit the server's
+                            // configs. Each connection matches with its own copy of the protocol.
+                            newReceiver.AcceptClient(tcpClient, _Parser, _Protocol?.Clone(), config.InactivitySeconds, threadParam);
+                            newReceiver.StartGateway(this.ExternalToken);
+
+                            // The receiver is added after it starts. A connection that ends at once
+                            // may call RemoveClient before it is listed.
+                            lock (_ClientLock)
+                            {
+                                _Clients.Add(newReceiver);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            // Only this connection is dropped; the server goes on listening.
+                            tcpClient?.Close();
+                            Logger?.LogError(ex, "Failed to accept a connection: {Error}", ex.Message);
                         }
                     }
                 }
@@ -507,8 +517,8 @@ namespace GARTEFEN.WildRose.Gateway.Receiver
         ///////////////////////////////////////////////////////////////////////////////////////////
         public void SetProtocol(IWGR_Protocol protocol)
         {
-            // Only stored here. Each accepted client registers its own callback on it in
-            // AcceptClient.
+            // Only stored here. Each accepted client gets its own copy and registers its callback
+            // on that in AcceptClient.
             _Protocol = protocol;
         }
 
