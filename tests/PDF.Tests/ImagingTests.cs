@@ -55,8 +55,10 @@ public class ImagingTests : IDisposable
         string path = MakeImage("a.jpg", ImageFormat.Jpeg);
         byte[] file = File.ReadAllBytes(path);
 
-        // The uncompressed flag is overridden: JPEG always comes back as the file's bytes.
-        WIMU_Util.LoadDicomImage(path, true, out SW_ImageHeader header, out byte[] pixels);
+        // JPEG comes back as the file's bytes, or as decoded pixels when asked for uncompressed.
+        WIMU_Util.LoadDicomImage(path, true, out SW_ImageHeader decoded, out byte[] rgb);
+        Assert.Equal((EW_ImageFormat.Bmp, 3 * 2 * 3), (decoded.Type, rgb.Length));
+        WIMU_Util.LoadDicomImage(path, false, out SW_ImageHeader header, out byte[] pixels);
 
         Assert.Equal(EW_ImageFormat.Jpg, header.Type);
         Assert.Equal((3, 2, 8, 3), (header.Width, header.Height, header.BitsPerSample, header.SamplesPerPixel));

@@ -24,8 +24,7 @@ public static class WIMU_Util {
    }
 
    public static void LoadDicomImage(string imagePath, bool uncompressed, out SW_ImageHeader header, out byte[] pixels) {
-      // The argument is overwritten, so JPEG input is always returned as file bytes.
-      uncompressed = false;
+      // JPEG input comes back as its file bytes, or decoded to pixels when uncompressed is set.
       // The format is detected by decoding the file, so the extension of the path has no effect;
       // each loader decodes it again.
       EW_ImageFormat fmt = ReadImageFormat(imagePath);
