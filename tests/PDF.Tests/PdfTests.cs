@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Drawing.Imaging;
 using GARTEFEN.WildRose.Drawing.Container;
+using GARTEFEN.WildRose.Drawing.Object;
 using GARTEFEN.WildRose.Drawing.ECG.Container;
 using GARTEFEN.WildRose.Drawing.Measurement.Container;
 using GARTEFEN.WildRose.Medical.Document;
@@ -57,6 +58,12 @@ public class PdfTests : IDisposable
         var design = new WDR_MeasDesign();
         design.SetMeasurementDesign(EW_MeasurementDesign.GARTEFEN_Default);
         design.RefreshData(new WDR_MeasDataSource { Document = doc });
+        // Hidden shapes are not written: a captioned polygon and a line as thick as the page.
+        var polygon = new WDR_ObjPolygon { Visible = false, Unit = GraphicsUnit.Millimeter, Text = new() { Text = "HIDDEN" } };
+        var line = new WDR_ObjPolyline { Visible = false, Unit = GraphicsUnit.Millimeter, Pen = new(Color.Black, 1000) };
+        polygon.Points.AddRange([new(0, 0), new(40, 0), new(40, 40)]);
+        line.Points.AddRange([new(0, 50), new(80, 50)]);
+        design.Pages[0].Objects.AddRange([polygon, line]);
         return WritePdf(design, "meas.pdf");
     }
 
@@ -102,6 +109,8 @@ public class PdfTests : IDisposable
         var file = Assert.Single(files);
         using var page = new Bitmap(file);
         Assert.Equal(226, page.Width);                              // 80 mm
+        Assert.DoesNotContain("HIDDEN", text[0]);
+        Assert.True(DarkPixels(page, new Rectangle(0, 0, page.Width, page.Height)) < page.Width * page.Height / 4);
     }
 
     private string MakeImage(string name, int width, int height, Color color, ImageFormat format)

@@ -19,7 +19,7 @@ namespace GARTEFEN.WildRose.PDF.Object
         public void WritePDF(XGraphics g, WDR_Object obj)
         {
             // Fewer than three points cannot form an area, so nothing is drawn.
-            if (obj is not WDR_ObjPolygon polygon || polygon.Points.Count < 3)
+            if (!obj.Visible || obj is not WDR_ObjPolygon polygon || polygon.Points.Count < 3)
                 return;
 
             XPoint[] xpoints = [.. polygon.Points.Select(pt =>

@@ -15,8 +15,8 @@ namespace GARTEFEN.WildRose.PDF.Object
     {
         public void WritePDF(XGraphics g, WDR_Object obj)
         {
-            // At least two points and a visible pen are needed before anything is drawn.
-            if (obj is not WDR_ObjPolyline polyline || polyline.Points.Count < 2 || polyline.Pen.Color.A == 0)
+            // Nothing is drawn for a hidden object, fewer than two points or an invisible pen.
+            if (!obj.Visible || obj is not WDR_ObjPolyline polyline || polyline.Points.Count < 2 || polyline.Pen.Color.A == 0)
                 return;
 
             XColor color_pen = WPDF_Helper.ToColor(polyline.Pen.Color);
